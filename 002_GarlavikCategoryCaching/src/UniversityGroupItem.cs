@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using Garlavik.Category.Model;
+
+namespace Garlavik.Category.Caching
+{
+    /// <summary>
+    /// Caches each group's universities for the process lifetime; a group is loaded on its first
+    /// request and never refreshed.
+    /// </summary>
+    public static class UniversityGroupItem
+    {
+        private static Dictionary<int, IEnumerable<University>> _UniversityGroupItemDictionary = new Dictionary<int, IEnumerable<University>>();
+        private static readonly object _LockMe = new object();
+        public static IEnumerable<University> GetUniversitys(int groupId)
+        {
+            // Negative group ids throw before touching the cache.
+            if (groupId < 0)
+            {
+                throw new ArgumentOutOfRangeException("groupId");
+            }
+            if (!_UniversityGroupItemDictionary.ContainsKey(groupId))
+            {
+                lock (_LockMe)
+                {
+                    // Re-checked under the lock so a group loaded by another thread meanwhile is
+                    // not added twice.
+                    if (!_UniversityGroupItemDictionary.ContainsKey(groupId))
+                    {
+                        _UniversityGroupItemDictionary.Add(groupId, Dal.University.GetUniversitiesByGroup(groupId));
+                    }
+                }
+            }
+            return _UniversityGroupItemDictionary[groupId];
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Text;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using System.Configuration;
+using System.Data;
+using System.Data.SQLite;
+using Garlavik.Category.Model;
+
+namespace Garlavik.Category.Dal
+{
+    /// <summary>
+    /// Reads degrees straight from SQLite using the fixed connection string name.
+    /// </summary>
+    public static class Degree
+    {
+        /// <summary>
+        /// 获取学历列表
+        /// </summary>
+        public static IEnumerable<Model.Degree> GetDegrees()
+        {
+            var degrees = new List<Model.Degree>();
+
+            var connection = new SQLiteConnection(ConfigurationManager.ConnectionStrings["GarlavikCategory"].ConnectionString);
+            connection.Open();
+            var command = connection.CreateCommand();
+            command.CommandText = "SELECT id,name,name_en FROM t_degree";
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    // Columns by position; a NULL name_en makes GetString throw.
+                    var e = new Model.Degree
+                    {
+                        Id = reader.GetInt32(0),
+                        Name = reader.GetString(1),
+                        NameEn = reader.GetString(2),
+                    };
+
+                    degrees.Add(e);
+                }
+            }
+
+            return degrees;
+        }
+
+      } // Class
+} // Namespace

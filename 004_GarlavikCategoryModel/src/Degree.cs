@@ -1,0 +1,9 @@
+namespace Garlavik.Category.Model
+{
+    /// <summary>
+    /// 学历
+    /// </summary>
+    public class Degree : BaseModel
+    {
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using Garlavik.ComponentModel;
+using Garlavik.DocumentExtractService.Contract;
+using Garlavik.DocumentExtractService.Extractor;
+using Garlavik.Infrastructure.Logging;
+
+namespace Garlavik.DocumentExtractService
+{
+    /// <summary>
+    /// 文本提取服务
+    /// </summary>
+    public class DocumentExtractService : IDocumentExtractService
+    {
+        public InvokedResult<ExtractedResult> Extract(string path, ExtractOption[] options)
+        {
+            var result = new InvokedResult<ExtractedResult>();
+            var option = CombineOptions(options);
+            var extension = Path.GetExtension(path);
+            // 获取提取器
+            var extractors = ExtractorFactory.GetExtractors(extension);
+            if (extractors == null || extractors.Count == 0)
+            {
+                result.Code = 400;
+                result.Message = "不支持当前文件类型！";
+                return result;
+            }
+
+            // 获取提取文本
+            bool isSucceed = false;
+            if (!File.Exists(path))
+            {
+                result.Code = 400;
+                result.Message = "找不到文件：" + path;
+                return result;
+            }
+
+            var bytes = File.ReadAllBytes(path);
+            try
+            {
+                foreach (var extractor in extractors)
+                {
+                    result.Value = extractor.Extract(extension, bytes, option);
+                    if (result.Value != null)
+                    {
+                        isSucceed = true;
+                        break;
+                    }
+                }
+            }
+            catch (Exception exc)
+            {
+                result.Code = 500;
+                result.Message = "提取失败：" + exc.Message+Environment.NewLine+exc.StackTrace;
+                Logger.WriteError("提取文本失败", exc);
+            }
+            if (!isSucceed)
+            {
+                result.Code = 500;
+                result.Message = "提取文本失败";
+                FileHelper.DataToFileAsync("ExtractFailed." + extension, bytes);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// 合并选项
+        /// </summary>
+        private ExtractOption CombineOptions(ExtractOption[] options)
+        {
+            var option = ExtractOption.None;
+            if (options == null)
+            {
+                return option;
+            }
+
+            if (options.Length == 0)
+            {
+                return option;
+            }
+
+            foreach (var option1 in options)
+            {
+                option |= option1;
+            }
+
+            return option;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections;
+using System.Collections.Generic;
+
+
+namespace Garlavik.Messaging.Models {
+    /// <summary>
+    /// 返回发送优先级倒序的比较器
+    /// </summary>
+    public class MessagePriorityComparer : IComparer<MessagePriority> {
+        /// <summary>
+        /// Single shared instance. The constructor is private, so Default is the only way to get
+        /// one.
+        /// </summary>
+        private static MessagePriorityComparer _DefaultCompare = new MessagePriorityComparer();
+        private MessagePriorityComparer(){}
+        public static MessagePriorityComparer Default { get { return _DefaultCompare; } }
+        /// <summary>
+        /// The difference is taken in reverse, so higher byte values sort first. The order is
+        /// High(2), Low(1), Normal(0), which puts Low ahead of Normal.
+        /// </summary>
+        public int Compare(MessagePriority x, MessagePriority y) {
+            return (byte)y - (byte)x ;
+        }
+    }
+}

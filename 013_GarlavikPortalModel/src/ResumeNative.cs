@@ -1,0 +1,10 @@
+namespace Garlavik.Portal.Model
+{
+    /// <summary>
+    /// Holds only the resume key.
+    /// </summary>
+    public class ResumeNative
+    {
+        public int ResumeId { get; set; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder {
+    internal partial class BackTrackingResumeBuilder {
+    }
+}

@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Daldezo.ResumeParse.Common.DataContracts;
+using Daldezo.ResumeParse.Common.ParseModel;
+using Daldezo.ResumeParse.Common.Resume;
+using Daldezo.ResumeParse.Common.Trace;
+using Daldezo.ResumeParse.Common.ViewModel;
+using Daldezo.ResumeParse.NewResumeParser.DataStructure;
+using GarlavikFramework.Utility;
+using Daldezo.ResumeParse.Common.Util;
+
+
+namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
+{
+    partial class BackTrackingResumeBuilder
+    {
+        /// <summary>
+        /// 根据tree，把没有被识别到的的非结构化的工作经历放进resume里，
+        /// 调用的时候，一定把tree范围内的resume的工作经历信息清空了，防止重复添加。
+        /// </summary>
+        /// <param name="resume"></param>
+        /// <param name="text"></param>
+        /// <param name="tree"></param>
+        private static void DK_AssignUnPatternedWorkExperience(AnalyseRawResume resume, Text text, ResumeTreeMatch tree)
+        {
+            if (resume.WorkExperiences == null)
+            {
+                resume.WorkExperiences = new Dictionary<int, WorkExperienceViewModel>();
+            }
+
+            // Paragraphs are picked by the runtime type name of their WorkExperience group,
+            // compared ordinally.
+            IEnumerable<ParagraphTreeMatch> pTree = tree.paragraphTreeMatchList.Where(p =>
+                p.GetPatternRecognizedGroup("WorkExperience").GetType().Name.Equals("NonPatternRecognizedGroup", StringComparison.Ordinal));
+
+            if (pTree.Count() == 0)
+            {
+                return;
+            }
+
+            // Only a tree with exactly one unpatterned paragraph is handled. Zero or several
+            // return without adding anything.
+            if (pTree.Count() == 1)
+            {
+                IList<ParagraphRangeGroup> patternRecognizedGroup = pTree.First().GetNonPatternRecognizedGroup("WorkExperience");
+                if (patternRecognizedGroup == null) return;
+
+                if (patternRecognizedGroup.Count == 0)
+                {
+                    return;
+                }
+
+                IList<Phrase> phraseList = text.ToPhraseList();
+
+                // double.Parse throws if the WordLimitPerWE setting is missing or not a number,
+                // and it reads the number using the current culture.
+                var num = double.Parse(AppConfigurationManager.Settings["WordLimitPerWE"]);
+                foreach (ParagraphRangeGroup recognizedGroup in patternRecognizedGroup)
+                {
+                    foreach (
+                        ParagraphRange range in
+                            recognizedGroup.GetRangeList().Where(R => R.State != RangeState.Paragraph))
+                    {
+                        // Skip a range that is one phrase and that phrase is a date. A lone date
+                        // cannot carry a company or description, so no entry is made for it.
+                        if (range.OffsetBegin != range.OffsetEnd ||
+                            !phraseList[range.OffsetBegin].PhraseType.Contains("Date"))
+                        {
+                            WorkExperienceViewModel workExperience = new WorkExperienceViewModel();
+                            workExperience.RawWorkExperience = new RawWorkExperience();
+                            workExperience.KeyWorkExperience = new KeyWorkExperience();
+                            // Keys are Count + 1, so they run 1, 2, 3 only while the dictionary
+                            // holds keys 1..Count. Add throws if that key is already present.
+                            resume.WorkExperiences.Add(resume.WorkExperiences.Count + 1, workExperience);
+
+                            range.AttachedResumeObject = workExperience;
+                            // Dates must be assigned before the company fallback below. It marks
+                            // the date phrases IsAssigned, and the fallback skips assigned
+                            // phrases.
+                            AssignDateRangeInSingleWorkExperience(workExperience, range, text);
+                            AssignDateRangeDescriptionInSingleWorkExperience(workExperience, range, text);
+                            try
+                            {
+                                AssignAdditionalInformationInSingleWorkExperience(workExperience, range, text, num);
+                            }
+                            catch (Exception)
+                            {
+                                AssignAdditionalInformationInSingleWorkExperience(workExperience, range, text, num);
+                                throw;
+                            }
+                            if (CommonUtility.IsNullOrEmptyString(workExperience.RawWorkExperience.Company))
+                            {
+                                int i;
+                                for (i = range.OffsetBegin; i <= range.OffsetEnd; i++)
+                                {
+                                    string OrganizationName = (string)phraseList[i].ReferenceData;
+                                    if (OrganizationName != null)
+                                    {
+                                        var index = phraseList[i].Text.IndexOf(OrganizationName);
+                                        // A match at index 0 is skipped. Otherwise the company is
+                                        // the phrase text up to the end of the organisation name,
+                                        // e.g. "Beijing ABC Ltd branch" with "ABC Ltd" gives
+                                        // "Beijing ABC Ltd".
+                                        if (index > 0)
+                                        {
+                                            workExperience.RawWorkExperience.Company =
+                                                phraseList[i].Text.Substring(0,
+                                                    index + OrganizationName.Length);
+                                            break;
+                                        }
+                                    }
+                                }
+                                // The loop ran past OffsetEnd only when no break happened, meaning
+                                // no phrase gave an organisation name at an index above zero.
+                                if (i > range.OffsetEnd)
+                                {
+                                    // No break here, so the last unassigned, non-date phrase under
+                                    // 25 characters in the range becomes the company.
+                                    for (i = range.OffsetBegin; i <= range.OffsetEnd; i++)
+                                    {
+                                        if (!phraseList[i].IsAssigned &&
+                        !phraseList[i].PhraseType.Contains("Date") && phraseList[i].Text.Length<25)
+                                        {
+                                            workExperience.RawWorkExperience.Company =
+                                                phraseList[i].Text;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            else
+            {
+                return;
+            }
+        }
+
+        private static void AssignDateRangeInSingleWorkExperience(WorkExperienceViewModel model, ParagraphRange range, Text text)
+        {
+            List<Phrase> phraseList = text.ToPhraseList();
+            List<KeyValuePair<int, int>> dateRangeList = range.GetDateRanges(phraseList, false);
+
+            if (dateRangeList.Count == 0)
+            {
+                return;
+            }
+
+            // Only the first date range is used. Its Key phrase becomes the start date and its
+            // Value phrase the end date.
+            model.RawWorkExperience.StartingDate = phraseList[dateRangeList[0].Key].NormalizedValue;
+            // Marking the phrase as a Date keeps later field assignment from reusing it.
+            phraseList[dateRangeList[0].Key].IsAssigned = true;
+            phraseList[dateRangeList[0].Key].AssignedField = "Date";
+
+            model.RawWorkExperience.EndingDate = phraseList[dateRangeList[0].Value].NormalizedValue;
+            phraseList[dateRangeList[0].Value].IsAssigned = true;
+            phraseList[dateRangeList[0].Value].AssignedField = "Date";
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using Garlavik.Resume.Utility;
+using Garlavik.Category.Model;
+using Garlavik.Category.Caching;
+
+namespace Daldezo.ResumeParse.Service.Common.PersonalNameConverters
+{
+    class RuolinPersonalNameConverter : PersonalNameConverter
+    {
+        protected override string Convert()
+        {
+            // IndexOf with a string is culture-sensitive here; if the marker is absent index is
+            // -1, the loop is skipped, and the name is returned unchanged.
+            int index = OriginalName.IndexOf(@"й");
+            while (index > -1)
+            {
+                // The first space found scanning backward from the marker ends the kept part, e.g.
+                // "Ann Lee й" gives "Ann Lee".
+                if (OriginalName[index] == ' ')
+                {
+                    return OriginalName.Substring(0, index).Trim();
+                }
+                index--;
+                continue;
+            }
+            return OriginalName;
+        }
+    }
+}
