@@ -7,13 +7,13 @@ namespace Garlavik.Infrastructure.Logging{
     /// </summary>
     public static class LoggerWriterFactory{
         /// <summary>
-        /// Shared writer behind the static Logger. It starts as a LoggerWriter built with no
-        /// settings.
+        /// Shared writer behind the static Logger. It starts as a LoggerWriter over the default
+        /// configuration: one daily rolling file per severity category.
         /// </summary>
         private static ILoggerWriter _DefaultLogger;
 
         static LoggerWriterFactory() {
-            _DefaultLogger = new LoggerWriter();
+            _DefaultLogger = new LoggerWriter(LoggerConfigurationFactory.Create());
         }
 
         internal static ILoggerWriter Default{
@@ -34,7 +34,7 @@ namespace Garlavik.Infrastructure.Logging{
         /// </summary>
         internal static void ResetDefaultLogger() {
             _DefaultLogger.Dispose();
-            _DefaultLogger = new LoggerWriter();
+            _DefaultLogger = new LoggerWriter(LoggerConfigurationFactory.Create());
         }
 
         /// <summary>
