@@ -10,7 +10,7 @@ namespace Garlavik.Configuration
         {
             if (string.IsNullOrEmpty(connectionStringKeyName))
             {
-                throw new ArgumentException("连接字符串键不能为空","keyName");
+                throw new ArgumentException("连接字符串键不能为空","connectionStringKeyName");
             }
             ConnectionStringSettings result = ConfigurationManager.ConnectionStrings[connectionStringKeyName];
             if (result == null)

@@ -54,7 +54,7 @@ namespace Garlavik.Diagnostics
                         // The rolled file keeps the base name with a second-resolution timestamp
                         // added, for example report_20240101120000.txt. Two rollovers within the
                         // same second would clash on the name and make the copy throw.
-                        var newPath = string.Format("{0}\\{1}", Path.GetDirectoryName(fileName), string.Format("{0}_{1}{2}", Path.GetFileNameWithoutExtension(fileName), DateTime.Now.ToString("yyyyMMddHHmmss"), Path.GetExtension(fileName)));
+                        var newPath = Path.Combine(Path.GetDirectoryName(fileName), string.Format("{0}_{1}{2}", Path.GetFileNameWithoutExtension(fileName), DateTime.Now.ToString("yyyyMMddHHmmss"), Path.GetExtension(fileName)));
                         
                         File.Copy(fileName, newPath);
 

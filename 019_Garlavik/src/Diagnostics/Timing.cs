@@ -212,6 +212,11 @@ namespace Garlavik.Diagnostics
         /// <returns></returns>
         public static TimeSpan SetValue(Timing timing, int elapsedMilliseconds) {
 
+            if (!timingEnabled)
+            {
+                return TimeSpan.MinValue;
+            }
+
             if (timing == null)
             {
                 throw new ArgumentNullException("timing");
@@ -222,8 +227,7 @@ namespace Garlavik.Diagnostics
             }
              
             timing.Watch.Stop();
-            // Replaces the stopwatch reading with the value the caller supplies. Unlike Stop, this
-            // does not check whether timing is enabled.
+            // Replaces the stopwatch reading with the value the caller supplies.
             timing.InvokeTime = TimeSpan.FromMilliseconds(elapsedMilliseconds);
 
             return AppendTiming(timing);

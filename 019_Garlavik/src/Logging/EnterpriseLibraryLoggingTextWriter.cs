@@ -50,7 +50,7 @@ namespace Garlavik.Logging
         /// <param name="value"></param>
         public override void Write(string value)
         {
-            Logger.Write(value, Category);
+            Microsoft.Practices.EnterpriseLibrary.Logging.Logger.Write(value, Category);
         }
 
         /// <summary>
