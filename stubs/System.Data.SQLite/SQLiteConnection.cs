@@ -1,6 +1,6 @@
-// Stand-in for System.Data.SQLite's SQLiteConnection and SQLiteCommand (not loadable here): the members the
-// repo's code calls, handed on to Mono.Data.Sqlite.
-using System;
+// Stand-in for System.Data.SQLite's SQLiteConnection, SQLiteCommand and SQLiteParameterCollection (not loadable
+// here): the members the repo's code calls, handed on to Mono.Data.Sqlite.
+using System.Data.Common;
 using Mono.Data.Sqlite;
 
 namespace System.Data.SQLite
@@ -50,9 +50,9 @@ namespace System.Data.SQLite
             set { m_Command.CommandText = value; }
         }
 
-        public SqliteParameterCollection Parameters
+        public SQLiteParameterCollection Parameters
         {
-            get { return m_Command.Parameters; }
+            get { return new SQLiteParameterCollection(m_Command.Parameters); }
         }
 
         public SQLiteDataReader ExecuteReader()
@@ -63,6 +63,21 @@ namespace System.Data.SQLite
         public void Dispose()
         {
             m_Command.Dispose();
+        }
+    }
+
+    public class SQLiteParameterCollection
+    {
+        private readonly SqliteParameterCollection m_Parameters;
+
+        internal SQLiteParameterCollection(SqliteParameterCollection parameters)
+        {
+            m_Parameters = parameters;
+        }
+
+        public DbParameter AddWithValue(string parameterName, object value)
+        {
+            return m_Parameters.AddWithValue(parameterName, value);
         }
     }
 }
