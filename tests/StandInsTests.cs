@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.IO;
 using System.Text;
 using Garlavik.Dal;
+using Garlavik.Infrastructure.Logging;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
@@ -35,6 +36,22 @@ namespace Resume.Tests
             Assert.DoesNotContain("failed " + marker, File.ReadAllText(LogFile("Information.log")));
         }
     
+        [Fact]
+        public void NamedLoggerWritesEverySeverityToTheFileNamedAfterIt()
+        {
+            string marker = Guid.NewGuid().ToString("N");
+            var option = new LoggerOption("Parser") { Rolling = true };
+            using (var writer = LoggerWriterFactory.Create(option))
+            {
+                writer.WriteWarning("slow {0}", null, marker).Wait();
+                writer.WriteVerbose("step {0}", marker).Wait();
+            }
+
+            string text = File.ReadAllText(LogFile("Parser.log"));
+            Assert.Contains("[Warning] slow " + marker, text);
+            Assert.Contains("[Trace] step " + marker, text);
+        }
+
         [Fact]
         public void LoggerHelperWritesAnExceptionWhereTheConfigurationSays()
         {
