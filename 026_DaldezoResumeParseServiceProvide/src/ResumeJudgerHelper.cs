@@ -4,6 +4,7 @@ using Daldezo.ResumeParse.Resume.Utility;
 using Daldezo.ResumeParse.Common.DataContracts;
 using System.Configuration;
 using Daldezo.ResumeParse.Service.Common;
+using RawResume = Garlavik.Daldezo.Services.DataContracts.Seeking.RawResume;
 
 namespace Daldezo.ResumeParse.Service.Provider
 {

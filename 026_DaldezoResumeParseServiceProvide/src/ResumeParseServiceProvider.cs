@@ -7,6 +7,7 @@ using Daldezo.ResumeParse.Service.Common;
 using Daldezo.ResumeParse.Service.Contract;
 using Daldezo.ResumeParse.Service.Contract.Result;
 using Daldezo.ResumeParse.Service.Provider.PublicControl;
+using RawResume = Daldezo.ResumeParse.Service.Contract.Result.RawResume;
 
 namespace Daldezo.ResumeParse.Service.Provider
 {
@@ -22,8 +23,8 @@ namespace Daldezo.ResumeParse.Service.Provider
                 // text; null or whitespace text is passed on unchanged.
                 resumeText.Text = TrimOtherInvalidSubString(resumeText.Text);
 
-                // Any input language other than Chinese or English stays Undefined for the scorer.
-                ResumeLanguage lang = ResumeLanguage.Undefined;
+                // Any input language other than Chinese or English stays Unknown for the scorer.
+                ResumeLanguage lang = ResumeLanguage.Unknown;
 
                 Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage language = resumeText.Language;
 
@@ -50,7 +51,7 @@ namespace Daldezo.ResumeParse.Service.Provider
                 result.AnalyseRawResume = s.Resume;
                 result.CompletionBoost = boost;
                 // Overwrites the returned resume's language with the one NewResume settled on, so
-                // callers see the detected language even when the input was Undefined.
+                // callers see the detected language even when the input was Unknown.
                 result.AnalyseRawResume.ResumeLanguage = s.NewResume.ResumeLanguage;
                 return result;
             }
@@ -86,7 +87,7 @@ namespace Daldezo.ResumeParse.Service.Provider
         {
             try
             {
-                ResumeLanguage lang = ResumeLanguage.Undefined;
+                ResumeLanguage lang = ResumeLanguage.Unknown;
                 Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage language = resumeText.Language;
 
                 if (language == Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.Chinese)
@@ -137,7 +138,7 @@ namespace Daldezo.ResumeParse.Service.Provider
                         result.Status = true;
                         result.Resume = Converter.AnalyseRawResume2OldStandardResume(raw.AnalyseRawResume);
                         result.CompletionBoost = raw.CompletionBoost;
-                        // Only English maps to English; Undefined and every other value are
+                        // Only English maps to English; Unknown and every other value are
                         // reported as Chinese.
                         result.Resume.Language = raw.AnalyseRawResume.ResumeLanguage == ResumeLanguage.English ? Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.English : Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.Chinese;
                     }

@@ -4,6 +4,7 @@ using System.ServiceModel.Web;
 using Daldezo.ResumeParse.Common.DataContracts;
 using Garlavik.Daldezo.Services.DataContracts.Seeking;
 using Daldezo.ResumeParse.Service.Contract.Result;
+using RawResume = Daldezo.ResumeParse.Service.Contract.Result.RawResume;
 
 namespace Daldezo.ResumeParse.Service.Contract
 {

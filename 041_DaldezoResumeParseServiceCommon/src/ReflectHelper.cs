@@ -2,7 +2,6 @@ namespace Daldezo.ResumeParse.Service.Common {
     using System;
     using System.Collections.Generic;
     using System.Reflection;
-    using Garlavik.Resume.Utility;
     using System.ComponentModel;
     using Daldezo.ResumeParse.CustomAttribute;
     using System.Text.RegularExpressions;

@@ -129,6 +129,24 @@ namespace Daldezo.ResumeParse.Common.DataContracts
         [System.ComponentModel.Description("其他关键字")]
         [ResumeField]
         public string KeyOther { get; set; }
+
+        /// <summary>
+        /// The résumé parts a builder looks for; callers pass each member's name on.
+        /// </summary>
+        public enum ParagraphKeyResume
+        {
+            Personal,
+            Education,
+            WorkExperiences,
+            CareerObjective,
+            CurrentJob,
+            ITSkill,
+            LanguageSkill,
+            Certification,
+            TrainingRecord,
+            ProjectExperience,
+            SelfDescription
+        }
     }
     #endregion
 

@@ -16,6 +16,10 @@ namespace Daldezo.ResumeParse.Common.ParagraphCommon
         /// </summary>
         public static double ParagraphKey_DefaultProbabilityLowThreshold = 0.2;
         /// <summary>
+        /// The name of the intern-experience paragraph.
+        /// </summary>
+        public static string ParagraphKey_InternExperience = ResumeParagraphNames.InternShipExperience_Paragraph;
+        /// <summary>
         /// These are public static fields, not consts, so any caller can reassign them; the
         /// dictionary below copies the values held at its first read and will not see a later
         /// change.

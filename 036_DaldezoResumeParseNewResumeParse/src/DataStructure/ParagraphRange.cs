@@ -13,6 +13,7 @@ using Daldezo.ResumeParse.Common.Util;
 
 namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
 {
+    using ParagraphKeys = Daldezo.ResumeParse.NewResumeParser.ParagraphCommon.ParagraphKeys;
     /// <summary>
     /// A run of phrases, MinIndex to MaxIndex inclusive, in the whole phrase list of a résumé,
     /// labelled with a section name. The Divide and Devide methods share one contract. They return

@@ -14,6 +14,7 @@ using Daldezo.ResumeParse.Common.Util.ConvertHelper;
 
 namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
 {
+    using ParagraphKeys = Daldezo.ResumeParse.NewResumeParser.ParagraphCommon.ParagraphKeys;
     partial class ResumeTreeMatch
     {
 

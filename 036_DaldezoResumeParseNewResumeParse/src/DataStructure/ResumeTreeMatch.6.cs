@@ -16,6 +16,7 @@ using Daldezo.ResumeParse.Common.Util;
 
 namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
 {
+    using ParagraphKeys = Daldezo.ResumeParse.NewResumeParser.ParagraphCommon.ParagraphKeys;
     internal partial class ResumeTreeMatch
     {
         /// <summary>

@@ -10,6 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
 {
+    using ParagraphKeys = Daldezo.ResumeParse.NewResumeParser.ParagraphCommon.ParagraphKeys;
     internal partial class ResumeTreeMatch
     {
         /// <summary>

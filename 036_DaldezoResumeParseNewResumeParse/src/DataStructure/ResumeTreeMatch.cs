@@ -10,6 +10,7 @@ using System.Text;
 
 namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
 {
+    using ParagraphKeys = Daldezo.ResumeParse.NewResumeParser.ParagraphCommon.ParagraphKeys;
     partial class ResumeTreeMatch
     {
         private object text = null;

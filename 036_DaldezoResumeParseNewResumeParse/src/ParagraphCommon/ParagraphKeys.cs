@@ -72,6 +72,8 @@ namespace Daldezo.ResumeParse.NewResumeParser.ParagraphCommon
         /// </summary>
         public static string Key_Hobby = "KeyHobbies";
 
+        public static string Key_InternExperience = "KeyInternExperience";
+
         private static Dictionary<string, string> paragraphKeyDic;
         /// <summary>
         /// Built on first read and cached after that; the check-then-build is not locked, so two
@@ -100,6 +102,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ParagraphCommon
                     paragraphKeyDic.Add(ResumeParagraphNames.SelfAssessment_Paragraph, ParagraphKeys.Key_SelfAssessment);
                     paragraphKeyDic.Add(ResumeParagraphNames.Rewards_Paragraph, ParagraphKeys.Key_Rewards);
                     paragraphKeyDic.Add(ResumeParagraphNames.Hobby_Paragraph, ParagraphKeys.Key_Hobby);
+                    paragraphKeyDic.Add(Daldezo.ResumeParse.Common.ParagraphCommon.ResumeParagraphNames.InternShipExperience_Paragraph, ParagraphKeys.Key_InternExperience);
                 }
                 return paragraphKeyDic;
             }

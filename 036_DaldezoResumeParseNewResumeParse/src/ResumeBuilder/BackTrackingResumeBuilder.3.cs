@@ -17,11 +17,11 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
     {
       // Creates the section with empty key and raw parts first, so later assignment always has a
       // target even when no paragraph matches.
-      if (resume.CareerIntension == null)
+      if (resume.CareerObjective == null)
       {
-        resume.CareerIntension = new CareerIntensionViewModel();
-        SetCareerKey(resume.CareerIntension, new KeyCareerIntension());
-        SetCareerInfo(resume.CareerIntension, new RawCareerIntension());
+        resume.CareerObjective = new CareerIntensionViewModel();
+        SetCareerKey(resume.CareerObjective, new KeyCareerIntension());
+        SetCareerInfo(resume.CareerObjective, new RawCareerIntension());
       }
       IEnumerable<ParagraphTreeMatch> careerObjectTrees = (from pTree in tree.paragraphTreeMatchList
         where pTree.GetParagraphRecognizedKey().Equals((string)GetResourceString(2838), StringComparison.Ordinal)
@@ -37,7 +37,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
         return;
       }
       Dictionary<int, int> keyValueResolution = careerObjectTrees.First().GetKeyValuePairs(text.ToPhraseList());
-      BackTrackingResumeBuildHelper.SetValueByKeyValuePair(resume.CareerIntension, text, keyValueResolution);
+      BackTrackingResumeBuildHelper.SetValueByKeyValuePair(resume.CareerObjective, text, keyValueResolution);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -45,11 +45,11 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
     {
       // Same as for the career section: the personal-details section exists after this method even
       // if nothing is resolved.
-      if (resume.BaseInformation == null)
+      if (resume.PersonalInfomation == null)
       {
-        resume.BaseInformation = new BaseInfoViewModel();
-        SetKeyBase(resume.BaseInformation, new KeytPersonalInformation());
-        SetBaseInfo(resume.BaseInformation, new RawPersonalInformation());
+        resume.PersonalInfomation = new BaseInfoViewModel();
+        SetKeyBase(resume.PersonalInfomation, new KeytPersonalInformation());
+        SetBaseInfo(resume.PersonalInfomation, new RawPersonalInformation());
       }
       IEnumerable<ParagraphTreeMatch> perisonalInfoTrees = (from pTree in tree.paragraphTreeMatchList
         where pTree.GetParagraphRecognizedKey().Equals((string)GetResourceString(1710), StringComparison.Ordinal)
@@ -100,7 +100,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
           throw;
       }
 
-      BackTrackingResumeBuildHelper.SetValueByMatchResolution(resume.BaseInformation, text, resolution);
+      BackTrackingResumeBuildHelper.SetValueByMatchResolution(resume.PersonalInfomation, text, resolution);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

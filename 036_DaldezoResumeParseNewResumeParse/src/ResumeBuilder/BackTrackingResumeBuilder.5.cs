@@ -68,8 +68,8 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                             !phraseList[range.OffsetBegin].PhraseType.Contains("Date"))
                         {
                             WorkExperienceViewModel workExperience = new WorkExperienceViewModel();
-                            workExperience.RawWorkExperience = new RawWorkExperience();
-                            workExperience.KeyWorkExperience = new KeyWorkExperience();
+                            workExperience.workExpInfo = new RawWorkExperience();
+                            workExperience.workExpKey = new KeyWorkExperience();
                             // Keys are Count + 1, so they run 1, 2, 3 only while the dictionary
                             // holds keys 1..Count. Add throws if that key is already present.
                             resume.WorkExperiences.Add(resume.WorkExperiences.Count + 1, workExperience);
@@ -89,7 +89,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                 AssignAdditionalInformationInSingleWorkExperience(workExperience, range, text, num);
                                 throw;
                             }
-                            if (CommonUtility.IsNullOrEmptyString(workExperience.RawWorkExperience.Company))
+                            if (CommonUtility.IsNullOrEmptyString(workExperience.workExpInfo.Company))
                             {
                                 int i;
                                 for (i = range.OffsetBegin; i <= range.OffsetEnd; i++)
@@ -104,7 +104,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                         // "Beijing ABC Ltd".
                                         if (index > 0)
                                         {
-                                            workExperience.RawWorkExperience.Company =
+                                            workExperience.workExpInfo.Company =
                                                 phraseList[i].Text.Substring(0,
                                                     index + OrganizationName.Length);
                                             break;
@@ -119,10 +119,10 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                     // 25 characters in the range becomes the company.
                                     for (i = range.OffsetBegin; i <= range.OffsetEnd; i++)
                                     {
-                                        if (!phraseList[i].IsAssigned &&
+                                        if (!phraseList[i].Assigned &&
                         !phraseList[i].PhraseType.Contains("Date") && phraseList[i].Text.Length<25)
                                         {
-                                            workExperience.RawWorkExperience.Company =
+                                            workExperience.workExpInfo.Company =
                                                 phraseList[i].Text;
                                         }
                                     }
@@ -150,13 +150,13 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 
             // Only the first date range is used. Its Key phrase becomes the start date and its
             // Value phrase the end date.
-            model.RawWorkExperience.StartingDate = phraseList[dateRangeList[0].Key].NormalizedValue;
+            model.workExpInfo.StartingDate = phraseList[dateRangeList[0].Key].NormalizedValue;
             // Marking the phrase as a Date keeps later field assignment from reusing it.
-            phraseList[dateRangeList[0].Key].IsAssigned = true;
+            phraseList[dateRangeList[0].Key].Assigned = true;
             phraseList[dateRangeList[0].Key].AssignedField = "Date";
 
-            model.RawWorkExperience.EndingDate = phraseList[dateRangeList[0].Value].NormalizedValue;
-            phraseList[dateRangeList[0].Value].IsAssigned = true;
+            model.workExpInfo.EndingDate = phraseList[dateRangeList[0].Value].NormalizedValue;
+            phraseList[dateRangeList[0].Value].Assigned = true;
             phraseList[dateRangeList[0].Value].AssignedField = "Date";
         }
     }

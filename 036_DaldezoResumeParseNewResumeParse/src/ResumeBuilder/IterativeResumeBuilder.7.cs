@@ -21,9 +21,9 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
             // any date is found, one for the company when a target is found, so 0 to 2.
             fieldValueCount = 0;
             var viewModel = new WorkExperienceViewModel();
-            viewModel.RawWorkExperience = new RawWorkExperience();
+            viewModel.workExpInfo = new RawWorkExperience();
             SetWorkExperienceKey(viewModel, new KeyWorkExperience());
-            ParagraphHelper.SetPropertyValue(viewModel.RawWorkExperience, paragraph, ((string)LookupByIndex(4370)).Split(',').ToList());
+            ParagraphHelper.SetPropertyValue(viewModel.workExpInfo, paragraph, ((string)LookupByIndex(4370)).Split(',').ToList());
             ParagraphHelper.SetPropertyValue(GetWorkExperienceKey(viewModel), paragraph, null);
 
             Phrase startDate = null;
@@ -35,14 +35,14 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
             var dates = ParagraphHelper.GetDatePhrases(paragraph);
             if (dates == null || dates.Count <= 0)
             {
-                SetStartingDate(viewModel.RawWorkExperience, "");
-                SetEndingDate(viewModel.RawWorkExperience, "");
+                SetStartingDate(viewModel.workExpInfo, "");
+                SetEndingDate(viewModel.workExpInfo, "");
             }
             else if (dates.Count < 2)
             {
                 startDate = dates[0];
-                SetStartingDate(viewModel.RawWorkExperience, GetPhraseContent(startDate));
-                SetEndingDate(viewModel.RawWorkExperience, "");
+                SetStartingDate(viewModel.workExpInfo, GetPhraseContent(startDate));
+                SetEndingDate(viewModel.workExpInfo, "");
                 fieldValueCount++;
             }
             else
@@ -72,8 +72,8 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                     endDate = dates[1];
                 }
 
-                SetStartingDate(viewModel.RawWorkExperience, GetPhraseContent(startDate));
-                SetEndingDate(viewModel.RawWorkExperience, GetPhraseContent(endDate));
+                SetStartingDate(viewModel.workExpInfo, GetPhraseContent(startDate));
+                SetEndingDate(viewModel.workExpInfo, GetPhraseContent(endDate));
                 fieldValueCount++;
             }
 
@@ -111,7 +111,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
             }
 
             fieldValueCount++;
-            SetCompany(viewModel.RawWorkExperience, GetPhraseContent(company));
+            SetCompany(viewModel.workExpInfo, GetPhraseContent(company));
 
             return viewModel;
         }

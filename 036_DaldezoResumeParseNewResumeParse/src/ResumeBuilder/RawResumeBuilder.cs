@@ -10,6 +10,7 @@ using Daldezo.ResumeParse.Common.ParagraphCommon;
 
 namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 {
+    using ParagraphKeys = Daldezo.ResumeParse.NewResumeParser.ParagraphCommon.ParagraphKeys;
     /// <summary>
     /// 根原始上生成简历
     /// </summary>

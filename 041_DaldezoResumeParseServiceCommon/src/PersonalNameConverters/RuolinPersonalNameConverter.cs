@@ -1,12 +1,14 @@
 using System;
-using Garlavik.Resume.Utility;
-using Garlavik.Category.Model;
-using Garlavik.Category.Caching;
 
 namespace Daldezo.ResumeParse.Service.Common.PersonalNameConverters
 {
     class RuolinPersonalNameConverter : PersonalNameConverter
     {
+        public RuolinPersonalNameConverter(string name)
+        {
+            OriginalName = name;
+        }
+
         protected override string Convert()
         {
             // IndexOf with a string is culture-sensitive here; if the marker is absent index is
