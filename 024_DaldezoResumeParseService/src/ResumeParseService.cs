@@ -2,7 +2,6 @@ using System;
 using System.ServiceModel;
 using Garlavik.Diagnostics;
 using Garlavik.Daldezo.Services.Clients.ResumeExtraction;
-using Garlavik.Daldezo.Services.Common;
 using Garlavik.Logging;
 using Daldezo.ResumeParse.Service.Common;
 using Daldezo.ResumeParse.Service.Contract;
@@ -13,7 +12,7 @@ namespace Daldezo.ResumeParse.Service
 {
     [ServiceBehavior(
         AddressFilterMode = AddressFilterMode.Prefix)]
-    public partial class ResumeParseService : IResumeParseService, IResumeExtraction
+    public partial class ResumeParseService : IResumeParseService, Daldezo.ResumeParse.Service.Contract.IResumeExtraction
     {
         private ResumeParseServiceProvider serviceProvider;
 
@@ -72,7 +71,7 @@ namespace Daldezo.ResumeParse.Service
                 {
                     converted = new ResumeExtractedResultOfRawResume
                                     {
-                                        Mode = ExtractMode.Automatic,
+                                        Mode = ExtractMode.NonTemplate,
                                         Completion = result.CompletionBoost,
                                         Resume =
                                             Converter.AnalyseRawResume2OldRawResume(
@@ -116,7 +115,7 @@ namespace Daldezo.ResumeParse.Service
                 {
                     converted = new ResumeExtractedResultOfResume
                     {
-                        Mode = ExtractMode.Automatic,
+                        Mode = ExtractMode.NonTemplate,
                         Resume = result.Resume,
                         Completion = result.CompletionBoost,
                     };

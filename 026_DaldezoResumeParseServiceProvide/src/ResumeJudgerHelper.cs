@@ -60,7 +60,7 @@ namespace Daldezo.ResumeParse.Service.Provider
         {
             // Unlike GetRawResumeIntegrity, exceptions from scoring propagate here, and the
             // comparison is strict: a score equal to the threshold is not a resume.
-            return Garlavik.Resume.Utility.BoostUtil.GetCompletionBoostForStandardRaw(resume, true) > IsResumeNum;
+            return BoostUtil.GetCompletionBoostForStandardRaw(resume, true) > IsResumeNum;
 
         }
     }

@@ -28,7 +28,7 @@ namespace Daldezo.ResumeParse.Service.Provider
 
                 Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage language = resumeText.Language;
 
-                if (language == Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.Chinese)
+                if (language == Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.SimplifiedChinese)
                 {
                     lang = ResumeLanguage.Chinese;
                 }
@@ -90,7 +90,7 @@ namespace Daldezo.ResumeParse.Service.Provider
                 ResumeLanguage lang = ResumeLanguage.Unknown;
                 Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage language = resumeText.Language;
 
-                if (language == Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.Chinese)
+                if (language == Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.SimplifiedChinese)
                 {
                     lang = ResumeLanguage.Chinese;
                 }
@@ -140,7 +140,7 @@ namespace Daldezo.ResumeParse.Service.Provider
                         result.CompletionBoost = raw.CompletionBoost;
                         // Only English maps to English; Unknown and every other value are
                         // reported as Chinese.
-                        result.Resume.Language = raw.AnalyseRawResume.ResumeLanguage == ResumeLanguage.English ? Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.English : Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.Chinese;
+                        result.Resume.Language = raw.AnalyseRawResume.ResumeLanguage == ResumeLanguage.English ? Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.English : Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeLanguage.SimplifiedChinese;
                     }
                     else
                     {

@@ -11,19 +11,19 @@ namespace Daldezo.ResumeParse.Service.Contract
     public interface IResumeExtraction
     {
         /// <summary>
-        /// Wrapped body style means the JSON body must be an object with "Parameter" and
-        /// "ResumeText" properties; renaming either MessageParameter breaks existing callers.
+        /// The JSON body must be an object with "Parameter" and "ResumeText" properties, and the
+        /// answer is an object with "ExtractResumeResult"; renaming any of them breaks existing
+        /// callers. The two parameters travel in one Bare request object (and the answer in one
+        /// response object) because Mono cannot read a Wrapped body of two parameters.
         /// </summary>
         [OperationContract]
         [WebInvoke(
             Method = "POST",
+            RequestFormat = WebMessageFormat.Json,
             ResponseFormat = WebMessageFormat.Json,
             UriTemplate = "ExtractResume",
-            BodyStyle = WebMessageBodyStyle.Wrapped
+            BodyStyle = WebMessageBodyStyle.Bare
         )]
-        ResumeExtractedResultOfResume ExtractResume(
-           [MessageParameter(Name = "Parameter")] ExtractParameter parameter,
-           [MessageParameter(Name = "ResumeText")] ResumeText resumeText
-       );
+        ExtractResumeResponse ExtractResume(ExtractResumeRequest request);
     }
 }

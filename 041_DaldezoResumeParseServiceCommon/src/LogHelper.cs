@@ -36,7 +36,7 @@ namespace Daldezo.ResumeParse.Service.Common
             {
                 var time = DateTime.Now;
                 // One file per day, named by date and by whether the entry came from an exception.
-                var fn = time.ToString("yyyyMMdd") + (isEx ? "" : "Ex") + ".txt";
+                var fn = time.ToString("yyyyMMdd") + (isEx ? "Ex" : "") + ".txt";
                 var path = Path.Combine(LogDir, fn);
                 time = DateTime.Now;
                 File.AppendAllText(path,

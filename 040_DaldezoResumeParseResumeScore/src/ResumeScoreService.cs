@@ -1,0 +1,54 @@
+using System.Text.RegularExpressions;
+using Daldezo.ResumeParse.Common.DataContracts;
+using Daldezo.ResumeParse.ResumeParser;
+using Daldezo.ResumeParse.ResumeScore.ResumeHelper;
+
+namespace Daldezo.ResumeParse.ResumeScore
+{
+    /// <summary>
+    /// 简历解析与合并：
+    /// parses one resume text with the old paragraph builder (039) and the new tree builder (036)
+    /// and merges the two by the field weights. A builder that gives nothing leaves an empty resume
+    /// in its place, so the merge answers from the other one.
+    /// </summary>
+    public class ResumeScoreService
+    {
+        /// <summary>
+        /// A text with a CJK ideograph is taken as Chinese when the caller names no language.
+        /// </summary>
+        private static readonly Regex chineseRegex = new Regex("[一-龥]");
+
+        /// <summary>
+        /// 老简历
+        /// </summary>
+        public AnalyseRawResume OldResume { get; private set; }
+
+        /// <summary>
+        /// 新简历
+        /// </summary>
+        public AnalyseRawResume NewResume { get; private set; }
+
+        /// <summary>
+        /// 合并简历
+        /// </summary>
+        public AnalyseRawResume Resume { get; private set; }
+
+        public ResumeScoreService(string text, ResumeLanguage lang)
+        {
+            var parser = new Parser(text);
+            if (lang == ResumeLanguage.Unknown)
+            {
+                lang = chineseRegex.IsMatch(text) ? ResumeLanguage.Chinese : ResumeLanguage.English;
+            }
+
+            var labelledText = parser.Parse();
+            // The old builder runs first, since the new one writes its own marks into the text.
+            OldResume = parser.Convert2AnalyseRawResume(labelledText) ?? new AnalyseRawResume();
+            NewResume = parser.Convert2AnalyseRawResume2(labelledText) ?? new AnalyseRawResume();
+            OldResume.ResumeLanguage = lang;
+            NewResume.ResumeLanguage = lang;
+
+            Resume = new ScoreModelHelper(OldResume, NewResume).Resume;
+        }
+    }
+}
