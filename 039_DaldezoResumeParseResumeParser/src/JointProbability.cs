@@ -83,7 +83,7 @@ namespace Daldezo.ResumeParse.ResumeParser
         private static readonly Regex pregex = new Regex(@"([a-zA-Z0-9_ ])([\[\]{}|_<>%:+])([a-zA-Z0-9_ ])");
 
         private static readonly Regex sregex = new Regex(@"([a-zA-Z0-9_ ])([\!\@\$\#\^\&\*\=\+\~\`\'\?\,\.\;\，\。\；\、])([a-zA-Z0-9_ ])");
-        private static readonly Regex FilterRegex_ps = new Regex(@"([2【{[(< 》>)\]})】]+)|([<(\[{【}\])》> +]+)|(2【{[(< 》>)\]})】)|(<(\[{【}\])》>)|（|）|”|“|《|》");
+        private static readonly Regex FilterRegex_ps = new Regex(@"([2【{[(< 》>)\]})】]+)|([<(\[{【}\])》> +]+)|(2【{\[\(< 》>\)\]}\)】)|(<(\[{【}\])》>)|（|）|”|“|《|》");
 
         //是否进行过加载
         private static bool InitialFlag;
@@ -154,12 +154,12 @@ namespace Daldezo.ResumeParse.ResumeParser
                 int count = 0;
                 using (IDataReader reader = db.ExecuteReader(dbCommand))
                 {
-                    while (reader.Read())
+                    // The field columns follow ListingWord, column 0.
+                    for (int i = 1; i < reader.FieldCount; i++)
                     {
                         //生成字段列表及字典
-                        string key = reader["ListingWord"].ToString();
-                        // A row whose word is "key" is not a field and is left out of the field
-                        // list.
+                        string key = reader.GetName(i);
+                        // A column named "key" is not a field and is left out of the field list.
                         if (key == "key") continue;
                         FieldList.Add(key);
                         FieldDic.Add(key, count++);
@@ -218,7 +218,7 @@ namespace Daldezo.ResumeParse.ResumeParser
 
                 }
 
-                dbCommand = db.GetSqlStringCommand("sp_GetNumberByCondition");
+                dbCommand = db.GetStoredProcCommand("sp_GetNumberByCondition");
                 // The returned length picks the row whose probabilities become the unknown-length
                 // fallback.
                 int DefultLength = Convert.ToInt32(db.ExecuteScalar(dbCommand));
@@ -288,12 +288,14 @@ namespace Daldezo.ResumeParse.ResumeParser
                 int count = 0;
                 using (IDataReader reader = db.ExecuteReader(dbCommand))
                 {
-                    while (reader.Read())
+                    // The field columns lie between ListingWord, column 0, and the position column,
+                    // the last.
+                    for (int i = 1; i < reader.FieldCount - 1; i++)
                     {
                         //生成字段列表及字典
 
-                        FieldList.Add(reader.GetString(0));
-                        FieldDic.Add(reader.GetString(0), count++);
+                        FieldList.Add(reader.GetName(i));
+                        FieldDic.Add(reader.GetName(i), count++);
                     }
                 }
                 FieldCount = FieldList.Count;
@@ -353,7 +355,7 @@ namespace Daldezo.ResumeParse.ResumeParser
                         TokenProbabilityDic_4D[str][Convert.ToInt32(reader[FieldCount + 1])] = cTmp;  //生成词概率矩阵
                     }
                 }
-                dbCommand = db.GetSqlStringCommand("sp_getlength");
+                dbCommand = db.GetStoredProcCommand("sp_getlength");
                 int DefultLength = Convert.ToInt32(db.ExecuteScalar(dbCommand));
                 //生成长度概率词典（因为长度概率词典的长度也就6个左右）
                 dbCommand = db.GetSqlStringCommand("select * from lengthprobability");

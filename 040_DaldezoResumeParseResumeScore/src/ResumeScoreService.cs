@@ -8,8 +8,8 @@ namespace Daldezo.ResumeParse.ResumeScore
     /// <summary>
     /// 简历解析与合并：
     /// parses one resume text with the old paragraph builder (039) and the new tree builder (036)
-    /// and merges the two by the field weights. A builder that gives nothing leaves an empty resume
-    /// in its place, so the merge answers from the other one.
+    /// and merges the two by the field weights. Where the old builder gives nothing an empty resume
+    /// takes its place, and where the new one gives nothing the old parse does.
     /// </summary>
     public class ResumeScoreService
     {
@@ -44,7 +44,8 @@ namespace Daldezo.ResumeParse.ResumeScore
             var labelledText = parser.Parse();
             // The old builder runs first, since the new one writes its own marks into the text.
             OldResume = parser.Convert2AnalyseRawResume(labelledText) ?? new AnalyseRawResume();
-            NewResume = parser.Convert2AnalyseRawResume2(labelledText) ?? new AnalyseRawResume();
+            // Where the new builder gives nothing, the old parse stands in for it.
+            NewResume = parser.Convert2AnalyseRawResume2(labelledText) ?? OldResume;
             OldResume.ResumeLanguage = lang;
             NewResume.ResumeLanguage = lang;
 
