@@ -49,19 +49,23 @@ namespace Resume.Tests
                     RedirectStandardError = true,
                 }
             };
-            var warmedUp = new ManualResetEvent(false);
+            bool warmedUp = false;
+            var started = new ManualResetEvent(false);
             m_Process.OutputDataReceived += (s, e) =>
             {
                 lock (m_Output) m_Output.AppendLine(e.Data);
-                // Program prints this after the host opened and JointProbability loaded.
-                if (e.Data != null && e.Data.Contains("连续词词典已初始化")) warmedUp.Set();
+                // Program prints the first after the host opened and JointProbability loaded, and an
+                // exception when either failed.
+                if (e.Data != null && e.Data.Contains("连续词词典已初始化")) warmedUp = true;
+                if (e.Data == null || warmedUp || e.Data.Contains("Exception")) started.Set();
             };
             m_Process.ErrorDataReceived += (s, e) => { lock (m_Output) m_Output.AppendLine(e.Data); };
             m_Process.Start();
             m_Process.BeginOutputReadLine();
             m_Process.BeginErrorReadLine();
-            if (!warmedUp.WaitOne(TimeSpan.FromMinutes(2)))
+            if (!started.WaitOne(TimeSpan.FromMinutes(2)) || !warmedUp)
             {
+                Thread.Sleep(1000);
                 Dispose();
                 throw new InvalidOperationException("The host did not start:\n" + Output);
             }
