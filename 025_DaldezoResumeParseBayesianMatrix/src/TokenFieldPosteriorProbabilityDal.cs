@@ -444,7 +444,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Dal
                 {"KeyNation", 102},
                 {"KeyNationality", 103},
                 {"KeyNumberOfSubordinate", 104},
-                {"Keyo0alLevel", 105},
+                {"KeyOralLevel", 105},
                 {"KeyOther", 106},
                 {"KeyPatents", 107},
                 {"KeyPersonInfo", 108},

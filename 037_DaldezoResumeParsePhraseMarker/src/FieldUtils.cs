@@ -8,8 +8,8 @@ namespace Daldezo.ResumeParse.PhraseMarker
 {
     class FieldUtils
     {
-        public static System.Object englishWordRegex;
-        public static System.Object chineseCharacterRegex;
+        public static Regex englishWordRegex = new Regex("[A-Za-z]+", RegexOptions.Compiled);
+        public static Regex chineseCharacterRegex = new Regex("[\u4e00-\u9fa5]+", RegexOptions.Compiled);
 
         private static HashSet<string> englishNameHashTable;
         private static HashSet<string> chineseFamilyNamePinyinHashTable;
@@ -45,8 +45,7 @@ namespace Daldezo.ResumeParse.PhraseMarker
                     String name = textReader.ReadLine();
                     while (name != null)
                     {
-                        // englishWordRegex must be assigned a Regex before first access; otherwise
-                        // the cast throws. Only the first match on each line is kept.
+                        // Only the first match on each line is kept.
                         MatchCollection collection = ((Regex)englishWordRegex).Matches(name);
                         if (collection.Count > 0)
                         {
@@ -82,9 +81,8 @@ namespace Daldezo.ResumeParse.PhraseMarker
                     foreach (String name in ChineseFamilyNameHashTable)
                     {
                         String pinyin = PinyinUtil.ConvertFirstSpell(name);
-                        // Single-letter or empty conversions are skipped; only initials of two or
-                        // more letters are kept, so one-character family names whose conversion
-                        // yields one letter add nothing.
+                        // Empty or single-letter conversions are skipped; a surname gives its full
+                        // spelling, such as "wang".
                         if (string.IsNullOrEmpty(pinyin) || pinyin.Length < 2) continue;
 
                         chineseFamilyNamePinyinHashTable.Add(pinyin);
@@ -122,8 +120,8 @@ namespace Daldezo.ResumeParse.PhraseMarker
             String name = textReader.ReadLine();
             while (name != null)
             {
-                // Every match on a line is added separately, so a line holding several characters
-                // contributes each of them as its own entry.
+                // Every run of Chinese characters on a line is added as its own entry, so a line
+                // may hold one surname or several separated by spaces.
                 MatchCollection collection = ((Regex)chineseCharacterRegex).Matches(name);
                 foreach (Match matcher in collection)
                 {

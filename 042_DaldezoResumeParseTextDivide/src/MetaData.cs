@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Configuration;
 using System.Text.RegularExpressions;
-using Daldezo.ResumeParse.TextDivide.Util;
+using Garlavik.Resume.NewParser.Util;
+using Util = Garlavik.Resume.NewParser.Util;
 using System.IO;
 using System.Xml.Linq;
 
@@ -62,17 +63,15 @@ namespace Daldezo.ResumeParse.TextDivide
             LoadSolrCorpus("CompanyName.xml", "COMPANY_NAME_S", companyCorpusLimit, "Company", @"(有限公司|(股份)?有限公司|公司|集团公司|银行|大学|学院|研究所|工作室|集团|研究院|集团公司)$");
             LoadSolrCorpus("Title.xml", "WORK_TITLE_S", titleCorpusLimit, "Title", @"(有限公司|(股份)?有限公司|公司|集团公司|银行|大学|学院|研究所|工作室|集团|研究院|集团公司)$");
             LoadSolrCorpus("Major.xml", "MAJOR_S", majorCorpusLimit, "Major", @"(有限公司|(股份)?有限公司|公司|集团公司|银行|大学|学院|研究所|工作室|集团|研究院|集团公司)$");
-            // Familiname is the only category that uses the six-argument overload, with an empty
-            // prefix.
-            LoadSolrCorpus("Familiname.xml", "FIRST_NAME_S", familinameCorpusLimit, "Familiname", string.Empty, "^({0})");
+            // Familiname is the only category that uses the six-argument overload: a surname
+            // matches only at the start, as "^(王)".
+            LoadSolrCorpus("Familiname.xml", "FIRST_NAME_S", familinameCorpusLimit, "Familiname", "^(", ")");
         }
         //从xml文件中获取所需要的corpus
         private static void LoadSolrCorpus(object fileName, object facetName, int corpusLimit, object corpusName, object regexstring)
         {
             var data = new { list = new List<ResumeCorpus>() };
-            // Concat adds no separators, so the path is configDataDir, then "SolrData", then the
-            // file name, joined directly; ConfigDataDir must end with a path separator.
-            XElement x = XElement.Load(string.Concat(configDataDir, "SolrData", (string)fileName));
+            XElement x = XElement.Load(Path.Combine(configDataDir, "SolrData", (string)fileName));
             // Single throws unless exactly one doc has the facet name, and Take keeps only the
             // first corpusLimit str entries in file order.
             Util.Util.ForEach(x.Descendants("doc")
@@ -96,7 +95,7 @@ namespace Daldezo.ResumeParse.TextDivide
         private static void LoadSolrCorpus(object fileName, object facetName, int corpusLimit, object corpusName, object regexprestring, object regexstring)
         {
             var data = new { list = new List<ResumeCorpus>() };
-            XElement x = XElement.Load(string.Concat(configDataDir, "SolrData", (string)fileName));
+            XElement x = XElement.Load(Path.Combine(configDataDir, "SolrData", (string)fileName));
             Util.Util.ForEach(x.Descendants("doc")
                 .Where(e => e.Attribute("name").Value == (string)facetName)
                 .Single()
@@ -137,11 +136,11 @@ namespace Daldezo.ResumeParse.TextDivide
             // Only the .txt extension is checked; any other name is read as XML.
             if (((string)fileName).EndsWith(".txt"))
             {
-                regexes = ReadRegexText(string.Concat(configDataDir, "Regexes", (string)fileName));
+                regexes = ReadRegexText(Path.Combine(configDataDir, "Regexes", (string)fileName));
             }
             else
             {
-                regexes = ReadRegexXML(string.Concat(configDataDir, "Regexes", (string)fileName));
+                regexes = ReadRegexXML(Path.Combine(configDataDir, "Regexes", (string)fileName));
             }
             // Drops the four-character extension, so "Content.要点.txt" becomes the key
             // "Content.要点".
@@ -226,7 +225,7 @@ namespace Daldezo.ResumeParse.TextDivide
                                        select Util.Util.IsChinese(c) ? c.ToString() + @"[\s　*]*" : c.ToString()).ToArray());
             if (((string)keyword).EndsWith(@"[\s　*]*"))
             {
-                keyword = ((string)keyword).Substring(0, ((string)keyword).Length - 3);
+                keyword = ((string)keyword).Substring(0, ((string)keyword).Length - @"[\s　*]*".Length);
             }
             return (string)keyword;
         }

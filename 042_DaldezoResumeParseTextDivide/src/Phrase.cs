@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Daldezo.ResumeParse.TextDivide.Util;
+using Util = Garlavik.Resume.NewParser.Util;
 
 namespace Daldezo.ResumeParse.TextDivide
 {

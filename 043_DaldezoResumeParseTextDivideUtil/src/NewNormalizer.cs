@@ -7,6 +7,8 @@ using System.Text.RegularExpressions;
 
 namespace Daldezo.ResumeParse.TextDivide.Util
 {
+    using Garlavik.Resume.NewParser.Util;
+
     /// <summary>
     /// Static helpers that turn free-text resume fields into plain values or category ids; every
     /// int parser returns 0 when the input is blank or nothing matches, so 0 means "unknown"

@@ -16,8 +16,8 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.TokenRecorder
 		private Dictionary<string, long> unknownTokenDic = null;
 
 		/// <summary>
-		/// Creating the recorder also starts a foreground thread that never exits, so it keeps the
-		/// process alive.
+		/// Creating the recorder also starts the background thread that logs unknown tokens; it
+		/// does not keep the process alive.
 		/// </summary>
 		private UnknownTokenRecorder()
 		{
@@ -25,6 +25,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.TokenRecorder
 
 			ThreadStart threadStarter = new ThreadStart(ProcessUnknownTokens);
 			Thread thread = new Thread(threadStarter);
+			thread.IsBackground = true;
 			thread.Start();
 		}
 
