@@ -59,7 +59,7 @@ namespace Daldezo.ResumeParse.TextDivide {
                         continue;
                     }
 
-                    using (new Garlavik.Diagnostics.TimingSection("")) {
+                    using (new Garlavik.Diagnostics.TimingSection("TagByRegex")) {
                         List<char> Chi = new List<char>();
                         foreach (char item in phrase.Content) {
                             if (checkChinese(item)) {

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using Daldezo.ResumeParse.PhraseMarker;
+using Xunit;
+using ParsePhrase = Daldezo.ResumeParse.Common.ParseModel.Phrase;
+
+namespace Resume.Tests
+{
+    /// <summary>
+    /// Text division (042), phrase marking (037) and field probabilities (020) on their shipped data.
+    /// </summary>
+    public class TextDivisionTests
+    {
+        [Fact]
+        public void TextSplitsLinesAndPhrasesWithOffsetsAndTagsEmail()
+        {
+            const string content = "张三  13812345678\r\n邮箱：zhangsan@163.com";
+            var text = new Daldezo.ResumeParse.TextDivide.Text(content);
+
+            Assert.Equal(new[] { 0, 17 }, text.Lines.Select(l => l.StartIndex));
+            var phrases = text.Lines.SelectMany(l => l.Phrases).ToList();
+            Assert.Equal(new[] { "张三", "13812345678", "邮箱", "zhangsan@163.com" }, phrases.Select(p => p.Content));
+            Assert.Equal(new[] { 0, 4, 17, 20 }, phrases.Select(p => p.StartIndex));
+            Assert.True(phrases[3].Tagged("email"));
+            Assert.True(phrases[2].Tagged(Daldezo.ResumeParse.TextDivide.TextDivideConstant.Tags.NONE));
+        }
+
+        [Fact]
+        public void PhraseMarkerMarksChineseAndPinyinNames()
+        {
+            var chinese = new List<ParsePhrase> { new ParsePhrase { Content = "王小明" } };
+            var pinyin = new List<ParsePhrase> { new ParsePhrase { Content = "Java Developer" }, new ParsePhrase { Content = "Xiaoming Wang" } };
+
+            TextPhraseMarker.MarkChineseFamilyNamePhrase(chinese);
+            TextPhraseMarker.MarkChineseFamilyNamePhrase(pinyin);
+
+            Assert.Contains(Tag.ChineseName, chinese[0].Tags);
+            Assert.DoesNotContain(Tag.ChineseName, pinyin[0].Tags);
+            Assert.Contains(Tag.ChineseName, pinyin[1].Tags);
+        }
+    }
+}
