@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Daldezo.ResumeParse.BayesianMatrix.PhraseAnalysis;
 using Daldezo.ResumeParse.PhraseMarker;
 using Xunit;
 using ParsePhrase = Daldezo.ResumeParse.Common.ParseModel.Phrase;
@@ -23,6 +24,13 @@ namespace Resume.Tests
             Assert.Equal(new[] { 0, 4, 17, 20 }, phrases.Select(p => p.StartIndex));
             Assert.True(phrases[3].Tagged("email"));
             Assert.True(phrases[2].Tagged(Daldezo.ResumeParse.TextDivide.TextDivideConstant.Tags.NONE));
+        }
+
+        [Fact]
+        public void PhraseAnalyzerGivesPhoneAndSchoolTheirFieldsFromShippedData()
+        {
+            Assert.Equal("Phone", PhraseAnalyzer.GetOrderedPhraseFieldProbabilityDic("13698765432").First().Key);
+            Assert.Equal("School", PhraseAnalyzer.GetOrderedPhraseFieldProbabilityDic("南京大学").First().Key);
         }
 
         [Fact]
