@@ -27,6 +27,18 @@ namespace Resume.Tests
         }
 
         [Fact]
+        public void TextTagsSectionHeadingsAndSplitsDateRangesIntoDates()
+        {
+            var text = new Daldezo.ResumeParse.TextDivide.Text("教育背景\n2010.09 - 2014.06  北京大学");
+            var phrases = text.Lines.SelectMany(l => l.Phrases).ToList();
+
+            Assert.Equal(new[] { "教育背景", "2010.09", "2014.06", "北京大学" }, phrases.Select(p => p.Content));
+            Assert.True(phrases[0].Tagged("教育背景开始"));
+            Assert.All(phrases.Skip(1).Take(2), p => Assert.Contains(p.Tags, t => t.Contains("_date")));
+            Assert.Equal(new[] { 5, 15 }, phrases.Skip(1).Take(2).Select(p => p.StartIndex));
+        }
+
+        [Fact]
         public void PhraseAnalyzerGivesPhoneAndSchoolTheirFieldsFromShippedData()
         {
             Assert.Equal("Phone", PhraseAnalyzer.GetOrderedPhraseFieldProbabilityDic("13698765432").First().Key);
