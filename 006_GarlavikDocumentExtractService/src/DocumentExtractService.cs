@@ -10,7 +10,7 @@ namespace Garlavik.DocumentExtractService
     /// <summary>
     /// 文本提取服务
     /// </summary>
-    public class DocumentExtractService : IDocumentExtractService
+    public class DocumentExtractService : IDocumentExtractService, IDocumentExtractJsonService
     {
         public InvokedResult<ExtractedResult> Extract(string path, ExtractOption[] options)
         {
@@ -62,6 +62,11 @@ namespace Garlavik.DocumentExtractService
             }
 
             return result;
+        }
+
+        InvokedResult<ExtractedResult> IDocumentExtractJsonService.Extract(ExtractDocumentRequest request)
+        {
+            return Extract(request.Path, request.Options);
         }
 
         /// <summary>

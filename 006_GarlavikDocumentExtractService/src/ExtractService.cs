@@ -47,7 +47,7 @@ namespace Garlavik.DocumentExtractService
                 {
                     try
                     {
-                        var extractedResult = extractor.Extract(extensionName, data, ExtractOption.Data);
+                        var extractedResult = extractor.Extract(extensionName, data, ExtractOption.Text);
                         if (extractedResult == null || extractedResult.Text == null)
                         {
                             continue;

@@ -8,6 +8,10 @@ namespace Garlavik.DocumentExtractService.Contract
 	public enum ExtractOption
 	{
 		/// <summary>
+		/// 不提取
+		/// </summary>
+		None = 0x0,
+		/// <summary>
 		/// 文本格式
 		/// </summary>
 		Text = 0x1,

@@ -80,7 +80,7 @@ namespace Garlavik.DocumentExtractService.Extractor
 
             ExtractedResult result = new ExtractedResult();
 
-            if ((extractOptions & ExtractOption.ExtractText) == ExtractOption.ExtractText)
+            if ((extractOptions & ExtractOption.Text) == ExtractOption.Text)
             {
                 try
                 {
@@ -95,7 +95,7 @@ namespace Garlavik.DocumentExtractService.Extractor
                 }
             }
 
-            if ((extractOptions & ExtractOption.ExtractImages) == ExtractOption.ExtractImages)
+            if ((extractOptions & ExtractOption.Image) == ExtractOption.Image)
             {
                 try
                 {

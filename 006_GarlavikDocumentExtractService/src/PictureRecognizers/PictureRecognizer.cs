@@ -8,21 +8,21 @@ namespace Garlavik.DocumentExtractService.PictureRecognizers
         };
 
         /// <summary>
-        /// Recognizers are tried in array order and the first non-Unknow category wins, so order
-        /// sets priority. With none matching, Unknow is returned.
+        /// Recognizers are tried in array order and the first non-Unknown category wins, so order
+        /// sets priority. With none matching, Unknown is returned.
         /// </summary>
         public static Contract.PictureCategory GetPictureType(Contract.Picture picture)
         {
             foreach (var pictureRecongnizer in m_Recognizers)
             {
                 Contract.PictureCategory category = pictureRecongnizer.Recongize(picture);
-                if (category != Contract.PictureCategory.Unknow)
+                if (category != Contract.PictureCategory.Unknown)
                 {
                     return category;
                 }
             }
 
-            return Contract.PictureCategory.Unknow;
+            return Contract.PictureCategory.Unknown;
         }
     }
 
@@ -44,7 +44,7 @@ namespace Garlavik.DocumentExtractService.PictureRecognizers
                 return Contract.PictureCategory.Portrait;
             }
 
-            return Contract.PictureCategory.Unknow;
+            return Contract.PictureCategory.Unknown;
         }
 
         protected bool IsValidPortraitBySize(double width, double height)
