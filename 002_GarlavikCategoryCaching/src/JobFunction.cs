@@ -95,7 +95,7 @@ namespace Garlavik.Category.Caching
 
         #region 职能目录清单
 
-        private static IEnumerable<JobFunctionDirectory> _DirectoryList;
+        private static IEnumerable<Category.Model.JobFunctionDirectory> _DirectoryList;
         private static readonly object _LockDirectory = new object();
 
         /// <summary>

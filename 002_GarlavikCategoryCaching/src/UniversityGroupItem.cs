@@ -10,9 +10,9 @@ namespace Garlavik.Category.Caching
     /// </summary>
     public static class UniversityGroupItem
     {
-        private static Dictionary<int, IEnumerable<University>> _UniversityGroupItemDictionary = new Dictionary<int, IEnumerable<University>>();
+        private static Dictionary<int, IEnumerable<Model.University>> _UniversityGroupItemDictionary = new Dictionary<int, IEnumerable<Model.University>>();
         private static readonly object _LockMe = new object();
-        public static IEnumerable<University> GetUniversitys(int groupId)
+        public static IEnumerable<Model.University> GetUniversitys(int groupId)
         {
             // Negative group ids throw before touching the cache.
             if (groupId < 0)

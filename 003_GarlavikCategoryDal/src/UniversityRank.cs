@@ -37,7 +37,7 @@ namespace Garlavik.Category.Dal
                 {
                     // Columns 3 to 6 come from t_university and 0 to 2 from t_university_rank, in
                     // the order of the select list.
-                    University university = new University
+                    Model.University university = new Model.University
                                                 {
                                                     Id = reader.GetInt32(3),
                                                     Name = reader.GetString(4),

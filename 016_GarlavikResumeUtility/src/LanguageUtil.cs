@@ -11,7 +11,7 @@ namespace Garlavik.Resume.Utility
         public static Portal.Model.Language ToPortalLanguage(this ResumeLanguage language)
         {
             if (language == ResumeLanguage.English) return Portal.Model.Language.English;
-            else if (language == ResumeLanguage.Chinese) return Portal.Model.Language.Chinese;
+            else if (language == ResumeLanguage.SimplifiedChinese) return Portal.Model.Language.Chinese;
             return default(Portal.Model.Language);
         }
     }

@@ -5,8 +5,11 @@ using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Garlavik.Category.Model;
 
-namespace Daldezo.ResumeParse.NewParser.Util
+namespace Garlavik.Resume.NewParser.Util
 {
+    // ConvertUtil (016) calls these Parse* methods as string extensions under this namespace.
+    using Daldezo.ResumeParse.NewParser.Util;
+
     /// <summary>
     /// Turns free-text résumé fields into clean values or catalogue ids. Every Parse method returns
     /// 0 or null for null, empty or whitespace input, and 0 or null when nothing matches. Catalogue
@@ -14,7 +17,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
     /// </summary>
     public static class NewNormalizer
     {
-        private static readonly Regex chineseCompanyRegex = new Regex("([\\u4e00-\\u9fcc’]{2,}+((有限)?公司|(集团|事务所|所)(有限)?|店|商行|工作室|批发部|门诊部|中心))", RegexOptions.Compiled);
+        private static readonly Regex chineseCompanyRegex = new Regex("([\\u4e00-\\u9fcc’]{2,}((有限)?公司|(集团|事务所|所)(有限)?|店|商行|工作室|批发部|门诊部|中心))", RegexOptions.Compiled);
         private static readonly HashSet<string> invalidNames = new HashSet<string> { "手机" };
         private static readonly Regex nameENRegex = new Regex(@"(^[a-zA-Z\s]{1,50}$)", RegexOptions.Compiled);
         private static readonly Regex whiteSpaceRegex = new Regex("[ ]+", RegexOptions.Compiled);
@@ -115,7 +118,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         };
         #region 通用属性
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseCompanyType(String companyType)
+        public static Int32 ParseCompanyType(this String companyType)
         {
             if (string.IsNullOrWhiteSpace(companyType))
             {
@@ -141,7 +144,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         #region 通用
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseIdType(String idType)
+        public static Int32 ParseIdType(this String idType)
         {
             if (string.IsNullOrWhiteSpace(idType))
             {
@@ -174,7 +177,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseCurrency(string currency)
+        public static Int32 ParseCurrency(this string currency)
         {
             if (string.IsNullOrWhiteSpace(currency))
             {
@@ -246,7 +249,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseInt(String s)
+        public static Int32 ParseInt(this String s)
         {
             if (String.IsNullOrWhiteSpace(s))
                 return 0;
@@ -283,7 +286,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseNationality(String country)
+        public static Int32 ParseNationality(this String country)
         {
             if (String.IsNullOrWhiteSpace(country))
             {
@@ -297,7 +300,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseMarriage(String marriage)
+        public static Int32 ParseMarriage(this String marriage)
         {
             if (String.IsNullOrWhiteSpace(marriage))
             {
@@ -310,7 +313,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseGender(String gender)
+        public static Int32 ParseGender(this String gender)
         {
             if (String.IsNullOrWhiteSpace(gender))
             {
@@ -323,7 +326,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static DateTime ParseDate(String time)
+        public static DateTime ParseDate(this String time)
         {
             var date = default(DateTime);
             try
@@ -420,7 +423,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseJobType(String s)
+        public static Int32 ParseJobType(this String s)
         {
             if (String.IsNullOrWhiteSpace(s))
             {
@@ -451,7 +454,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseLanguage(String language)
+        public static Int32 ParseLanguage(this String language)
         {
             if (String.IsNullOrWhiteSpace(language))
             {
@@ -463,7 +466,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseLanguageGrade(String grade)
+        public static Int32 ParseLanguageGrade(this String grade)
         {
             if (String.IsNullOrWhiteSpace(grade))
             {
@@ -480,7 +483,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseSkill(String skill)
+        public static Int32 ParseSkill(this String skill)
         {
             if (String.IsNullOrWhiteSpace(skill))
             {
@@ -497,7 +500,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseGrade(String grade)
+        public static Int32 ParseGrade(this String grade)
         {
             if (String.IsNullOrWhiteSpace(grade))
             {
@@ -514,7 +517,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseQualification(String qualification)
+        public static Int32 ParseQualification(this String qualification)
         {
             if (String.IsNullOrWhiteSpace(qualification))
             {
@@ -532,7 +535,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseIndustry(String industry)
+        public static Int32 ParseIndustry(this String industry)
         {
             if (String.IsNullOrWhiteSpace(industry))
             {
@@ -577,7 +580,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
                 });
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseArea(String area)
+        public static Int32 ParseArea(this String area)
         {
             if (String.IsNullOrWhiteSpace(area))
             {
@@ -647,7 +650,7 @@ namespace Daldezo.ResumeParse.NewParser.Util
         #endregion
         #region Role
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 ParseRole(String role)
+        public static Int32 ParseRole(this String role)
         {
             if (String.IsNullOrWhiteSpace(role))
             {

@@ -5,6 +5,7 @@ using System.Data.SQLite;
 using System.Configuration;
 using Garlavik.Portal.Model;
 using Garlavik.Daldezo.Services.DataContracts.Seeking;
+using Garlavik.Resume.Utility;
 
 namespace Daldezo.ResumeParse.Resume.Utility
 {
