@@ -4,6 +4,8 @@ namespace Garlavik.Resume.Utility
     using System.Collections;
     using System.Collections.Generic;
     using System.Configuration;
+    using System.Data;
+    using System.Data.Common;
     using System.Linq;
     using System.Reflection;
     using Garlavik.Diagnostics;
@@ -39,7 +41,7 @@ namespace Garlavik.Resume.Utility
             }
             catch (Exception)
             {
-                throw new ConfigurationErrorsException("数据库连接字符串Baza.Resume.ResumeSearch配置有问题");
+                throw new ConfigurationErrorsException("数据库连接字符串Garlavik.Resume.ResumeSearch配置有问题");
             }
 
             // A missing or invalid setting keeps the default rank list id of 1.
@@ -70,7 +72,7 @@ namespace Garlavik.Resume.Utility
             // Both tables are read once here, so changes to the config rows need a restart to take
             // effect.
             using (var dataContext =
-                    new ResumeSearchDataContext(resumeSearchConnectionString))
+                    new ResumeSearchDataContext(CreateResumeSearchConnection()))
             {
                 resumeRankConfiguration =
                     new Dictionary<string, Dictionary<string, double>>();
@@ -101,7 +103,7 @@ namespace Garlavik.Resume.Utility
             }
 
             using (var dataContext =
-                    new ResumeSearchDataContext(resumeSearchConnectionString))
+                    new ResumeSearchDataContext(CreateResumeSearchConnection()))
             {
                 resumeRankConfigurationOld =
                     new Dictionary<string, Dictionary<string, double>>();
@@ -127,6 +129,19 @@ namespace Garlavik.Resume.Utility
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A connection of the provider that the connection string's providerName names (SQL Server when
+        /// empty), so that the context reads the weights from SQLite as well.
+        /// </summary>
+        private static IDbConnection CreateResumeSearchConnection()
+        {
+            var providerName = ConfigurationManager.ConnectionStrings["Garlavik.Resume.ResumeSearch"].ProviderName;
+            var connection = DbProviderFactories.GetFactory(
+                string.IsNullOrEmpty(providerName) ? "System.Data.SqlClient" : providerName).CreateConnection();
+            connection.ConnectionString = resumeSearchConnectionString;
+            return connection;
         }
 
         public static double CaculateBoostForStandard(
