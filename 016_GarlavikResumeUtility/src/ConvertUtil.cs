@@ -175,7 +175,7 @@ namespace Garlavik.Resume.Utility
                 return null;
             // Every free-text field goes to exactly one of the paired Chinese or English portal
             // fields, chosen by this flag; the other of the pair stays null. Any language other
-            // than En counts as Chinese.
+            // than English counts as Chinese.
             var isEn = resume.Language == Language.ResumeLanguage.English;
             var result = new Garlavik.Portal.Model.Resume();
             // Other is created up front because several unrelated sections below write into it,
