@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Garlavik.Ats.Common.Utility;
 
 namespace Garlavik.Ats.Model
 {

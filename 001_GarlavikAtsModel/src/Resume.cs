@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Garlavik.Ats.Common.Extensions;
+using Garlavik.Common;
 using Garlavik.Daldezo.Services.DataContracts.Seeking;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
@@ -151,22 +151,21 @@ namespace Garlavik.Ats.Model
         { }
         /// <summary>
         /// Maps a parsed standard résumé onto this model. Text goes to the plain fields for a
-        /// Chinese résumé, the En fields for an English one, and both for Both; numeric ids are
-        /// copied either way. A list stays null when its source is null or empty.
+        /// Chinese résumé and the En fields for an English one; numeric ids are copied either way.
+        /// A list stays null when its source is null or empty.
         /// </summary>
         public UserResume(Resume standardResume, string sourceURI)
         {
             SeekingResumeLanguage language = standardResume.Language;
-            bool chineseResume = language == SeekingResumeLanguage.Chinese || language == SeekingResumeLanguage.Both;
-            bool englishResume = language == SeekingResumeLanguage.English || language == SeekingResumeLanguage.Both;
+            bool chineseResume = language == SeekingResumeLanguage.SimplifiedChinese;
+            bool englishResume = language == SeekingResumeLanguage.English;
 
-            // Both leaves LanguageStatus at its default of zero; only a single-language résumé
-            // sets it.
+            // Unknown leaves LanguageStatus at its default of zero.
             if (language == SeekingResumeLanguage.English)
             {
                 this.LanguageStatus = 2;
             }
-            else if (language == SeekingResumeLanguage.Chinese)
+            else if (language == SeekingResumeLanguage.SimplifiedChinese)
             {
                 this.LanguageStatus = 1;
             }
@@ -227,8 +226,8 @@ namespace Garlavik.Ats.Model
                     MajorNameEn = englishResume ? p.Major : string.Empty,
                     SchoolName = chineseResume ? (p.School ?? "") : string.Empty,
                     SchoolNameEn = englishResume ? p.School : string.Empty,
-                    StartDate = p.StartingDate.ToNormalDateTime(),
-                    EndDate = p.EndingDate.ToNormalDateTime(),
+                    StartDate = p.StartingDate.ToValidDbDateTime(),
+                    EndDate = p.EndingDate.ToValidDbDateTime(),
                 }).ToList();
             }
             #endregion
@@ -245,8 +244,8 @@ namespace Garlavik.Ats.Model
                     CompanyEn = englishResume ? p.Company : string.Empty,
                     CompanyTypeId = p.CompanyType,
                     CountryId = null,
-                    StartDate = p.StartingDate.ToNormalDateTime(),
-                    EndDate = p.EndingDate.ToNormalDateTime(),
+                    StartDate = p.StartingDate.ToValidDbDateTime(),
+                    EndDate = p.EndingDate.ToValidDbDateTime(),
                     IndustryId = p.Industry,
                     ProvinceId = null,
                     ReportObject = chineseResume ? (p.DirectReportTo) : string.Empty,
@@ -309,8 +308,8 @@ namespace Garlavik.Ats.Model
                     LocationId = p.TrainingLocation,
                     Organization = chineseResume ? p.TrainingInstitution : string.Empty,
                     OrganizationEn = englishResume ? p.TrainingInstitution : string.Empty,
-                    StartDate = p.StartingDate.ToNormalDateTime(),
-                    EndDate = p.EndingDate.ToNormalDateTime(),
+                    StartDate = p.StartingDate.ToValidDbDateTime(),
+                    EndDate = p.EndingDate.ToValidDbDateTime(),
                 }).ToList();
             }
             #endregion
@@ -361,8 +360,8 @@ namespace Garlavik.Ats.Model
         }
 
         /// <summary>
-        /// Always creates a ParagraphText. Unlike the other setters, a Both résumé fills only the
-        /// Chinese fields, because the English branch runs only when chineseResume is false.
+        /// Always creates a ParagraphText. Unlike the other setters, a résumé of unknown language
+        /// fills the En fields, because the English branch runs whenever chineseResume is false.
         /// </summary>
         private void SetParagraphText(Resume standardResume, bool chineseResume)
         {
@@ -460,7 +459,7 @@ namespace Garlavik.Ats.Model
                     this.UserInfo.NameEn = standardResume.PersonalInfomation.Name == null ? "" : standardResume.PersonalInfomation.Name;
                 }
                 this.UserInfo.Sex = (int)standardResume.PersonalInfomation.Gender;
-                this.UserInfo.Birthday = standardResume.PersonalInfomation.DateOfBirth.ToNormalDateTime();
+                this.UserInfo.Birthday = standardResume.PersonalInfomation.DateOfBirth.ToValidDbDateTime();
                 this.UserInfo.Marriage = (int)standardResume.PersonalInfomation.MaritalStatus;
                 this.UserInfo.HukouId = standardResume.PersonalInfomation.HuKou;
                 this.UserInfo.NationalityId = standardResume.PersonalInfomation.Nationality;
@@ -534,102 +533,6 @@ namespace Garlavik.Ats.Model
 
     [Serializable]
     [DataContract]
-    public class ResumeCertification
-    {
-        [DataMember]
-        public int Id { get; set; }
-        [DataMember]
-        public int UserResumeId { get; set; }
-        [DataMember]
-        public string Certification { get; set; }
-        [DataMember]
-        public string CertificationEn { get; set; }
-        /// <summary>
-        /// Copied from the parsed certification's Score.
-        /// </summary>
-        [DataMember]
-        public int? Mark { get; set; }
-        [DataMember]
-        public DateTime? ObtainedDate { get; set; }
-    }
-
-    [Serializable]
-    [DataContract]
-    public class ResumeEducation
-    {
-        [DataMember]
-        public int Id { get; set; }
-        [DataMember]
-        public int UserResumeId { get; set; }
-        [DataMember]
-        public DateTime? EndDate { get; set; }
-        [DataMember]
-        public int? DegreeId { get; set; }
-        [DataMember]
-        public string MajorName { get; set; }
-        [DataMember]
-        public string MajorNameEn { get; set; }
-        [DataMember]
-        public string SchoolName { get; set; }
-        [DataMember]
-        public string SchoolNameEn { get; set; }
-        [DataMember]
-        public DateTime? StartDate { get; set; }
-        [DataMember]
-        public int? CountryId { get; set; }
-        [DataMember]
-        public int? ProvinceId { get; set; }
-        [DataMember]
-        public int? CityId { get; set; }
-        [DataMember]
-        public int? EducationType { get; set; }
-    }
-
-    [Serializable]
-    [DataContract]
-    public class ResumeIntentionIndustry
-    {
-        [DataMember]
-        public int Id { get; set; }
-        [DataMember]
-        public int UserResumeId { get; set; }
-        [DataMember]
-        public int IndustryId { get; set; }
-        /// <summary>
-        /// The constructor never sets Index, so mapped industries keep zero.
-        /// </summary>
-        [DataMember]
-        public int Index { get; set; }
-
-    }
-
-    [Serializable]
-    [DataContract]
-    public class ResumeIntentionLocation
-    {
-        [DataMember]
-        public int Id { get; set; }
-        [DataMember]
-        public int UserResumeId { get; set; }
-        [DataMember]
-        public int AreaId { get; set; }
-
-    }
-
-    [Serializable]
-    [DataContract]
-    public class ResumeIntentionRole
-    {
-        [DataMember]
-        public int Id { get; set; }
-        [DataMember]
-        public int UserResumeId { get; set; }
-        [DataMember]
-        public int RoleId { get; set; }
-    }
-
-    [Serializable]
-    [DataContract]
     public class ResumeLanguage
     {
         [DataMember]
@@ -694,124 +597,5 @@ namespace Garlavik.Ats.Model
         public string Skill { get; set; }
     }
 
-    [Serializable]
-    [DataContract]
-    public class ResumeTraining
-    {
-        [DataMember]
-        public int Id { get; set; }
-        [DataMember]
-        public int UserResumeId { get; set; }
-        [DataMember]
-        public DateTime? EndDate { get; set; }
-        [DataMember]
-        public string Name { get; set; }
-        [DataMember]
-        public string Certification { get; set; }
-        /// <summary>
-        /// The En variant of Certification; the mapping code uses this spelling as is.
-        /// </summary>
-        [DataMember]
-        public string CeritificationEn { get; set; }
-        [DataMember]
-        public string Organization { get; set; }
-        [DataMember]
-        public string OrganizationEn { get; set; }
-        [DataMember]
-        public DateTime? StartDate { get; set; }
-        [DataMember]
-        public int? LocationId { get; set; }
-        [DataMember]
-        public string Course { get; set; }
-        [DataMember]
-        public string CourseEn { get; set; }
-    }
-
-    [Serializable]
-    [DataContract]
-    public class ResumeExperience
-    {
-        [DataMember]
-        public int? Id { get; set; }
-        [DataMember]
-        public int UserResumeId { get; set; }
-        [DataMember]
-        public DateTime? EndDate { get; set; }
-        [DataMember]
-        public int? Subordinate { get; set; }
-        [DataMember]
-        public int? CompanyTypeId { get; set; }
-        [DataMember]
-        public string Company { get; set; }
-        [DataMember]
-        public string CompanyEn { get; set; }
-        [DataMember]
-        public DateTime? StartDate { get; set; }
-        [DataMember]
-        public int? Salary { get; set; }
-        [DataMember]
-        public string Achievement { get; set; }
-        [DataMember]
-        public string AchievementEn { get; set; }
-        [DataMember]
-        public string Responsibility { get; set; }
-        [DataMember]
-        public string ResponsibilityEn { get; set; }
-        [DataMember]
-        public string ReportObject { get; set; }
-        [DataMember]
-        public string ReportObjectEn { get; set; }
-        [DataMember]
-        public string RoleName { get; set; }
-        [DataMember]
-        public string RoleNameEn { get; set; }
-        [DataMember]
-        public int? CityId { get; set; }
-        [DataMember]
-        public int? ProvinceId { get; set; }
-        [DataMember]
-        public int? CountryId { get; set; }
-        [DataMember]
-        public int? IndustryId { get; set; }
-    }
-
-    [Serializable]
-    [DataContract]
-    public class ParagraphText
-    {
-        [DataMember]
-        public string ProjectExperience { get; set; }
-        [DataMember]
-        public string LanguageSkill { get; set; }
-        [DataMember]
-        public string TrainingInfo { get; set; }
-        [DataMember]
-        public string Skill { get; set; }
-        [DataMember]
-        public string Reward { get; set; }
-        [DataMember]
-        public string Hobby { get; set; }
-        [DataMember]
-        public string CareerObject { get; set; }
-        [DataMember]
-        public string Certification { get; set; }
-
-        [DataMember]
-        public string ProjectExperienceEn { get; set; }
-        [DataMember]
-        public string LanguageSkillEn { get; set; }
-        [DataMember]
-        public string TrainingInfoEn { get; set; }
-        [DataMember]
-        public string SkillEn { get; set; }
-        [DataMember]
-        public string RewardEn { get; set; }
-        [DataMember]
-        public string HobbyEn { get; set; }
-        [DataMember]
-        public string CareerObjectEn { get; set; }
-        [DataMember]
-        public string CertificationEn { get; set; }
-    }
     #endregion
 }

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.Web;
 using Garlavik.Ats.Common.Utils;
-using Garlavik.Ats.Model.Validation;
 using Garlavik.Category.Model;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 

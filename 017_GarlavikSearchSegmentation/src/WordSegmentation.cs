@@ -109,7 +109,7 @@ namespace Garlavik.Search.Segmentation
         /// 分词函数
         /// bPOStagged参数指出是否做词性标注。bPOStagged=0，则不做标注；bPOStagged=1，则做标注。
         /// 返回分词结果。
-        public static string ParagraphProcess(string sParagraph, int bPOStagged)
+        public static string ParagraphProcess(string sParagraph, int bPOStagged = 0)
         {
             return ParagraphProcessOld(sParagraph, bPOStagged);
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using GarlavikFramework.DbHelper;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Daldezo.ResumeParse.Common;
 using System.Data.Common;

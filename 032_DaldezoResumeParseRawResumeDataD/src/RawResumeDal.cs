@@ -492,7 +492,7 @@ namespace Daldezo.ResumeParse.RawResumeData.Dal
         public static int AddRawITSkill(RawSkill itskill, int id)
         {
             Database db = DatabaseFactory.CreateDatabase(connectionStringName);
-            DbCommand command = db.GetStoredProcCommand("up_t_resume_certificationInsert");
+            DbCommand command = db.GetStoredProcCommand("up_t_resume_it_skillInsert");
             return AddRawITSkill(itskill, id,db,command);
         }
         #endregion

@@ -12,7 +12,7 @@ namespace Garlavik.Ats.Model.ViewModel
         /// </summary>
         public Boolean CanPost
         {
-            get { return Status == HiPostStatus.NoRecord || Status == HiPostStatus.PostedInSeveralDays; }
+            get { return Status == HiPostStatus.None || Status == HiPostStatus.PostedInSeveralDays; }
         }
 
         public Job Job { get; set; }

@@ -3,7 +3,6 @@ namespace Garlavik.Daldezo.Services.Clients.Data
     using System.CodeDom.Compiler;
     using System;
     using System.ServiceModel;
-    using Garlavik.Daldezo.Services.DataContracts.Data;
     
     
     [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
@@ -72,6 +71,6 @@ namespace Garlavik.Daldezo.Services.Clients.Data
             "onFault", Name="ArgumentException", Namespace="http://schemas.datacontract.org/2004/07/System")]
         [FaultContractAttribute(typeof(System.ArgumentOutOfRangeException), Action="http://schemas.daldezo.com/2011/01/Data/IUser2IBole/UpdateIBoleUserArgument" +
             "OutOfRangeExceptionFault", Name="ArgumentOutOfRangeException", Namespace="http://schemas.datacontract.org/2004/07/System")]
-        bool UpdateIBoleUser(Garlavik.Daldezo.Services.DataContracts.Data.IBoleUser iboleUser);
+        bool UpdateIBoleUser(IBoleUser iboleUser);
     }
 }

@@ -19,6 +19,6 @@ namespace Garlavik.Daldezo.Services.Clients.Seeking
 			"ngeExceptionFault", Name="ArgumentOutOfRangeException", Namespace="http://schemas.datacontract.org/2004/07/System")]
         [FaultContractAttribute(typeof(System.ArgumentException), Action="http://schemas.daldezo.com/2011/01/Seeking/ISeeking/MoveResumeArgumentExcepti" +
             "onFault", Name="ArgumentException", Namespace="http://schemas.datacontract.org/2004/07/System")]
-        Garlavik.Daldezo.Services.DataContracts.Seeking.ResumeMoveResult MoveResume(Garlavik.Daldezo.Services.DataContracts.HiPost.JobBoard board);
+        ResumeMoveResult MoveResume(Garlavik.Daldezo.Services.DataContracts.HiPost.JobBoard board);
     }
 }
