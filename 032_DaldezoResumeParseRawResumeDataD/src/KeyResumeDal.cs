@@ -9,9 +9,7 @@ using System.Runtime.Serialization.Json;
 using System.Data.OleDb;
 using Garlavik.Logging;
 using Daldezo.ResumeParse.Common;
-using Daldezo.ResumeParse.Common.SNSResume;
 using System.Transactions;
-using Daldezo.ResumeParse.Common.DataContracts.Resume;
 
 namespace Daldezo.ResumeParse.RawResumeData.Dal
 {
