@@ -540,7 +540,7 @@ namespace Garlavik.Ats.Model
         [DataMember]
         public int UserResumeId { get; set; }
         [DataMember]
-        public int? LevelId { get; set; }
+        public int LevelId { get; set; }
         [DataMember]
         public int LanguageId { get; set; }
         [DataMember]
@@ -588,7 +588,7 @@ namespace Garlavik.Ats.Model
         [DataMember]
         public int UserResumeId { get; set; }
         [DataMember]
-        public int? LevelId { get; set; }
+        public int LevelId { get; set; }
         [DataMember]
         public DateTime? LastYear { get; set; }
         [DataMember]

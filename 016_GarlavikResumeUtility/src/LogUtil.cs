@@ -16,7 +16,7 @@ namespace Garlavik.Resume.Utility
         {
             this.path = path;
             
-            streamWriter = new System.IO.FileInfo(string.Format("{0}\\{1}_{2}{3}.txt",path, DateTime.Now.DayOfYear,DateTime.Now.Hour,DateTime.Now.Minute)).CreateText();
+            streamWriter = new System.IO.FileInfo(Path.Combine(path, string.Format("{0}_{1}{2}.txt", DateTime.Now.DayOfYear,DateTime.Now.Hour,DateTime.Now.Minute))).CreateText();
                 
         }
         /// <summary>

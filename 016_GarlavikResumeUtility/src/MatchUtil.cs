@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Garlavik.Daldezo.Services.DataServices.Seeking;
 using Garlavik.Daldezo.Services.DataContracts.Seeking;
 
 namespace Garlavik.Resume.Utility
@@ -160,8 +159,8 @@ namespace Garlavik.Resume.Utility
                 foreach (var t in resume.TrainExperiences)
                 {
                     Portal.Model.ResumeTraining portalTraining = new Portal.Model.ResumeTraining();
-                    portalTraining.Certification = portalTraining.Certification;
-                    portalTraining.Course = portalTraining.Course;
+                    portalTraining.Certification = t.Certification;
+                    portalTraining.Course = t.Course;
                     portalTrainings.Add(portalTraining);
                 }
                 portalResume.TrainExperiences = portalTrainings;
@@ -241,7 +240,7 @@ namespace Garlavik.Resume.Utility
         {
             double score = ageScore + eduLevelScore + englishLevelScore + workExpScore; ;
             #region age filter
-            if (job.AgeFilter.Schema > Ats.Model.JobEditor.Filter.FilterSchema.Dummy)
+            if (job.AgeFilter.Schema > default(Ats.Model.iPost.FilterSchema))
             {
                 if (resume.UserInfo.Birthday != null)
                 {
@@ -274,7 +273,7 @@ namespace Garlavik.Resume.Utility
             #endregion
 
             #region degree filter
-            if (job.DegreeFilter.Schema > Ats.Model.JobEditor.Filter.FilterSchema.Dummy)
+            if (job.DegreeFilter.Schema > default(Ats.Model.iPost.FilterSchema))
             {
                 if (resume.EducationExperiences != null && resume.EducationExperiences.Count() > 0)
                 {
@@ -295,7 +294,7 @@ namespace Garlavik.Resume.Utility
             #endregion
 
             #region english level filter
-            if (job.EnglishLevelFilter.Schema > Ats.Model.JobEditor.Filter.FilterSchema.Dummy)
+            if (job.EnglishLevelFilter.Schema > default(Ats.Model.iPost.FilterSchema))
             {
                 if (resume.LanguageInfoes != null && resume.LanguageInfoes.Count() > 0)
                 {
@@ -323,7 +322,7 @@ namespace Garlavik.Resume.Utility
             #endregion
 
             #region work year filter
-            if (job.WorkYearFilter.Schema > Ats.Model.JobEditor.Filter.FilterSchema.Dummy)
+            if (job.WorkYearFilter.Schema > default(Ats.Model.iPost.FilterSchema))
             {
                 if (resume.UserInfo.WorkYears != null)
                 {

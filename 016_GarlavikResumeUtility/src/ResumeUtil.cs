@@ -5,7 +5,6 @@ using System.Text;
 using System.Collections.Generic;
 using System.Net;
 using System.Xml;
-using Garlavik.Daldezo.Services.Common;
 using System.Text.RegularExpressions;
 using System.Linq;
 using System.Xml.Linq;
