@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using Garlavik.Ats.Model;
 using Garlavik.Ats.Model.iPost;
+using Garlavik.Portal.Caching;
+using Garlavik.Resume.Utility;
 using Xunit;
 using Seeking = Garlavik.Daldezo.Services.DataContracts.Seeking;
 
@@ -54,6 +57,48 @@ namespace Resume.Tests
             Assert.Equal(2, english.LanguageStatus);
             Assert.Equal("Tom\tLee", english.UserInfo.NameEn);
             Assert.Equal("TomLee", english.GetNameOrEmail());
+        }
+
+        [Fact]
+        public void NameTokenizerSplitsChineseCharactersAndLetterRuns()
+        {
+            Assert.Equal(new[] { "zhang", "san", "王", "小", "明" }, NameTokenizer.NameTokenize(" Zhang-San 王小明 "));
+            Assert.Empty(NameTokenizer.NameTokenize("  "));
+        }
+
+        [Fact]
+        public void CompanyNameNormalizerDropsBracketsAndLegalEndings()
+        {
+            Assert.Equal("北京百度网讯科技", CompanyNameNormalizer.Normalize("北京百度网讯科技有限公司"));
+            Assert.Equal("acme", CompanyNameNormalizer.Normalize("Acme Ltd (Beijing)"));
+            Assert.Equal("google", CompanyNameNormalizer.Normalize(" Google "));
+            Assert.Equal(string.Empty, CompanyNameNormalizer.Normalize("A Inc."));
+        }
+
+        [Fact]
+        public void ResumeUtilWritesTheSolrAddDocument()
+        {
+            string xml = ResumeUtil.GenerateXML(new List<Dictionary<string, string>>
+            {
+                new Dictionary<string, string> { { "id", "1_2" }, { "boost", "1.5" }, { "mv_skill", "java,c#" }, { "name", "王\t小明" }, { "empty", "" } },
+                new Dictionary<string, string> { { "id", "3" }, { ResumeUtil.DocForUpdatedFlagName, "false" } },
+            });
+
+            var doc = XElement.Parse(xml).Elements("doc").Single();
+            Assert.Equal("1.5", (string)doc.Attribute("boost"));
+            Assert.Equal(new[] { "id", "skill", "skill", "name" }, doc.Elements("field").Select(f => (string)f.Attribute("name")));
+            Assert.Equal(new[] { "1_2", "java", "c#", "王 小明" }, doc.Elements("field").Select(f => f.Value));
+        }
+
+        [Fact]
+        public void PortalCacheRunsTheLoaderOnceAndKeepsItsValue()
+        {
+            int calls = 0;
+            object first = CacheBase.DefaultCache.GetData("LibrariesTests", () => { calls++; return new object(); });
+            object again = CacheBase.DefaultCache.GetData("LibrariesTests", () => { calls++; return new object(); });
+            Assert.Same(first, again);
+            Assert.Equal(1, calls);
+            Assert.True(CacheBase.DefaultCache.IsExist("LibrariesTests"));
         }
     }
 }

@@ -34,6 +34,6 @@ namespace Garlavik.Portal.Model
         /// 最后使用年份
         /// </summary>
         /// <value></value>
-        public string LastYear { get; set; }
+        public System.DateTime? LastYear { get; set; }
     }
 }
