@@ -100,5 +100,24 @@ namespace Resume.Tests
             Assert.Equal(1, calls);
             Assert.True(CacheBase.DefaultCache.IsExist("LibrariesTests"));
         }
+
+        [Fact]
+        public void ResumeBoostCountsTheFilledCompletionFields()
+        {
+            var empty = new Garlavik.Portal.Model.Resume { UserInfo = new Garlavik.Portal.Model.UserInfo() };
+            var contact = new Garlavik.Portal.Model.Resume
+            {
+                UserInfo = new Garlavik.Portal.Model.UserInfo { UserName = "王小明", Phone = "13800138000", Sex = 1, City = 101 },
+            };
+            var anonymous = new Garlavik.Portal.Model.Resume
+            {
+                UserInfo = new Garlavik.Portal.Model.UserInfo { Sex = 1, City = 101 },
+            };
+
+            Assert.True(BoostUtil.GetCompletionBoost(contact) > BoostUtil.GetCompletionBoost(anonymous));
+            Assert.True(BoostUtil.GetCompletionBoost(anonymous) > BoostUtil.GetCompletionBoost(empty));
+            // Without a name, the name and phone count for nothing.
+            Assert.Equal(BoostUtil.GetCompletionBoost(anonymous, false), BoostUtil.GetCompletionBoost(contact, false), 6);
+        }
     }
 }
