@@ -8,6 +8,7 @@ using Garlavik.Portal.Caching;
 using Garlavik.Resume.Utility;
 using Xunit;
 using Seeking = Garlavik.Daldezo.Services.DataContracts.Seeking;
+using TextDivideUtil = Daldezo.ResumeParse.TextDivide.Util;
 
 namespace Resume.Tests
 {
@@ -118,6 +119,15 @@ namespace Resume.Tests
             Assert.True(BoostUtil.GetCompletionBoost(anonymous) > BoostUtil.GetCompletionBoost(empty));
             // Without a name, the name and phone count for nothing.
             Assert.Equal(BoostUtil.GetCompletionBoost(anonymous, false), BoostUtil.GetCompletionBoost(contact, false), 6);
+        }
+
+        [Fact]
+        public void NewNormalizerMapsCurrencyAndDegreeTextToTheirIds()
+        {
+            Assert.Equal(1, TextDivideUtil.NewNormalizer.ParseCurrency("人民币"));
+            Assert.Equal(2, TextDivideUtil.NewNormalizer.ParseCurrency("usd"));
+            Assert.Equal(4, TextDivideUtil.NewNormalizer.ParseQualification("本科"));
+            Assert.Equal(6, TextDivideUtil.NewNormalizer.ParseQualification("博士研究生"));
         }
     }
 }
