@@ -72,6 +72,14 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
             return null;
         }
 
+        /// <summary>
+        /// A group yields entries only through its ranges that are not in Paragraph state.
+        /// </summary>
+        internal bool IsValid()
+        {
+            return this.rangeList.Any(R => R.State != RangeState.Paragraph);
+        }
+
         public List<ParagraphRange> GetRangeList()
         {
             return this.rangeList;

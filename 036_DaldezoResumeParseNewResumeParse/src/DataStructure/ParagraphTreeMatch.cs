@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Daldezo.ResumeParse.Common.ParseModel;
-using Daldezo.ResumeParse.Common.ConstValues;
 using Daldezo.ResumeParse.NewResumeParser.Helper;
 using Daldezo.ResumeParse.NewResumeParser.OldHelper;
 using Daldezo.ResumeParse.PhraseMarker;
@@ -1404,6 +1403,14 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
 
             return phraseIndexList;
 
+        }
+
+        /// <summary>
+        /// The pattern of the first group that has one, or null.
+        /// </summary>
+        internal IList<string> Pattern
+        {
+            get { return rangeGroupList.Select(g => g.ParagraphPattern).FirstOrDefault(p => p != null); }
         }
 
         internal IList<ParagraphRangeGroup> GetPatternRecognizedGroup(string paragraphName)

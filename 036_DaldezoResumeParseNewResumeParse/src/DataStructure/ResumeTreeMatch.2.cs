@@ -364,9 +364,9 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
         {
             // Training sections are split only when the resume has no education section, so
             // education entries listed under training can be recovered.
-            if (linkedRangeList.Where(_ => _.Name == ENameOfParagraph.Education).Count() == 0)
+            if (linkedRangeList.Where(_ => _.ParagraphName == ENameOfParagraph.Education).Count() == 0)
             {
-                if (linkedRangeList.Where(_ => _.Name == ENameOfParagraph.TrainingInformation).Count() == 0)
+                if (linkedRangeList.Where(_ => _.ParagraphName == ENameOfParagraph.TrainingInformation).Count() == 0)
                     return;
 
                 bool somethingAdded = false;
@@ -377,7 +377,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
                 {
                     somethingAdded = false;
 
-                    foreach (var ptrRange in linkedRangeList.Where(_ => _.Name == ENameOfParagraph.TrainingInformation))
+                    foreach (var ptrRange in linkedRangeList.Where(_ => _.ParagraphName == ENameOfParagraph.TrainingInformation))
                     {
                         var additionalRange = ptrRange.DivideEducationByEducationPattern(phraseList);
 

@@ -4,12 +4,9 @@ using System.Configuration;
 using System.Linq;
 using Daldezo.ResumeParse.Common.ParseModel;
 using Daldezo.ResumeParse.PhraseMarker;
-using Daldezo.ResumeParse.NewResumeParser.BLL;
 using Daldezo.ResumeParse.Common;
-using Daldezo.ResumeParse.Common.AppManagement;
 using Daldezo.ResumeParse.Common.ParagraphCommon;
 using Daldezo.ResumeParse.Common.Util;
-using Daldezo.ResumeParse.Common.Util.ConvertHelper;
 
 
 namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
@@ -400,8 +397,8 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
                         for (int j = tmpTuples[i].Key + 1; j < tmpTuples[i].Value; j++)
                         {
                             
-                            if (phraseList[j].TrimContent.ContainSchool() != null
-                                || phraseList[j].TrimContent.ContainDegree() != null)
+                            if (TextPhraseMarker.ContainSchool(phraseList[j].TrimContent) != null
+                                || TextPhraseMarker.ContainDegree(phraseList[j].TrimContent) != null)
                             {
                                 tempInt++;
                                 break;

@@ -2,16 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Daldezo.ResumeParse.Service.Common.Things;
 using Daldezo.ResumeParse.Common.ParseModel;
 using Daldezo.ResumeParse.Common.ParagraphCommon;
-using Garlavik.Framework.Logging;
 using Daldezo.ResumeParse.PhraseMarker;
-using Daldezo.ResumeParse.PhraseMarker.Constructor;
-using Daldezo.ResumeParse.PhraseMarker.TreeConstructors;
 using Daldezo.ResumeParse.Service.Common;
-using Daldezo.ResumeParse.NewResumeParser.DataStructure.PhraseTree;
-using Daldezo.ResumeParse.NewResumeParser.Pattern;
 using Daldezo.ResumeParse.Common.Util;
 
 namespace Daldezo.ResumeParse.NewResumeParser.DataStructure

@@ -2,7 +2,6 @@ using Daldezo.ResumeParse.Common;
 using Daldezo.ResumeParse.Common.ParagraphCommon;
 using Daldezo.ResumeParse.NewResumeParser.DataStructure;
 using Daldezo.ResumeParse.NewResumeParser.Helper;
-using Daldezo.ResumeParse.Service.Common.ResumeParse;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,13 +5,9 @@ using Daldezo.ResumeParse.Common.ParseModel;
 using Daldezo.ResumeParse.NewResumeParser.Helper;
 using Daldezo.ResumeParse.Common;
 using Daldezo.ResumeParse.Common.ParagraphCommon;
-using Daldezo.ResumeParse.Common.Debug;
-using Daldezo.ResumeParse.Common.ResumeTemplateConfig;
 using Daldezo.ResumeParse.NewResumeParser.ParseException;
-using Daldezo.ResumeParse.PhraseProbabilityEvaluation;
 using Daldezo.ResumeParse.PhraseMarker;
 using System.Runtime.CompilerServices;
-using GarlavikFramework.ExtentionMethod;
 using Daldezo.ResumeParse.Common.Util;
 
 namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
@@ -144,8 +140,8 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
             // another split attempt on the whole range, not just at curIndex.
             while (curIndex <= range.MaxIndex)
             {
-                if (this.phraseList[curIndex].Probability >= ParagraphKeys.ParagraphKey_DefaultProbabilityThreshold
-                    && String.Equals(phraseList[curIndex].TagName, OtherKeys.OtherKey_CompanyName, StringComparison.OrdinalIgnoreCase))
+                if (this.phraseList[curIndex].FieldProbability >= ParagraphKeys.ParagraphKey_DefaultProbabilityThreshold
+                    && String.Equals(phraseList[curIndex].FieldName, OtherKeys.OtherKey_CompanyName, StringComparison.OrdinalIgnoreCase))
                 {
                     curSubRange = range.DevideInternExperienceByKey(this.text, ParagraphKeys.ParagraphKey_DefaultProbabilityThreshold);
                     // A result starting at range.MinIndex would duplicate the range itself, so it
@@ -394,7 +390,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
                         BIsRemoved = true;
                         // Extends the kept node to cover its neighbour so the ranges stay
                         // contiguous.
-                        range.Value.SetMaxIndex((int)range.Next.Value.MaxIndex);
+                        range.Value.MaxIndex = (int)range.Next.Value.MaxIndex;
 
                         linkedRangeList.Remove(range.Next);
                         break;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Daldezo.ResumeParse.Common.ParseModel;
-using Daldezo.ResumeParse.NewResumeParser.ParseModel;
-using Daldezo.ResumeParse.NewResumeParser.RangeParser;
 using Daldezo.ResumeParse.Common.Util;
 using Daldezo.ResumeParse.NewResumeParser.ParseException;
 

@@ -12,7 +12,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
 {
     partial class ResumeTreeMatch
     {
-        private object text = null;
+        private Text text = null;
         
         private List<Phrase> phraseList = null;
 

@@ -1,4 +1,3 @@
-using Fenmetia.Framework.Util;
 using Daldezo.ResumeParse.Common.ParseModel;
 using System;
 using System.Collections;

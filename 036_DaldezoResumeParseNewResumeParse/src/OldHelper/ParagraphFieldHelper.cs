@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Daldezo.ResumeParse.Service.Common;
 using Daldezo.ResumeParse.Common.DataContracts;
-using Daldezo.ResumeParse.Common.Industry;
-using Daldezo.ResumeParse.Common.UIWebService.DataContracts;
 
 
-using Daldezo.ResumeParse.Common.ResumeSegment.DataContracts;
-using Daldezo.ResumeParse.Common.ResumeSegment.DataContracts.Part;
-using Daldezo.ResumeParse.Common.ResumeSegment.DataContracts.SubPart;
 
 namespace Daldezo.ResumeParse.NewResumeParser.OldHelper
 {
@@ -19,7 +14,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.OldHelper
         {
             // The static constructor runs before any member is used, so both lists are filled on
             // first access to the class.
-            ParagraphKeyList = ParagraphHelper.GetParagraphFieldNameList(typeof(KeyResume), "Paragraph");
+            ParagraphKeyList = ReflectHelper.GetAllField(typeof(KeyResume), "Paragraph").Values.SelectMany(fields => fields).Distinct().ToList();
             // The looked-up string is comma separated; entries are not trimmed, so spaces after
             // commas stay part of the field names.
             ShowFieldList = ResourceStrings.StringLookup.Lookup(5398).Split(',').ToList();

@@ -10,7 +10,6 @@ using Daldezo.ResumeParse.Common.Util;
 using Daldezo.ResumeParse.Common.ViewModel;
 using Daldezo.ResumeParse.NewResumeParser.DataStructure;
 using Daldezo.ResumeParse.NewResumeParser.Helper;
-using Daldezo.ResumeParse.NewResumeParser.Strategy;
 
 namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 {
@@ -163,7 +162,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void CheckFieldFormat(AnalyseRawResume resume)
         {
-            RunPhoneFormatCheck(resume);
+            CheckPhoneFormat(resume);
         }
 
         /// <summary>
@@ -195,7 +194,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                 SetAddInfo(GetAdditionalInformation(resume), new RawAdditionalInformation());
                 SetAddKey(GetAdditionalInformation(resume), new KeyAdditionalInformation());
             }
-            IEnumerable<ParagraphTreeMatch> pList = tree.paragraphTreeMatchList.Where(pTree => string.Equals(pTree.GetNodeSignature(), (string)GetResourceString(2244), StringComparison.Ordinal));
+            IEnumerable<ParagraphTreeMatch> pList = tree.paragraphTreeMatchList.Where(pTree => string.Equals(pTree.ParagraphName, (string)GetResourceString(2244), StringComparison.Ordinal));
             // Continues only when exactly one paragraph has this signature. Zero or several give
             // no text, although the containers above are still created.
             if (pList == null || pList.Count() != 1)
@@ -245,8 +244,8 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
         private static void PostCheckResume(AnalyseRawResume resume, Text text, ResumeTreeMatch tree)
         {
             // Education runs before personal info; this order is kept.
-            RunPostCheckEducation(resume, text, tree);
-            RunPostCheckPersonalInfo(resume, text, tree);
+            PostCheckEducation(resume, text, tree);
+            PostCheckPersonalInfomation(resume, text, tree);
         }
     }
 }

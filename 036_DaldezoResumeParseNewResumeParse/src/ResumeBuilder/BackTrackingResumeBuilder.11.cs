@@ -5,6 +5,7 @@ using Daldezo.ResumeParse.Common.Util;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using Daldezo.ResumeParse.NewResumeParser.DataStructure;
 
 namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 {
@@ -12,7 +13,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
     {
         #region Field
 
-        private static void PostCheckEducation(AnalyseRawResume resume, string text, List<Phrase> tree) {
+        private static void PostCheckEducation(AnalyseRawResume resume, Text text, ResumeTreeMatch tree) {
 
             if (resume.Educations != null) {
                 // Keys are collected first and removed in a second pass, because removing from the
@@ -39,7 +40,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 
         }
 
-        private static void PostCheckPersonalInfomation(AnalyseRawResume resume, string text, List<Phrase> tree)
+        private static void PostCheckPersonalInfomation(AnalyseRawResume resume, Text text, ResumeTreeMatch tree)
         {
             if (resume.PersonalInfomation == null)
             {
@@ -89,8 +90,8 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
         /// </summary>
         static BackTrackingResumeBuilder()
         {
-            PhoneRegex = new Regex(@"(1?[-.\s(]{0,3}[0-9]{2,4}[-.\-_\s\)]{1,3}[\d-_\s]{4,8}(-_\s?\d{1,8})?)|1\d{10}|¥d{3,7}[-_ ー‐―-]\d{3,8}([-_ー‐―-]|[*#]\d)?\d{3,8}");
-            GenderRegex = new Regex(@"(男性)|(女性)|(男.女)|(男|女)|性別|(??)", RegexOptions.IgnoreCase);
+            PhoneRegex = new Regex(@"(1?[-.\s(]{0,3}[0-9]{2,4}[-.\-_\s\)]{1,3}[\d-_\s]{4,8}(-_\s?\d{1,8})?)|1\d{10}|\d{3,7}[-_ ー‐―-]\d{3,8}([-_ー‐―-]|[*#]\d)?\d{3,8}");
+            GenderRegex = new Regex(@"(男性)|(女性)|(男.女)|(男|女)|性別", RegexOptions.IgnoreCase);
             bigNumberRegex = new Regex(@"(\d{1,})$");
         }
 
@@ -98,12 +99,12 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 
         #region Public Method
 
-        internal static void AssignPersonalInfoFromKeyValues(AnalyseRawResume resume, string text, List<Phrase> tree)
+        internal static void AssignPersonalInfoFromKeyValues(AnalyseRawResume resume, Text text, ResumeTreeMatch tree)
         {
             AssignPersonalInfoByKeyValuePattern(resume, text, tree);
         }
 
-        internal static void AssignCareerObjectiveFromKeyValues(AnalyseRawResume resume, string text, List<Phrase> tree)
+        internal static void AssignCareerObjectiveFromKeyValues(AnalyseRawResume resume, Text text, ResumeTreeMatch tree)
         {
             AssignCareerObjectiveByKeyValuePattern(resume, text, tree);
         }

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Daldezo.ResumeParse.Common;
-using Daldezo.ResumeParse.Common.Dictionary;
 using Daldezo.ResumeParse.NewResumeParser.DataStructure;
 using Daldezo.ResumeParse.Common.Util;
-using Daldezo.ResumeParse.Global;
 using Daldezo.ResumeParse.Common.DataContracts;
-using Daldezo.ResumeParse.NewResumeParser.ContentSeparate;
 using Daldezo.ResumeParse.Common.ViewModel;
 
 using System.Runtime.CompilerServices;
-using Daldezo.ResumeParse.NewResumeParser.ContentSeparate.Title;
 using Daldezo.ResumeParse.Common.ParseModel;
 
 namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder

@@ -24,7 +24,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
         SetCareerInfo(resume.CareerIntension, new RawCareerIntension());
       }
       IEnumerable<ParagraphTreeMatch> careerObjectTrees = (from pTree in tree.paragraphTreeMatchList
-        where pTree.GetParagraphRecognizedKey().Equals((string)GetResourceString(2838), StringComparison.Ordinal)
+        where pTree.ParagraphName.Equals((string)GetResourceString(2838), StringComparison.Ordinal)
         select pTree);
       if (careerObjectTrees == null)
       {
@@ -52,7 +52,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
         SetBaseInfo(resume.BaseInformation, new RawPersonalInformation());
       }
       IEnumerable<ParagraphTreeMatch> perisonalInfoTrees = (from pTree in tree.paragraphTreeMatchList
-        where pTree.GetParagraphRecognizedKey().Equals((string)GetResourceString(1710), StringComparison.Ordinal)
+        where pTree.ParagraphName.Equals((string)GetResourceString(1710), StringComparison.Ordinal)
         select pTree);
       if (perisonalInfoTrees == null)
       {
@@ -113,7 +113,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
       }
 
       IEnumerable<ParagraphTreeMatch> nativePlaceTrees = (from pTree in tree.paragraphTreeMatchList
-        where pTree.GetParagraphRecognizedKey().Equals((string)GetResourceString(1750), StringComparison.Ordinal)
+        where pTree.ParagraphName.Equals((string)GetResourceString(1750), StringComparison.Ordinal)
         select pTree);
 
       if (nativePlaceTrees == null)

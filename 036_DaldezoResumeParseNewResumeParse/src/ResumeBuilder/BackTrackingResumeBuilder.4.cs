@@ -8,15 +8,10 @@ using System.Runtime.CompilerServices;
 using Daldezo.ResumeParse.Common;
 using Daldezo.ResumeParse.Common.DataContracts;
 using Daldezo.ResumeParse.Common.ParseModel;
-using Daldezo.ResumeParse.Common.ParseModel.Wrapper;
 using Daldezo.ResumeParse.Common.Util;
-using Daldezo.ResumeParse.Common.ResumeType;
 using Daldezo.ResumeParse.Common.ViewModel;
-using Daldezo.ResumeParse.NewResumeParser.Core;
 using Daldezo.ResumeParse.NewResumeParser.DataStructure;
 using Daldezo.ResumeParse.NewResumeParser.Helper;
-using Daldezo.ResumeParse.NewResumeParser.ResumeParser;
-using Daldezo.ResumeParse.NewResumeParser.SeniorPractice;
 using Daldezo.ResumeParse.NewResumeParser.OldHelper;
 using Daldezo.ResumeParse.PhraseMarker;
 
@@ -130,7 +125,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 
                 //上面的匹配可能會回傳公司名稱是空值, 這表示沒有val_company或val_jobTitle, 這種情況在國外的resume很常見
                 //那麼以格式來剪輯出公司名稱與Job title, 或者直接剪輯出公司名稱
-                if (patternGroup.Value[0].ParagraphPattern[0] == Regex.FormatSeparator)
+                if (patternGroup.Value[0].ParagraphPattern[0] == GetResourceString(1782))
                 {
                     Dictionary<int, ParagraphRange> companyNameMatchedDic = new Dictionary<int, ParagraphRange>();
                     Dictionary<int, ParagraphRange> companyNameNotMatchedDic = new Dictionary<int, ParagraphRange>();

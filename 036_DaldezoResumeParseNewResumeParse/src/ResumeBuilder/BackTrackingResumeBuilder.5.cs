@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Configuration;
+using Daldezo.ResumeParse.PhraseMarker;
 using Daldezo.ResumeParse.Common.DataContracts;
 using Daldezo.ResumeParse.Common.ParseModel;
-using Daldezo.ResumeParse.Common.Resume;
-using Daldezo.ResumeParse.Common.Trace;
 using Daldezo.ResumeParse.Common.ViewModel;
 using Daldezo.ResumeParse.NewResumeParser.DataStructure;
-using GarlavikFramework.Utility;
 using Daldezo.ResumeParse.Common.Util;
 
 
@@ -29,10 +28,9 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                 resume.WorkExperiences = new Dictionary<int, WorkExperienceViewModel>();
             }
 
-            // Paragraphs are picked by the runtime type name of their WorkExperience group,
-            // compared ordinally.
+            // Paragraphs are picked when their WorkExperience groups include one without a pattern.
             IEnumerable<ParagraphTreeMatch> pTree = tree.paragraphTreeMatchList.Where(p =>
-                p.GetPatternRecognizedGroup("WorkExperience").GetType().Name.Equals("NonPatternRecognizedGroup", StringComparison.Ordinal));
+                p.GetNonPatternRecognizedGroup("WorkExperience").Count > 0);
 
             if (pTree.Count() == 0)
             {
@@ -55,7 +53,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 
                 // double.Parse throws if the WordLimitPerWE setting is missing or not a number,
                 // and it reads the number using the current culture.
-                var num = double.Parse(AppConfigurationManager.Settings["WordLimitPerWE"]);
+                var num = double.Parse(ConfigurationManager.AppSettings["WordLimitPerWE"]);
                 foreach (ParagraphRangeGroup recognizedGroup in patternRecognizedGroup)
                 {
                     foreach (
@@ -64,8 +62,8 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                     {
                         // Skip a range that is one phrase and that phrase is a date. A lone date
                         // cannot carry a company or description, so no entry is made for it.
-                        if (range.OffsetBegin != range.OffsetEnd ||
-                            !phraseList[range.OffsetBegin].PhraseType.Contains("Date"))
+                        if (range.MinIndex != range.MaxIndex ||
+                            !phraseList[range.MinIndex].Tags.Contains("Date"))
                         {
                             WorkExperienceViewModel workExperience = new WorkExperienceViewModel();
                             workExperience.RawWorkExperience = new RawWorkExperience();
@@ -79,25 +77,25 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                             // the date phrases IsAssigned, and the fallback skips assigned
                             // phrases.
                             AssignDateRangeInSingleWorkExperience(workExperience, range, text);
-                            AssignDateRangeDescriptionInSingleWorkExperience(workExperience, range, text);
+                            AssignWorkExperienceByKeyValuePair(workExperience, range, text);
                             try
                             {
-                                AssignAdditionalInformationInSingleWorkExperience(workExperience, range, text, num);
+                                AssignSingleWorkExperienceByBestMatchResolution(workExperience, range, text, num);
                             }
                             catch (Exception)
                             {
-                                AssignAdditionalInformationInSingleWorkExperience(workExperience, range, text, num);
+                                AssignSingleWorkExperienceByBestMatchResolution(workExperience, range, text, num);
                                 throw;
                             }
-                            if (CommonUtility.IsNullOrEmptyString(workExperience.RawWorkExperience.Company))
+                            if (string.IsNullOrEmpty(workExperience.RawWorkExperience.Company))
                             {
                                 int i;
-                                for (i = range.OffsetBegin; i <= range.OffsetEnd; i++)
+                                for (i = range.MinIndex; i <= range.MaxIndex; i++)
                                 {
-                                    string OrganizationName = (string)phraseList[i].ReferenceData;
+                                    string OrganizationName = TextPhraseMarker.ContainCompany(phraseList[i].Content);
                                     if (OrganizationName != null)
                                     {
-                                        var index = phraseList[i].Text.IndexOf(OrganizationName);
+                                        var index = phraseList[i].Content.IndexOf(OrganizationName);
                                         // A match at index 0 is skipped. Otherwise the company is
                                         // the phrase text up to the end of the organisation name,
                                         // e.g. "Beijing ABC Ltd branch" with "ABC Ltd" gives
@@ -105,7 +103,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                         if (index > 0)
                                         {
                                             workExperience.RawWorkExperience.Company =
-                                                phraseList[i].Text.Substring(0,
+                                                phraseList[i].Content.Substring(0,
                                                     index + OrganizationName.Length);
                                             break;
                                         }
@@ -113,17 +111,17 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                 }
                                 // The loop ran past OffsetEnd only when no break happened, meaning
                                 // no phrase gave an organisation name at an index above zero.
-                                if (i > range.OffsetEnd)
+                                if (i > range.MaxIndex)
                                 {
                                     // No break here, so the last unassigned, non-date phrase under
                                     // 25 characters in the range becomes the company.
-                                    for (i = range.OffsetBegin; i <= range.OffsetEnd; i++)
+                                    for (i = range.MinIndex; i <= range.MaxIndex; i++)
                                     {
                                         if (!phraseList[i].IsAssigned &&
-                        !phraseList[i].PhraseType.Contains("Date") && phraseList[i].Text.Length<25)
+                        !phraseList[i].Tags.Contains("Date") && phraseList[i].Content.Length<25)
                                         {
                                             workExperience.RawWorkExperience.Company =
-                                                phraseList[i].Text;
+                                                phraseList[i].Content;
                                         }
                                     }
                                 }
@@ -150,12 +148,12 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 
             // Only the first date range is used. Its Key phrase becomes the start date and its
             // Value phrase the end date.
-            model.RawWorkExperience.StartingDate = phraseList[dateRangeList[0].Key].NormalizedValue;
+            model.RawWorkExperience.StartingDate = phraseList[dateRangeList[0].Key].TrimContent;
             // Marking the phrase as a Date keeps later field assignment from reusing it.
             phraseList[dateRangeList[0].Key].IsAssigned = true;
             phraseList[dateRangeList[0].Key].AssignedField = "Date";
 
-            model.RawWorkExperience.EndingDate = phraseList[dateRangeList[0].Value].NormalizedValue;
+            model.RawWorkExperience.EndingDate = phraseList[dateRangeList[0].Value].TrimContent;
             phraseList[dateRangeList[0].Value].IsAssigned = true;
             phraseList[dateRangeList[0].Value].AssignedField = "Date";
         }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Configuration;
 
 using Daldezo.ResumeParse.Common.DataContracts;
-using Daldezo.ResumeParse.Common.Constants;
 using Daldezo.ResumeParse.Common.ParseModel;
 using Daldezo.ResumeParse.Common.ViewModel;
 
@@ -44,7 +43,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
             {
                 (resume as AnalyseRawResume).Educations = new Dictionary<int, EduInfoViewModel>();
             }
-            IEnumerable<ParagraphTreeMatch> educationTrees = from pTree in (tree as ResumeTreeMatch).paragraphTreeMatchList where string.Equals(pTree.GetLocationType(), ParseConstants.LOCATIONTYPE_EDUCATION, StringComparison.Ordinal) select pTree;
+            IEnumerable<ParagraphTreeMatch> educationTrees = from pTree in (tree as ResumeTreeMatch).paragraphTreeMatchList where string.Equals(pTree.ParagraphName, ParseConstants.LOCATIONTYPE_EDUCATION, StringComparison.Ordinal) select pTree;
             // Unpatterned education is only handled when exactly one education paragraph tree
             // exists; zero or several trees leave the resume without new entries.
             if (educationTrees.Count() != 1)
@@ -71,15 +70,15 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
             {
                 // Ranges whose state is Paragraph are skipped; every other range becomes its own
                 // education entry.
-                foreach (ParagraphRange eachRange in eachGroup.GetRangeList().Where(r => r.GetState() != RangeState.Paragraph))
+                foreach (ParagraphRange eachRange in eachGroup.GetRangeList().Where(r => r.State != RangeState.Paragraph))
                 {
                     EduInfoViewModel educationModel = new EduInfoViewModel();
                     SetEduInfo(educationModel, new RawEducation());
                     SetKeyEduInfo(educationModel, new KeyEducation());
                     (resume as AnalyseRawResume).Educations.Add((resume as AnalyseRawResume).Educations.Count + 1, educationModel);
                     eachRange.AttachedResumeObject = educationModel;
-                    AssignEducationDates(educationModel, eachRange, text);
-                    AssignEducationFromPair(educationModel, eachRange, text);
+                    AssignEducationDateRange(educationModel, eachRange, text);
+                    AssignEducationByKeyValuePair(educationModel, eachRange, text);
                     try
                     {
                         AssignSingleEducationByBestMatchResolution(educationModel, eachRange, text, threshold);

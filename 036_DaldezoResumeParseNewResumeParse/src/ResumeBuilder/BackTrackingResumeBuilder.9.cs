@@ -19,6 +19,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
             var paragraphRange = (ParagraphRange)range;
             var enclosure = new ParseWorkspace();
             enclosure.phraseList = ((Text)text).ToPhraseList();
+            enclosure.probabilityThreshld = probabilityThreshld;
             int startPhrase = 0, endIndex, recNextStart;
             bool processed;
 

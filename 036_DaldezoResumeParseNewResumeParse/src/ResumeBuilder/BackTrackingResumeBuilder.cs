@@ -1,24 +1,24 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Daldezo.ResumeParse.Common.ParseModel;
 using Daldezo.ResumeParse.NewResumeParser.DataStructure;
-using GarlavikFramework;
 using Daldezo.ResumeParse.Common.DataContracts;
-using Daldezo.ResumeParse.Common.Types;
 using Daldezo.ResumeParse.PhraseMarker;
 
 namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 {
     internal partial class BackTrackingResumeBuilder
     {
-        static object bigNumberRegex = "\\d{2,5}";
-        static object PhoneRegex = "(\\(?)(\\+?)(86|086)?(\\-?)((13[0-9])|(15[0-9]))((\\))?)(\\-?)([0-9]{8})";
-        static object GenderRegex = "(男|女)";
+        static Regex bigNumberRegex = new Regex("\\d{2,5}");
+        static Regex PhoneRegex = new Regex("(\\(?)(\\+?)(86|086)?(\\-?)((13[0-9])|(15[0-9]))((\\))?)(\\-?)([0-9]{8})");
+        static Regex GenderRegex = new Regex("(男|女)");
 
         /// <summary>
         /// Rebuilds the match tree before any assignment reads it; every Assign step below casts
         /// the same tree and depends on the rebuilt shape.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal static AnalyseRawResume GetResume(object text,object tree,Dictionary<string, string> TextDic){((ResumeTreeMatch)(tree)).ReBuildTree();
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal static AnalyseRawResume GetResume(Text text,ResumeTreeMatch tree,Dictionary<string, string> TextDic){tree.ReBuildTree();
 AnalyseRawResume resume = new AnalyseRawResume(TextDic);
 
 AssignByKeyValuePattern(resume, text, tree);
@@ -44,7 +44,7 @@ PostCheckResume(resume, text, tree);
 AssignSelfAssessmentText (resume, text, tree);
 
 // Personal info is filled from key-value pairs before career objective.
-return resume;}[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]private static void AssignByKeyValuePattern(object resume,object text,object tree){AssignPersonalInfoFromKeyValues(resume, text, tree);
+return resume;}[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]private static void AssignByKeyValuePattern(AnalyseRawResume resume,Text text,ResumeTreeMatch tree){AssignPersonalInfoFromKeyValues(resume, text, tree);
 AssignCareerObjectiveFromKeyValues(resume, text, tree);}
 
     }

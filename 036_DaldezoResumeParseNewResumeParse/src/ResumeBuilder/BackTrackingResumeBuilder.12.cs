@@ -1,4 +1,0 @@
-namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder {
-    internal partial class BackTrackingResumeBuilder {
-    }
-}
