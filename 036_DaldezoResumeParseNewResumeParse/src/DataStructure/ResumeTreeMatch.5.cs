@@ -11,6 +11,7 @@ using Daldezo.ResumeParse.Common.Util;
 
 namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
 {
+    using ParagraphKeys = Daldezo.ResumeParse.NewResumeParser.ParagraphCommon.ParagraphKeys;
     partial class ResumeTreeMatch
     {
 

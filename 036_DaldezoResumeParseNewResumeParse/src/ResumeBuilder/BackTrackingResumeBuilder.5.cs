@@ -66,8 +66,8 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                             !phraseList[range.MinIndex].Tags.Contains("Date"))
                         {
                             WorkExperienceViewModel workExperience = new WorkExperienceViewModel();
-                            workExperience.RawWorkExperience = new RawWorkExperience();
-                            workExperience.KeyWorkExperience = new KeyWorkExperience();
+                            workExperience.workExpInfo = new RawWorkExperience();
+                            workExperience.workExpKey = new KeyWorkExperience();
                             // Keys are Count + 1, so they run 1, 2, 3 only while the dictionary
                             // holds keys 1..Count. Add throws if that key is already present.
                             resume.WorkExperiences.Add(resume.WorkExperiences.Count + 1, workExperience);
@@ -87,7 +87,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                 AssignSingleWorkExperienceByBestMatchResolution(workExperience, range, text, num);
                                 throw;
                             }
-                            if (string.IsNullOrEmpty(workExperience.RawWorkExperience.Company))
+                            if (string.IsNullOrEmpty(workExperience.workExpInfo.Company))
                             {
                                 int i;
                                 for (i = range.MinIndex; i <= range.MaxIndex; i++)
@@ -102,7 +102,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                         // "Beijing ABC Ltd".
                                         if (index > 0)
                                         {
-                                            workExperience.RawWorkExperience.Company =
+                                            workExperience.workExpInfo.Company =
                                                 phraseList[i].Content.Substring(0,
                                                     index + OrganizationName.Length);
                                             break;
@@ -117,10 +117,10 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                     // 25 characters in the range becomes the company.
                                     for (i = range.MinIndex; i <= range.MaxIndex; i++)
                                     {
-                                        if (!phraseList[i].IsAssigned &&
+                                        if (!phraseList[i].Assigned &&
                         !phraseList[i].Tags.Contains("Date") && phraseList[i].Content.Length<25)
                                         {
-                                            workExperience.RawWorkExperience.Company =
+                                            workExperience.workExpInfo.Company =
                                                 phraseList[i].Content;
                                         }
                                     }
@@ -148,13 +148,13 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 
             // Only the first date range is used. Its Key phrase becomes the start date and its
             // Value phrase the end date.
-            model.RawWorkExperience.StartingDate = phraseList[dateRangeList[0].Key].TrimContent;
+            model.workExpInfo.StartingDate = phraseList[dateRangeList[0].Key].TrimContent;
             // Marking the phrase as a Date keeps later field assignment from reusing it.
-            phraseList[dateRangeList[0].Key].IsAssigned = true;
+            phraseList[dateRangeList[0].Key].Assigned = true;
             phraseList[dateRangeList[0].Key].AssignedField = "Date";
 
-            model.RawWorkExperience.EndingDate = phraseList[dateRangeList[0].Value].TrimContent;
-            phraseList[dateRangeList[0].Value].IsAssigned = true;
+            model.workExpInfo.EndingDate = phraseList[dateRangeList[0].Value].TrimContent;
+            phraseList[dateRangeList[0].Value].Assigned = true;
             phraseList[dateRangeList[0].Value].AssignedField = "Date";
         }
     }
