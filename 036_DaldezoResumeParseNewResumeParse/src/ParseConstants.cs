@@ -67,12 +67,13 @@ namespace Daldezo.ResumeParse.NewResumeParser
 
     /// <summary>
     /// Section names of the reflected AnalyseRawResume tables and the padding field, as in 039's
-    /// ParagraphFieldHelper; the first three are the keys of ParserFieldDic, read by section name.
+    /// ParagraphFieldHelper. Name, Email and PersonalSituation key ParserFieldDic, which is read by
+    /// section name; its lists hold personal-information fields.
     /// </summary>
     internal static class FieldNameDefine
     {
-        internal const string Name = ResumeParagraphNames.CurrentJob_Paragraph;
-        internal const string Email = ResumeParagraphNames.AppliedPosition_Paragraph;
+        internal const string Name = PhraseLabel.Name;
+        internal const string Email = PhraseLabel.Email;
         internal const string PersonalSituation = ResumeParagraphNames.PersonalInfomation_Paragraph;
 
         internal const string AlbumParagraph = "Default";
@@ -90,20 +91,20 @@ namespace Daldezo.ResumeParse.NewResumeParser
         internal const string COMMON = PhraseLabel.Date;
 
         internal const string MainCity = PhraseLabel.Address;
-        internal const string ForeignCity = PhraseLabel.Location;
+        internal const string ForeignCity = PhraseLabel.Address;
         internal const string AccountLocation = PhraseLabel.HuKou;
         internal const string OtherCity = PhraseLabel.Postcode;
-        internal const string ChineseCity = PhraseLabel.Location;
+        internal const string ChineseCity = PhraseLabel.Address;
         internal const string Gender = PhraseLabel.Gender;
         internal const string Nationality = PhraseLabel.Nationality;
         internal const string Ethnicity = PhraseLabel.Nation;
         internal const string Brith = PhraseLabel.Date;
-        internal const string CurrentIndustry = PhraseLabel.Industry;
-        internal const string TargetArea = PhraseLabel.Location;
-        internal const string TargetFunction = PhraseLabel.JobTitle;
-        internal const string MonthlySalary = PhraseLabel.Salary;
+        internal const string CurrentIndustry = PhraseLabel.YearsOfWorkExperience;
+        internal const string TargetArea = PhraseLabel.Address;
+        internal const string TargetFunction = PhraseLabel.PoliticalStatus;
+        internal const string MonthlySalary = PhraseLabel.Age;
         internal const string CurrentProvince = PhraseLabel.Address;
-        internal const string TargetProvince = PhraseLabel.Location;
+        internal const string TargetProvince = PhraseLabel.HuKou;
         internal const string ForeignProvinceTo = PhraseLabel.Nationality;
         internal const string ManyambitowNarodowosci = PhraseLabel.Nation;
         internal const string MaritalStatus = PhraseLabel.MaritalStatus;
