@@ -74,7 +74,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 
                             range.AttachedResumeObject = workExperience;
                             // Dates must be assigned before the company fallback below. It marks
-                            // the date phrases IsAssigned, and the fallback skips assigned
+                            // the date phrases Assigned, and the fallback skips assigned
                             // phrases.
                             AssignDateRangeInSingleWorkExperience(workExperience, range, text);
                             AssignWorkExperienceByKeyValuePair(workExperience, range, text);

@@ -15,7 +15,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
         static Regex GenderRegex = new Regex("(男|女)");
 
         /// <summary>
-        /// Rebuilds the match tree before any assignment reads it; every Assign step below casts
+        /// Rebuilds the match tree before any assignment reads it; every Assign step below reads
         /// the same tree and depends on the rebuilt shape.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal static AnalyseRawResume GetResume(Text text,ResumeTreeMatch tree,Dictionary<string, string> TextDic){tree.ReBuildTree();
