@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Util = Garlavik.Resume.NewParser.Util;
 
 namespace Daldezo.ResumeParse.TextDivide {
     /// <summary>
@@ -58,7 +59,7 @@ namespace Daldezo.ResumeParse.TextDivide {
                         continue;
                     }
 
-                    using (new Garlavik.Diagnostics.TimingSection("")) {
+                    using (new Garlavik.Diagnostics.TimingSection("TagByRegex")) {
                         List<char> Chi = new List<char>();
                         foreach (char item in phrase.Content) {
                             if (checkChinese(item)) {
