@@ -13,7 +13,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
     using ParagraphKeys = Daldezo.ResumeParse.NewResumeParser.ParagraphCommon.ParagraphKeys;
     partial class ResumeTreeMatch
     {
-        private object text = null;
+        private Text text = null;
         
         private List<Phrase> phraseList = null;
 
