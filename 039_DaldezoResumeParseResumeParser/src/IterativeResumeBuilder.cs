@@ -8,7 +8,6 @@ using Daldezo.ResumeParse.Common.DataContracts;
 using Daldezo.ResumeParse.Common.ViewModel;
 using Daldezo.ResumeParse.ResumeParser.Helper;
 using Daldezo.ResumeParse.Common;
-using Garlavik.MathTools.Statistics.DataStructures;
 using System.Text.RegularExpressions;
 using Daldezo.ResumeParse.ResumeParser.DataStructure;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Daldezo.ResumeParse.BayesianMatrix.Util;
 using Daldezo.ResumeParse.Common.DataContracts;
 using Daldezo.ResumeParse.Common.ParseModel;
-using Daldezo.ResumeParse.ResumeParser.Common;
 using Daldezo.ResumeParse.ResumeParser.DataStructure;
 using Daldezo.ResumeParse.ResumeParser.Helper;
 using Daldezo.ResumeParse.ResumeParser.ParagraphCommon;

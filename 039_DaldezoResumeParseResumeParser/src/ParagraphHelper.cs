@@ -1424,9 +1424,14 @@ namespace Daldezo.ResumeParse.ResumeParser
                     content.Append(Environment.NewLine);
                 }
             }
-            // Writes to a fixed folder and replaces any earlier file of the same name. The folder
-            // must already exist, or WriteAllText throws.
-            System.IO.File.WriteAllText(System.IO.Path.Combine(@"c:\Paragraph", fileName), content.ToString());
+            // Debug output: written only when a Paragraph folder exists beside the program, and
+            // replaces any earlier file of the same name.
+            var folder = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Paragraph");
+            if (!System.IO.Directory.Exists(folder))
+            {
+                return;
+            }
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, fileName), content.ToString());
         }
 
     }

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Daldezo.ResumeParse.Common.ParseModel;
-using Daldezo.ResumeParse.ResumeParser.Common;
 using Daldezo.ResumeParse.ResumeParser.ParagraphCommon;
-using Daldezo.ResumeParse.ResumeParser.PatternModel;
 using Daldezo.ResumeParse.ResumeParser;
 using Daldezo.ResumeParse.ResumeParser.Helper;
 

@@ -14,9 +14,6 @@ using Daldezo.ResumeParse.Common.ParseModel;
 
 #region Using BayesianMatrixUtil Library
 
-using Daldezo.ResumeParse.BayesianMatrix.Util.UtilityModel;
-using Daldezo.ResumeParse.BayesianMatrix.Util.FieldTypeFeature.MatchModel;
-using Daldezo.ResumeParse.BayesianMatrix.Util.Util;
 
 #endregion
 

@@ -5,24 +5,16 @@ using System.Text;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using BayesianMatrix.Util;
 
 using Daldezo.ResumeParse.Common;
 using Daldezo.ResumeParse.Common.DataContracts;
 using Daldezo.ResumeParse.Common.ParseModel;
 using Daldezo.ResumeParse.Common.ViewModel;
 using Daldezo.ResumeParse.ResumeParser.Helper;
-using Daldezo.ResumeParse.BayesianMatrix.Util.DataTable;
-using Daldezo.ResumeParse.BayesianMatrix.Util.Sort;
-using Daldezo.ResumeParse.Common.Util.Helper;
-using Daldezo.ResumeParse.Common.Util.Dictionary;
 using Daldezo.ResumeParse.ResumeParser.ParagraphCommon;
 using Daldezo.ResumeParse.BayesianMatrix.Util;
-using Daldezo.ResumeParse.DivisionTable;
 using Daldezo.ResumeParse.Service.Common;
 using System.Text.RegularExpressions;
-using Daldezo.ResumeParse.DictionaryDecision;
-using Daldezo.ResumeParse.BayesianMatrix.PhraseAnalysis.PhraseRecognition;
 
 namespace Daldezo.ResumeParse.ResumeParser.DataStructure
 {

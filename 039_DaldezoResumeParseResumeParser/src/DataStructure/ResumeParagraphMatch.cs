@@ -160,7 +160,7 @@ namespace Daldezo.ResumeParse.ResumeParser.DataStructure
         #region 实验性优化操作
         private void OutputAndCheck(string filename)
         {
-            this.OutputParagraphContent(this.GetOutputString(), AppDomain.CurrentDomain.BaseDirectory, filename);
+            OutputParagraphContent(this.GetOutputString(), AppDomain.CurrentDomain.BaseDirectory, filename);
             this.CheckTreeOrder();
         }
 
@@ -593,13 +593,13 @@ namespace Daldezo.ResumeParse.ResumeParser.DataStructure
 
         private void DoMoveOptimize()
         {
-            this.OutputParagraphContent(this.GetOutputString(), AppDomain.CurrentDomain.BaseDirectory, "dooptimize0.txt");
+            OutputParagraphContent(this.GetOutputString(), AppDomain.CurrentDomain.BaseDirectory, "dooptimize0.txt");
             this.OptimizeUnComfirmedPhrase(0.1);
-            this.OutputParagraphContent(this.GetOutputString(), AppDomain.CurrentDomain.BaseDirectory, "dooptimize1.txt");
+            OutputParagraphContent(this.GetOutputString(), AppDomain.CurrentDomain.BaseDirectory, "dooptimize1.txt");
             this.OptimizeComfirmedPhrase(0.1, true);
-            this.OutputParagraphContent(this.GetOutputString(), AppDomain.CurrentDomain.BaseDirectory, "dooptimize2.txt");
+            OutputParagraphContent(this.GetOutputString(), AppDomain.CurrentDomain.BaseDirectory, "dooptimize2.txt");
             this.OptimizeParagraphRangeGroup();
-            this.OutputParagraphContent(this.GetOutputString(), AppDomain.CurrentDomain.BaseDirectory, "dooptimize4.txt");
+            OutputParagraphContent(this.GetOutputString(), AppDomain.CurrentDomain.BaseDirectory, "dooptimize4.txt");
         }
 
         private void OptimizeUnComfirmedPhrase(double integrityThreshHold)

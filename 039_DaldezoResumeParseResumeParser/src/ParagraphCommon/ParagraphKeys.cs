@@ -16,7 +16,7 @@ namespace Daldezo.ResumeParse.ResumeParser.ParagraphCommon
         /// </summary>
         public static string Key_CurrentJob = "KeyCurrentWorkInfo";
         public static string Key_CareerObjective = "KeyCareerObjective";
-        public static string Key_ProjectExperience = "KeyProjectExperiece";
+        public static string Key_ProjectExperience = "KeyProjectExperience";
         public static string Key_AppliedPosition = "KeyAppliedPositionTitle";
         public static string Key_Education = "KeyEducation";
         public static string Key_Training = "KeyTraining";
