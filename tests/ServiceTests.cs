@@ -98,9 +98,9 @@ namespace Resume.Tests
     public class ServiceTests : IClassFixture<RunningHost>
     {
         private const string ChineseResume =
-            "姓名：张伟\n手机：13812345678\n邮箱：zhangwei@example.com\n" +
-            "2006.09-2010.07 北京大学 计算机科学与技术 本科\n" +
-            "2010.07-2015.06 北京华信科技有限公司 软件工程师\n";
+            "姓名：张伟\n性别：男\n出生日期：1988年5月\n手机：13812345678\n邮箱：zhangwei@example.com\n" +
+            "教育经历\n2006.09-2010.07 北京大学 计算机科学与技术 本科\n" +
+            "工作经历\n2010.07-2015.06 北京华信科技有限公司 软件工程师\n";
 
         private readonly RunningHost m_Host;
 
@@ -136,6 +136,9 @@ namespace Resume.Tests
             Assert.True(result.Status, result.Message);
             Assert.Equal("张伟", result.Resume.PersonalInfomation.Name);
             Assert.Equal("13812345678", result.Resume.PersonalInfomation.Phone);
+            // Coded: the gender text as 022's Gender, the birth date as a date.
+            Assert.Equal(Garlavik.Daldezo.Services.DataContracts.Gender.Male, result.Resume.PersonalInfomation.Gender);
+            Assert.Equal(new DateTime(1988, 5, 1), result.Resume.PersonalInfomation.DateOfBirth);
             Assert.Equal(ResumeLanguage.SimplifiedChinese, result.Resume.Language);
             Assert.True(result.CompletionBoost > 0);
         }
