@@ -117,7 +117,8 @@ namespace Resume.Tests
         [Fact]
         public void ParseRawResume_over_SOAP_gives_the_contact_details_and_a_completion()
         {
-            var result = m_Host.SoapClient().ParseRawResume(new ParseParameter(), Text(ChineseResume));
+            // No language given: the service reports the one it detected.
+            var result = m_Host.SoapClient().ParseRawResume(new ParseParameter(), new ResumeText { Text = ChineseResume });
 
             Assert.True(result.Status, result.Message);
             var person = result.AnalyseRawResume.PersonalInfomation.BaseInfo;
