@@ -1,3 +1,6 @@
+using Daldezo.ResumeParse.Common.DataContracts;
+using Daldezo.ResumeParse.Common.ParagraphCommon;
+
 namespace Daldezo.ResumeParse.ResumeParser
 {
     /// <summary>
@@ -6,9 +9,9 @@ namespace Daldezo.ResumeParse.ResumeParser
     /// </summary>
     internal static class FieldType
     {
-        public const string Company = "Company";
-        public const string JobTitle = "JobTitle";
-        public const string WorkExperience = "WorkExperience";
-        public const string KeyWorkExperience = "KeyWorkExperience";
+        public const string Company = PhraseLabel.Company;
+        public const string JobTitle = PhraseLabel.JobTitle;
+        public const string WorkExperience = ResumeParagraphNames.WorkExperience_Paragraph;
+        public const string KeyWorkExperience = PhraseLabel.KeyWorkExperience;
     }
 }

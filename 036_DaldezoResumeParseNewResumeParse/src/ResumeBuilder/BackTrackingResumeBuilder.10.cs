@@ -195,7 +195,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                 SetAddKey(GetAdditionalInformation(resume), new KeyAdditionalInformation());
             }
             IEnumerable<ParagraphTreeMatch> pList = tree.paragraphTreeMatchList.Where(pTree => string.Equals(pTree.ParagraphName, (string)GetResourceString(2244), StringComparison.Ordinal));
-            // Continues only when exactly one paragraph has this signature. Zero or several give
+            // Continues only when exactly one paragraph has this name. Zero or several give
             // no text, although the containers above are still created.
             if (pList == null || pList.Count() != 1)
                 return;

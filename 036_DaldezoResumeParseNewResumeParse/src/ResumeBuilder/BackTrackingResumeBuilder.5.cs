@@ -109,7 +109,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                         }
                                     }
                                 }
-                                // The loop ran past OffsetEnd only when no break happened, meaning
+                                // The loop ran past MaxIndex only when no break happened, meaning
                                 // no phrase gave an organisation name at an index above zero.
                                 if (i > range.MaxIndex)
                                 {
