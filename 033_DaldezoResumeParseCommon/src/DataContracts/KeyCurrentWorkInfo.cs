@@ -11,9 +11,6 @@ namespace Daldezo.ResumeParse.Common.DataContracts
     public sealed class KeyCurrentWorkInfo
     {
         [DataMember]
-        public int Resume_Id { get; set; }
-
-        [DataMember]
         [Description("目前公司关键字")]
         [ResumeField, MatchFields("Company")]
         public string KeyCurrentCompany { get; set; }

@@ -10,12 +10,6 @@ namespace Daldezo.ResumeParse.Common.DataContracts
     [DataContract]
     public sealed class RawAdditionalInformation : IExtensibleDataObject
     {
-        [DataMember]
-        public int Id { get; set; }
-
-        [DataMember]
-        public int ResumeId { get; set; }
-
         [ResumeField]
         [ResumeFieldParagraph("SelfAssessment")]
         [DataMember]

@@ -11,9 +11,6 @@ namespace Daldezo.ResumeParse.Common.DataContracts
     public sealed class RawCareerIntension : IExtensibleDataObject
     {
         [DataMember]
-        public int Id { get; set; }
-
-        [DataMember]
         public int ResumeId { get; set; }
 
         [ResumeField]

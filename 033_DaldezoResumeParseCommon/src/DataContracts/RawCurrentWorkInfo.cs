@@ -10,12 +10,6 @@ namespace Daldezo.ResumeParse.Common.DataContracts
     [DataContract]
     public sealed class RawCurrentWorkInfo : IExtensibleDataObject
     {
-        [DataMember]
-        public int Id { get; set; }
-
-        [DataMember]
-        public int ResumeId { get; set; }
-
         [ResumeField("Company")]
         [DataMember]
         [Description("目前公司")]
