@@ -1,7 +1,7 @@
-using System.Text.RegularExpressions;
 using Daldezo.ResumeParse.Common.DataContracts;
 using Daldezo.ResumeParse.ResumeParser;
 using Daldezo.ResumeParse.ResumeScore.ResumeHelper;
+using Garlavik.Resume.NewParser.Util;
 
 namespace Daldezo.ResumeParse.ResumeScore
 {
@@ -13,11 +13,6 @@ namespace Daldezo.ResumeParse.ResumeScore
     /// </summary>
     public class ResumeScoreService
     {
-        /// <summary>
-        /// A text with a CJK ideograph is taken as Chinese when the caller names no language.
-        /// </summary>
-        private static readonly Regex chineseRegex = new Regex("[一-龥]");
-
         /// <summary>
         /// 老简历
         /// </summary>
@@ -38,7 +33,8 @@ namespace Daldezo.ResumeParse.ResumeScore
             var parser = new Parser(text);
             if (lang == ResumeLanguage.Unknown)
             {
-                lang = chineseRegex.IsMatch(text) ? ResumeLanguage.Chinese : ResumeLanguage.English;
+                // A text with a CJK ideograph is taken as Chinese when the caller names no language.
+                lang = text.HasChinese() ? ResumeLanguage.Chinese : ResumeLanguage.English;
             }
 
             var labelledText = parser.Parse();
