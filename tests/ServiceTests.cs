@@ -125,7 +125,9 @@ namespace Resume.Tests
             Assert.Equal("张伟", person.Name);
             Assert.Equal("13812345678", person.Phone);
             Assert.Equal("zhangwei@example.com", person.Email);
+            // Above 0, and not the 0.6111 that 026 gives when scoring throws.
             Assert.True(result.CompletionBoost > 0);
+            Assert.NotEqual(0.6111, result.CompletionBoost);
             Assert.Equal(Daldezo.ResumeParse.Common.DataContracts.ResumeLanguage.Chinese, result.AnalyseRawResume.ResumeLanguage);
         }
 
@@ -142,6 +144,7 @@ namespace Resume.Tests
             Assert.Equal(new DateTime(1988, 5, 1), result.Resume.PersonalInfomation.DateOfBirth);
             Assert.Equal(ResumeLanguage.SimplifiedChinese, result.Resume.Language);
             Assert.True(result.CompletionBoost > 0);
+            Assert.NotEqual(0.6111, result.CompletionBoost);
         }
 
         [Fact]
