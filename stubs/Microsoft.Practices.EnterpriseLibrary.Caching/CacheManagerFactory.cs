@@ -2,7 +2,7 @@
 // registry), as 008's DatabaseHelper builds a cache manager in code: settings naming the managers and their
 // backing stores, and a factory that creates a named manager from a configuration source. Every manager of
 // this stand-in keeps its items in memory (what the NullBackingStore asks for); the expiration and scavenging
-// numbers are kept but not acted on, as items do not expire.
+// numbers and the backing stores are taken but not acted on, as items do not expire.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -59,29 +59,16 @@ namespace Microsoft.Practices.EnterpriseLibrary.Caching.Configuration
             int numberToRemoveWhenScavenging, string cacheStorage)
         {
             Name = name;
-            ExpirationPollFrequencyInSeconds = expirationPollFrequencyInSeconds;
-            MaximumElementsInCacheBeforeScavenging = maximumElementsInCacheBeforeScavenging;
-            NumberToRemoveWhenScavenging = numberToRemoveWhenScavenging;
-            CacheStorage = cacheStorage;
         }
 
         public string Name { get; private set; }
-        public int ExpirationPollFrequencyInSeconds { get; private set; }
-        public int MaximumElementsInCacheBeforeScavenging { get; private set; }
-        public int NumberToRemoveWhenScavenging { get; private set; }
-        public string CacheStorage { get; private set; }
     }
 
     public class CacheStorageData
     {
         public CacheStorageData(string name, Type type)
         {
-            Name = name;
-            Type = type;
         }
-
-        public string Name { get; private set; }
-        public Type Type { get; private set; }
     }
 }
 

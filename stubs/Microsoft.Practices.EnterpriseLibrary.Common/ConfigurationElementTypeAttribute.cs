@@ -1,5 +1,6 @@
 // Stand-in for Enterprise Library Common's ConfigurationElementTypeAttribute (not served by any registry).
-// It names the configuration data type that describes a custom listener or call handler.
+// It names the configuration data type that describes a custom listener or call handler; the Logging and
+// Policy Injection stand-ins build those from their type and attributes, so nothing reads it.
 using System;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration
@@ -9,9 +10,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration
     {
         public ConfigurationElementTypeAttribute(Type configurationType)
         {
-            ConfigurationType = configurationType;
         }
-
-        public Type ConfigurationType { get; private set; }
     }
 }

@@ -18,11 +18,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             m_Factory = factory;
         }
 
-        public string ConnectionString
-        {
-            get { return m_ConnectionString; }
-        }
-
         public DbCommand GetSqlStringCommand(string query)
         {
             return CreateCommand(CommandType.Text, query);

@@ -1,5 +1,5 @@
-// Stand-in for Enterprise Library Validation's ValidatorAttribute, StringLengthValidatorAttribute and
-// StringLengthValidator (not served by any registry).
+// Stand-in for Enterprise Library Validation's ValidatorAttribute and StringLengthValidatorAttribute (not served
+// by any registry), as 001 and 022 use them; the string-length attribute's validator checks a string's length.
 using System;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
@@ -9,19 +9,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
     public abstract class ValidatorAttribute : Attribute
     {
         public string MessageTemplate { get; set; }
-        public string Tag { get; set; }
 
-        /// <summary>The validator for a member of the given type, with this attribute's message template and tag.</summary>
-        public Validator CreateValidator(Type targetType)
-        {
-            var validator = DoCreateValidator(targetType);
-            if (MessageTemplate != null)
-                validator.MessageTemplate = MessageTemplate;
-            if (Tag != null)
-                validator.Tag = Tag;
-            return validator;
-        }
-
+        /// <summary>The validator for a member of the given type.</summary>
         protected abstract Validator DoCreateValidator(Type targetType);
     }
 
@@ -38,18 +27,18 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
 
         protected override Validator DoCreateValidator(Type targetType)
         {
-            return new StringLengthValidator(m_LowerBound, m_UpperBound);
+            return new StringLengthValidator(m_LowerBound, m_UpperBound, MessageTemplate);
         }
     }
 
     /// <summary>Checks that a string's length is between the two bounds, both included.</summary>
-    public class StringLengthValidator : Validator<string>
+    internal sealed class StringLengthValidator : Validator<string>
     {
         private readonly int m_LowerBound;
         private readonly int m_UpperBound;
 
-        public StringLengthValidator(int lowerBound, int upperBound)
-            : base(null, null)
+        public StringLengthValidator(int lowerBound, int upperBound, string messageTemplate)
+            : base(messageTemplate, null)
         {
             m_LowerBound = lowerBound;
             m_UpperBound = upperBound;

@@ -1,6 +1,6 @@
 // Stand-in for NChardet's nsDetector and nsICharsetDetectionObserver (org.mozilla.intl.chardet, not served by
 // any registry). The bytes given to DoIt are kept; DataEnd hands them to UTF.Unknown and notifies the
-// observer of the charset it detects. The language hint is kept but UTF.Unknown needs none.
+// observer of the charset it detects. The language hint is not used: UTF.Unknown needs none.
 using System.IO;
 using System.Linq;
 using UtfUnknown;
@@ -14,14 +14,12 @@ namespace org.mozilla.intl.chardet
 
     public class nsDetector
     {
-        private readonly int m_Language;
         private readonly MemoryStream m_Data = new MemoryStream();
         private nsICharsetDetectionObserver m_Observer;
         private DetectionResult m_Result;
 
         public nsDetector(int language)
         {
-            m_Language = language;
         }
 
         public void Init(nsICharsetDetectionObserver observer)

@@ -9,8 +9,8 @@ using Daldezo.ResumeParse.BayesianMatrix.Util.Tokenizer;
 namespace Daldezo.ResumeParse.BayesianMatrix.Seed
 {
     /// <summary>
-    /// Makes a SQLite file from a schema script and, for BayesianMatrix, fills the two posterior tables from
-    /// labelled example phrases: BayesianMatrixSeed &lt;database file&gt; &lt;schema .sql&gt; [&lt;labelled phrases&gt;].
+    /// Makes the BayesianMatrix SQLite file from its schema script and fills the two posterior tables from
+    /// labelled example phrases: BayesianMatrixSeed &lt;database file&gt; &lt;schema .sql&gt; &lt;labelled phrases&gt;.
     /// Phrases are tokenized as 039 Parser tokenizes them at run time. P(field | token) and P(field | length)
     /// weigh each field's counts by its size, so a small field is not outvoted by a large one; every value stays
     /// within [Floor, Ceiling], and a field a row does not name keeps the schema's default (= Floor).
@@ -36,8 +36,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Seed
                 using (DbTransaction tx = conn.BeginTransaction())
                 {
                     Execute(conn, tx, File.ReadAllText(args[1]), new Dictionary<string, object>());
-                    if (args.Length > 2)
-                        Seed(conn, tx, File.ReadAllLines(args[2]));
+                    Seed(conn, tx, File.ReadAllLines(args[2]));
                     tx.Commit();
                 }
             }
@@ -88,7 +87,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Seed
             foreach (var row in tokenCounts)
             {
                 Insert(conn, tx, "t_probability_posterior_token_field", "token", row.Key,
-                    Posterior(row.Value, fieldTokenCounts, fieldTokenCounts.Keys));
+                    Posterior(row.Value, fieldTokenCounts));
             }
             for (int length = 1; length <= MaxLength; length++)
             {
@@ -99,14 +98,14 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Seed
                 foreach (string field in fieldPhraseCounts.Keys)
                     Add(counts, field, 0.01 * fieldPhraseCounts[field]);
                 Insert(conn, tx, "t_probability_posterior_length_field", "length", length,
-                    Posterior(counts, fieldPhraseCounts, fieldPhraseCounts.Keys));
+                    Posterior(counts, fieldPhraseCounts));
             }
         }
 
         private static Dictionary<string, double> Posterior(Dictionary<string, double> counts,
-            Dictionary<string, double> fieldSizes, IEnumerable<string> fields)
+            Dictionary<string, double> fieldSizes)
         {
-            var rates = fields.ToDictionary(f => f, f => counts.ContainsKey(f) ? counts[f] / fieldSizes[f] : 0);
+            var rates = fieldSizes.Keys.ToDictionary(f => f, f => counts.ContainsKey(f) ? counts[f] / fieldSizes[f] : 0);
             double sum = rates.Values.Sum();
             return rates.Where(r => r.Value > 0)
                 .ToDictionary(r => r.Key, r => Math.Min(Ceiling, Math.Max(Floor, r.Value / sum)));
