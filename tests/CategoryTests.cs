@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Garlavik.Daldezo.Services.DataContracts.Seeking;
-using Garlavik.Resume.NewParser.Util;
 using Garlavik.Resume.Utility;
 using Xunit;
 
@@ -47,13 +46,6 @@ namespace Resume.Tests
                     ITSkills = new[] { new RawITSkill { Skill = "C#", Level = "精通", Experience = 60 } }
                 }
             };
-        }
-
-        [Fact]
-        public void ParseAreaGivesTheCategoryIdOfACityAndOfADistrict()
-        {
-            Assert.Equal(Beijing, "北京".ParseArea());
-            Assert.Equal(Chaoyang, "朝阳区".ParseArea());
         }
 
         [Fact]
