@@ -1,5 +1,6 @@
 -- Category database (connection "GarlavikCategory"): every table the 003 readers query, with the
--- rows real resumes need. Columns are read by position, so each table keeps the column order of
+-- rows real resumes need. The tables whose caches nothing calls (company scales, entry times, job
+-- function directories, university groups and rankings) stay empty. Columns are read by position, so each table keeps the column order of
 -- its readers, and every string column is NOT NULL. The build runs this script into GarlavikCategory.db.
 
 CREATE TABLE t_area (id INTEGER PRIMARY KEY, code TEXT NOT NULL, name TEXT NOT NULL, name_en TEXT NOT NULL,
@@ -79,13 +80,6 @@ INSERT INTO t_area (id, code, name, name_en, level, parent_id, [order]) VALUES
 (60101, '440305', '南山区', 'Nanshan', 4, 601, 9),
 (80101, '330106', '西湖区', 'Xihu', 4, 801, 8);
 
-INSERT INTO t_company_scale (id, name, name_en, scalar_lower, scalar_upper) VALUES
-(1, '少于50人', 'Less than 50', 0, 49),
-(2, '50-150人', '50-150', 50, 150),
-(3, '150-500人', '150-500', 151, 500),
-(4, '500-1000人', '500-1000', 501, 1000),
-(5, '1000人以上', 'More than 1000', 1001, 2147483647);
-
 INSERT INTO t_company_type (id, name, name_en) VALUES
 (1, '外资(欧美)', 'Foreign (Europe/America)'),
 (2, '外资(非欧美)', 'Foreign (Non-Europe/America)'),
@@ -121,13 +115,6 @@ INSERT INTO t_document_type (id, name, name_en) VALUES
 (3, '军官证', 'Military ID'),
 (4, '港澳通行证', 'Hong Kong and Macao Pass'),
 (5, '台胞证', 'Taiwan Compatriot Permit');
-
-INSERT INTO t_entry_time (id, name, name_en) VALUES
-(1, '立即', 'Immediately'),
-(2, '一周以内', 'Within one week'),
-(3, '一个月以内', 'Within one month'),
-(4, '三个月以内', 'Within three months'),
-(5, '待定', 'To be determined');
 
 INSERT INTO t_grade (id, name, name_en) VALUES
 (1, '一般', 'Basic'),
@@ -207,13 +194,6 @@ INSERT INTO t_job_function (id, name, name_en, level, parent_id) VALUES
 (603, '医生', 'Physician', 2, 6),
 (604, '翻译', 'Translator', 2, 6);
 
-INSERT INTO t_job_function_directory_listing (id, name, name_en) VALUES
-(1, '技术类', 'Technical'),
-(2, '管理类', 'Management');
-INSERT INTO t_job_function_directory (directory_id, job_function_id) VALUES
-(1, 101), (1, 102), (1, 103), (1, 104), (1, 105), (1, 106),
-(2, 107), (2, 108), (2, 201), (2, 301), (2, 401), (2, 501);
-
 INSERT INTO t_job_type (id, name, name_en) VALUES
 (1, '全职', 'Full-time'),
 (2, '兼职', 'Part-time'),
@@ -265,9 +245,6 @@ INSERT INTO t_university (id, name, name_en, area_id) VALUES
 (6, '南京大学', 'Nanjing University', 701),
 (7, '武汉大学', 'Wuhan University', 1001),
 (8, '中山大学', 'Sun Yat-sen University', 4);
-INSERT INTO t_university_group_item (university_id, group_id) VALUES
-(1, 1), (2, 1), (3, 1), (4, 1), (5, 1), (6, 1), (7, 1), (8, 1);
 -- Ranking 1 is the domestic ranking (BoostUtil's default university_domestic_rank_id).
-INSERT INTO t_university_ranking (id, name) VALUES (1, '国内大学排名');
 INSERT INTO t_university_rank (id, rank, ranking_id, university_id) VALUES
 (1, 1, 1, 1), (2, 2, 1, 2), (3, 3, 1, 3), (4, 4, 1, 5), (5, 5, 1, 4), (6, 6, 1, 6), (7, 9, 1, 7), (8, 10, 1, 8);
