@@ -1,15 +1,10 @@
 namespace Garlavik.Portal.Model
 {
     /// <summary>
-    /// 学历，值与类别库 t_degree 的 id 相同
+    /// 学历，值与类别库 t_degree 的 id 相同（较高学历 id 较大）
     /// </summary>
     public enum DegreeType
     {
-        HighSchool = 1,
-        TechnicalSchool = 2,
-        JuniorCollege = 3,
-        Bachelor = 4,
-        Master = 5,
-        Doctor = 6
+        Bachelor = 4
     }
 }
