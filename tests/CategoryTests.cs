@@ -34,7 +34,7 @@ namespace Resume.Tests
                         JobTitle = "高级软件工程师", MonthlySalary = 20000, StartingDate = new DateTime(2015, 3, 1)
                     }
                 },
-                Educations = new[] { new RawEducation { School = "复旦大学", Major = "计算机科学与技术", StartingDate = new DateTime(2008, 9, 1) } },
+                Educations = new[] { new RawEducation { School = "复旦大学", Major = "计算机科学与技术", Degree = "本科", StartingDate = new DateTime(2008, 9, 1) } },
                 CareerObjective = new RawCareerObjective
                 {
                     DesiredLocation = new[] { "朝阳区" }, DesiredPosition = new[] { "高级软件工程师" }, DesiredIndustry = new[] { "计算机软件" },
@@ -61,6 +61,7 @@ namespace Resume.Tests
             Assert.Equal(101, work.IndustryId);
             Assert.Equal(5, work.CompanyTypeId);
             Assert.Equal(Shenzhen, work.CityId);
+            Assert.Equal(4, portal.EducationExperiences.Single().DegreeId);
             Assert.Equal(Chaoyang, portal.IntentionLocations.Single().AreaId);
             Assert.Equal(101, portal.IntentionRoles.Single().RoleId);
             Assert.Equal(1, portal.Other.IntendCurrenyTypeId);

@@ -112,7 +112,7 @@ namespace Garlavik.Resume.Utility
                 result.Educations = new Education[raw.Educations.Length];
                 raw.Educations.ForEach((r, i) => result.Educations[i] = new Education()
                 {
-                    Degree = r.Degree.ParseQualification(),
+                    Degree = global::Daldezo.ResumeParse.TextDivide.Util.NewNormalizer.ParseQualification(r.Degree),
                     EndingDate = r.EndingDate,
                     Major = r.Major,
                     School = r.School,
