@@ -54,6 +54,7 @@ namespace Resume.Tests
 
             parsed.Language = Seeking.ResumeLanguage.English;
             parsed.PersonalInfomation.Name = "Tom\tLee";
+            parsed.AdditionalInformation = null;
             var english = new UserResume(parsed, "http://www.example.com/");
             Assert.Equal(2, english.LanguageStatus);
             Assert.Equal("Tom\tLee", english.UserInfo.NameEn);

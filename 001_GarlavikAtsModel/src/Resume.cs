@@ -202,9 +202,8 @@ namespace Garlavik.Ats.Model
             #endregion
 
             #region 证书信息
-            // AdditionalInformation is dereferenced here without a null check, although
-            // SetResumeOther checks it.
-            if (standardResume.AdditionalInformation.Certifications != null && standardResume.AdditionalInformation.Certifications.Count() > 0)
+            // AdditionalInformation is checked for null here, as SetResumeOther does.
+            if (standardResume.AdditionalInformation != null && standardResume.AdditionalInformation.Certifications != null && standardResume.AdditionalInformation.Certifications.Count() > 0)
             {
                 this.Certifications = standardResume.AdditionalInformation.Certifications.Select(p => new ResumeCertification
                 {
@@ -272,7 +271,7 @@ namespace Garlavik.Ats.Model
             }
             #endregion
             #region 语言技能
-            if (standardResume.AdditionalInformation.LanguageSkills != null && standardResume.AdditionalInformation.LanguageSkills.Count() > 0)
+            if (standardResume.AdditionalInformation != null && standardResume.AdditionalInformation.LanguageSkills != null && standardResume.AdditionalInformation.LanguageSkills.Count() > 0)
             {
                 this.LanguageInfoes = standardResume.AdditionalInformation.LanguageSkills.Select(p => new ResumeLanguage
                 {
@@ -284,20 +283,20 @@ namespace Garlavik.Ats.Model
             #endregion
 
             #region IT技能
-            if (standardResume.AdditionalInformation.ITSkills != null && standardResume.AdditionalInformation.ITSkills.Count() > 0)
+            if (standardResume.AdditionalInformation != null && standardResume.AdditionalInformation.ITSkills != null && standardResume.AdditionalInformation.ITSkills.Count() > 0)
             {
                 this.Skills = standardResume.AdditionalInformation.ITSkills.Select(p => new ResumeSkill
                 {
                     LevelId = p.Level,
                     Skill = p.Skill.ToString(),
-                    UsedYears = (int)Math.Ceiling((decimal)p.Experience / 24),
+                    UsedYears = (int)Math.Ceiling((decimal)p.Experience / 12),
                     LastYear = DateTime.Now.AddMonths(-p.Experience),
                 }).ToList();
             }
             #endregion
 
             #region 培训经历
-            if (standardResume.AdditionalInformation.Trainings != null && standardResume.AdditionalInformation.Trainings.Count() > 0)
+            if (standardResume.AdditionalInformation != null && standardResume.AdditionalInformation.Trainings != null && standardResume.AdditionalInformation.Trainings.Count() > 0)
             {
                 this.TrainExperiences = standardResume.AdditionalInformation.Trainings.Select(p => new ResumeTraining
                 {
