@@ -11,7 +11,7 @@ namespace Garlavik.Category.Caching
         private static readonly object _LockMe = new object();
         #region 性别缓存，双键映射表：Id,Name
 
-        private static Collections.DoubleKeyDictionary<int, string, Category.Model.Gender> _GenderDictionary;
+        private static volatile Collections.DoubleKeyDictionary<int, string, Category.Model.Gender> _GenderDictionary;
 
         /// <summary>
         /// 性别缓存，双键映射表：Id,Name
@@ -28,15 +28,16 @@ namespace Garlavik.Category.Caching
                     {
                         if (_GenderDictionary == null)
                         {
-                            _GenderDictionary = new Collections.DoubleKeyDictionary<int, string, Category.Model.Gender>(
+                            var genders = new Collections.DoubleKeyDictionary<int, string, Category.Model.Gender>(
                                 g => g.Id,
                                 g=>g.Name
                                 );
                             // Ids 1 and 2 are the values other code can look up. Adding an entry
                             // with a repeated Id or Name goes through the dictionary's own Add
                             // rules.
-                            _GenderDictionary.Add(new Category.Model.Gender { Id = 1, Name = "男", NameEn = "Male" });
-                            _GenderDictionary.Add(new Category.Model.Gender { Id = 2, Name = "女", NameEn = "Female" });
+                            genders.Add(new Category.Model.Gender { Id = 1, Name = "男", NameEn = "Male" });
+                            genders.Add(new Category.Model.Gender { Id = 2, Name = "女", NameEn = "Female" });
+                            _GenderDictionary = genders;
                         }
                     }
                 }
