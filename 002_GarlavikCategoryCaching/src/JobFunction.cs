@@ -60,27 +60,24 @@ namespace Garlavik.Category.Caching
             }
             // Children are grouped lazily, one parent id at a time. The result for each parent is
             // computed once and then reused.
-            if (!_ChildListDictionary.ContainsKey(parentId))
+            lock (_LockChild)
             {
-                lock (_LockChild)
+                if (!_ChildListDictionary.ContainsKey(parentId))
                 {
-                    if (!_ChildListDictionary.ContainsKey(parentId))
+                    var list = new List<Category.Model.JobFunction>();
+                    // Each miss scans the whole function list. A parent with no children still
+                    // stores an empty list, so it is not scanned again.
+                    foreach (var item in JobFunctionDictionary)
                     {
-                        var list = new List<Category.Model.JobFunction>();
-                        // Each miss scans the whole function list. A parent with no children still
-                        // stores an empty list, so it is not scanned again.
-                        foreach (var item in JobFunctionDictionary)
+                        if (item.ParentId == parentId)
                         {
-                            if (item.ParentId == parentId)
-                            {
-                                list.Add(item);
-                            }
+                            list.Add(item);
                         }
-                        _ChildListDictionary.Add(parentId, list);
                     }
+                    _ChildListDictionary.Add(parentId, list);
                 }
+                return _ChildListDictionary[parentId];
             }
-            return _ChildListDictionary[parentId];
         }
 
         /// <summary>
