@@ -28,15 +28,16 @@ namespace Garlavik.Category.Caching
                     {
                         if (_MaritalStatusDictionary == null)
                         {
-                            _MaritalStatusDictionary = new Collections.DoubleKeyDictionary<int, string, Category.Model.MaritalStatus>(
+                            var dictionary = new Collections.DoubleKeyDictionary<int, string, Category.Model.MaritalStatus>(
                                 x => x.Id,
                                 x=>x.Name
                                 );
                             // Ids 1 to 3 are the stable values callers can look up. Names must
                             // stay distinct because they form the second key.
-                            _MaritalStatusDictionary.Add(new Category.Model.MaritalStatus { Id = 1, Name = "未婚", NameEn = "Unmarried" });
-                            _MaritalStatusDictionary.Add(new Category.Model.MaritalStatus { Id = 2, Name = "已婚", NameEn = "Married" });
-                            _MaritalStatusDictionary.Add(new Category.Model.MaritalStatus { Id = 3, Name = "保密", NameEn = "Private" });
+                            dictionary.Add(new Category.Model.MaritalStatus { Id = 1, Name = "未婚", NameEn = "Unmarried" });
+                            dictionary.Add(new Category.Model.MaritalStatus { Id = 2, Name = "已婚", NameEn = "Married" });
+                            dictionary.Add(new Category.Model.MaritalStatus { Id = 3, Name = "保密", NameEn = "Private" });
+                            System.Threading.Volatile.Write(ref _MaritalStatusDictionary, dictionary);
                         }
                     }
                 }
