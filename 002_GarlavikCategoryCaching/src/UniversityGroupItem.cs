@@ -19,19 +19,16 @@ namespace Garlavik.Category.Caching
             {
                 throw new ArgumentOutOfRangeException("groupId");
             }
-            if (!_UniversityGroupItemDictionary.ContainsKey(groupId))
+            // Checked and read under the lock, so a group loaded by another thread meanwhile is
+            // not added twice and the dictionary is never read while it is written.
+            lock (_LockMe)
             {
-                lock (_LockMe)
+                if (!_UniversityGroupItemDictionary.ContainsKey(groupId))
                 {
-                    // Re-checked under the lock so a group loaded by another thread meanwhile is
-                    // not added twice.
-                    if (!_UniversityGroupItemDictionary.ContainsKey(groupId))
-                    {
-                        _UniversityGroupItemDictionary.Add(groupId, Dal.University.GetUniversitiesByGroup(groupId));
-                    }
+                    _UniversityGroupItemDictionary.Add(groupId, Dal.University.GetUniversitiesByGroup(groupId));
                 }
+                return _UniversityGroupItemDictionary[groupId];
             }
-            return _UniversityGroupItemDictionary[groupId];
         }
     }
 }
