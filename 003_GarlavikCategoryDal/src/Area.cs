@@ -23,13 +23,13 @@ namespace Garlavik.Category.Dal
         {
             var areas = new List<Model.Area>();
 
-            // The connection and command are not disposed here; only the reader is wrapped in a
-            // using block.
+            // The command is not disposed here; the reader closes the connection when it is
+            // disposed.
             var connection = new SQLiteConnection(ConfigurationManager.ConnectionStrings["GarlavikCategory"].ConnectionString);
             connection.Open();
             var command = connection.CreateCommand();
             command.CommandText = "SELECT id,code,name,name_en,level,parent_id FROM t_area";
-            using (var reader = command.ExecuteReader())
+            using (var reader = command.ExecuteReader(CommandBehavior.CloseConnection))
             {
                 while (reader.Read())
                 {
@@ -75,7 +75,7 @@ namespace Garlavik.Category.Dal
             command.CommandText = sql;
             // The level is bound as a parameter rather than concatenated into the SQL text.
             command.Parameters.AddWithValue("@level", level);
-            using (var reader = command.ExecuteReader())
+            using (var reader = command.ExecuteReader(CommandBehavior.CloseConnection))
             {
                 while (reader.Read())
                 {
@@ -116,7 +116,7 @@ namespace Garlavik.Category.Dal
             var command = connection.CreateCommand();
             command.CommandText = sql;
             command.Parameters.AddWithValue("@parent_id", parentId);
-            using (var reader = command.ExecuteReader())
+            using (var reader = command.ExecuteReader(CommandBehavior.CloseConnection))
             {
                 while (reader.Read())
                 {
@@ -201,7 +201,7 @@ namespace Garlavik.Category.Dal
                 UNION ALL SELECT c.* FROM t_Area c INNER JOIN t_Area p ON c.parent_id=p.id AND p.parent_id=41
                 UNION ALL SELECT c.* FROM t_Area c WHERE parent_id IN (SELECT c.id FROM t_Area c INNER JOIN t_Area p ON c.parent_id=p.id AND p.parent_id=41)
                 ) AS T ORDER BY T.[order] DESC;";
-            using (var reader = command.ExecuteReader())
+            using (var reader = command.ExecuteReader(CommandBehavior.CloseConnection))
             {
                 while (reader.Read())
                 {
@@ -239,7 +239,7 @@ namespace Garlavik.Category.Dal
                         connection.Open();
                         var command =connection.CreateCommand();
                         command.CommandText = "SELECT id,code,name,name_en,level,parent_id FROM t_Area WHERE id=41";
-                        using (var reader = command.ExecuteReader())
+                        using (var reader = command.ExecuteReader(CommandBehavior.CloseConnection))
                         {
                             // A missing row is logged and raised as an error; nothing is cached,
                             // so a later call tries the query again.

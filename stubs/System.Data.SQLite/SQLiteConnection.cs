@@ -1,5 +1,6 @@
 // Stand-in for System.Data.SQLite's SQLiteConnection, SQLiteCommand and SQLiteParameterCollection (not loadable
 // here): the members the repo's code calls, handed on to Mono.Data.Sqlite.
+using System.Data;
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
@@ -58,6 +59,11 @@ namespace System.Data.SQLite
         public SQLiteDataReader ExecuteReader()
         {
             return new SQLiteDataReader(m_Command.ExecuteReader());
+        }
+
+        public SQLiteDataReader ExecuteReader(CommandBehavior behavior)
+        {
+            return new SQLiteDataReader(m_Command.ExecuteReader(behavior));
         }
 
         public void Dispose()
