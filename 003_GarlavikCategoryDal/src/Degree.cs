@@ -20,23 +20,25 @@ namespace Garlavik.Category.Dal
         {
             var degrees = new List<Model.Degree>();
 
-            var connection = new SQLiteConnection(ConfigurationManager.ConnectionStrings["GarlavikCategory"].ConnectionString);
-            connection.Open();
-            var command = connection.CreateCommand();
-            command.CommandText = "SELECT id,name,name_en FROM t_degree";
-            using (var reader = command.ExecuteReader())
+            using (var connection = new SQLiteConnection(ConfigurationManager.ConnectionStrings["GarlavikCategory"].ConnectionString))
             {
-                while (reader.Read())
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = "SELECT id,name,name_en FROM t_degree";
+                using (var reader = command.ExecuteReader())
                 {
-                    // Columns by position; a NULL name_en makes GetString throw.
-                    var e = new Model.Degree
+                    while (reader.Read())
                     {
-                        Id = reader.GetInt32(0),
-                        Name = reader.GetString(1),
-                        NameEn = reader.GetString(2),
-                    };
+                        // Columns by position; a NULL name_en makes GetString throw.
+                        var e = new Model.Degree
+                        {
+                            Id = reader.GetInt32(0),
+                            Name = reader.GetString(1),
+                            NameEn = reader.GetString(2),
+                        };
 
-                    degrees.Add(e);
+                        degrees.Add(e);
+                    }
                 }
             }
 
