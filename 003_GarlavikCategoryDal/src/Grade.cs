@@ -20,24 +20,26 @@ namespace Garlavik.Category.Dal
         {
             var grades = new List<Model.Grade>();
 
-            var connection = new SQLiteConnection(ConfigurationManager.ConnectionStrings["GarlavikCategory"].ConnectionString);
-            connection.Open();
-            var command = connection.CreateCommand();
-            command.CommandText = "SELECT id,name,name_en FROM t_grade";
-
-            using (var reader = command.ExecuteReader())
+            using (var connection = new SQLiteConnection(ConfigurationManager.ConnectionStrings["GarlavikCategory"].ConnectionString))
             {
-                while (reader.Read())
-                {
-                    // Columns by position; a NULL name_en makes GetString throw.
-                    var e = new Model.Grade
-                    {
-                        Id = reader.GetInt32(0),
-                        Name = reader.GetString(1),
-                        NameEn = reader.GetString(2),
-                    };
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = "SELECT id,name,name_en FROM t_grade";
 
-                    grades.Add(e);
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        // Columns by position; a NULL name_en makes GetString throw.
+                        var e = new Model.Grade
+                        {
+                            Id = reader.GetInt32(0),
+                            Name = reader.GetString(1),
+                            NameEn = reader.GetString(2),
+                        };
+
+                        grades.Add(e);
+                    }
                 }
             }
 
