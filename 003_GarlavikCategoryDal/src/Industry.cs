@@ -26,7 +26,7 @@ namespace Garlavik.Category.Dal
             var command = connection.CreateCommand();
             command.CommandText = "SELECT id,name,name_en,level,parent_id FROM t_industry";
 
-            using (var reader = command.ExecuteReader())
+            using (var reader = command.ExecuteReader(CommandBehavior.CloseConnection))
             {
                 while (reader.Read())
                 {
@@ -67,7 +67,7 @@ namespace Garlavik.Category.Dal
             // Bound as a parameter; results are only the direct children, not deeper descendants.
             command.Parameters.AddWithValue("@parent_id", parentId);
 
-            using (var reader = command.ExecuteReader())
+            using (var reader = command.ExecuteReader(CommandBehavior.CloseConnection))
             {
                 while (reader.Read())
                 {
