@@ -36,23 +36,22 @@ namespace Garlavik.DocumentExtractService
             }
 
             var bytes = File.ReadAllBytes(path);
-            try
+            foreach (var extractor in extractors)
             {
-                foreach (var extractor in extractors)
+                try
                 {
                     result.Value = extractor.Extract(extension, bytes, option);
-                    if (result.Value != null)
-                    {
-                        isSucceed = true;
-                        break;
-                    }
                 }
-            }
-            catch (Exception exc)
-            {
-                result.Code = 500;
-                result.Message = "提取失败：" + exc.Message+Environment.NewLine+exc.StackTrace;
-                Logger.WriteError("提取文本失败", exc);
+                catch (Exception exc)
+                {
+                    Logger.WriteError("提取文本失败", exc);
+                    continue;
+                }
+                if (result.Value != null)
+                {
+                    isSucceed = true;
+                    break;
+                }
             }
             if (!isSucceed)
             {
