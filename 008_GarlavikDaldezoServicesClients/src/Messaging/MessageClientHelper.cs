@@ -114,9 +114,17 @@ namespace Garlavik.Daldezo.Services.Clients.Messaging
                 }
             }
 
-            // An exception thrown by Send itself escapes this method and leaves the client open;
+            // An exception thrown by Send itself escapes this method after the client is aborted;
             // only errors from closing are reported through ex.
-            result = client.Send(message, channel);
+            try
+            {
+                result = client.Send(message, channel);
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
 
             try
             {
