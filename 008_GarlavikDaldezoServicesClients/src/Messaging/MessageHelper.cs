@@ -94,17 +94,9 @@ namespace Garlavik.Daldezo.Services.Clients.Messaging
 			// Request, reschedule and cancel must be given the same guid, because clients match
 			// updates to the existing event by UID.
 			sb.AppendFormat("UID:{0}\r\n", guid.ToString());
-			// The summary is placed into the HTML body unescaped, and the verbatim string's line
-			// breaks and indentation become part of this property value, so the value spans
-			// several physical lines.
-			sb.AppendFormat("X-ALT-DESC;FMTTYPE=text/html:{0}\r\n", string.Format(@"<!DOCTYPE HTML PUBLIC ""-//W3C//DTD HTML 3.2//EN"">
-                                                    <html>
-                                                    <head>
-                                                        <meta name=""Generator"" content=""MS Exchange Server version 08.00.0681.000"">
-                                                        <title></title>
-                                                    </head>
-                                                    <body>{0}</body>
-                                                    </html>\r\n", summary));
+			// The summary is HTML-encoded and its line breaks become <br/>, so the whole value
+			// stays on a single content line.
+			sb.AppendFormat("X-ALT-DESC;FMTTYPE=text/html:{0}\r\n", string.Format(@"<!DOCTYPE HTML PUBLIC ""-//W3C//DTD HTML 3.2//EN""><html><head><meta name=""Generator"" content=""MS Exchange Server version 08.00.0681.000""><title></title></head><body>{0}</body></html>", ConvertToHtml(System.Net.WebUtility.HtmlEncode(summary ?? string.Empty))));
 			sb.AppendLine("X-MICROSOFT-CDO-BUSYSTATUS:TENTATIVE");
 			sb.AppendLine("X-MICROSOFT-CDO-IMPORTANCE:1");
 			sb.AppendLine("X-MICROSOFT-CDO-INTENDEDSTATUS:BUSY");
