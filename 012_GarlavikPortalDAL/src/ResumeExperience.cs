@@ -226,9 +226,9 @@ namespace Garlavik.Portal.DAL
 
             int count = (int)db.ExecuteScalar(dc);
 
-            // This is true only when the résumé has exactly one experience row. Two or more rows
-            // give false, unlike ResumeEducational.IsExist, which accepts any positive count.
-            return count == 1;
+            // This is true when the résumé has at least one experience row, like
+            // ResumeEducational.IsExist, which accepts any positive count.
+            return count > 0;
         }
 
         /// <summary>
