@@ -61,9 +61,7 @@ namespace Garlavik.Portal.DAL
                     userInfo.Address = dataReader.IsDBNull(15) ? "" : dataReader.GetString(15);
                     userInfo.AddressEn = dataReader.IsDBNull(16) ? "" : dataReader.GetString(16);
                     userInfo.Postcode = dataReader.IsDBNull(17) ? "" : dataReader.GetString(17);
-                    // The photo column must be non-null in stored rows, because GetString throws
-                    // on NULL.
-                    userInfo.PhotoUrl = dataReader.GetString(18);
+                    userInfo.PhotoUrl = dataReader.IsDBNull(18) ? "" : dataReader.GetString(18);
                     userInfo.Status = dataReader.GetInt32(19);
                     userInfo.WorkYears = dataReader.GetInt32(20);
                     userInfo.IsShowPhoto = dataReader.GetInt32(21);
