@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 
 namespace Garlavik.Portal.Model.View
 {
@@ -102,15 +103,15 @@ namespace Garlavik.Portal.Model.View
         public string AchievementEn { get; set; }
         /// <summary>
         /// Only "\n" is replaced, so a "\r\n" break keeps its "\r" before the "&lt;br/&gt;". The
-        /// text is not HTML-encoded, so any markup already in Responsibility reaches the page as
-        /// is. Null and empty both give "".
+        /// text is HTML-encoded first, so any markup already in Responsibility is shown as
+        /// text. Null and empty both give "".
         /// </summary>
         public string ResponsibilityHtml
         {
             get
             {
                 if (string.IsNullOrEmpty(Responsibility)) return "";
-                return Responsibility.Replace("\n", "<br/>");
+                return WebUtility.HtmlEncode(Responsibility).Replace("\n", "<br/>");
             }
         }
         /// <summary>
@@ -122,11 +123,11 @@ namespace Garlavik.Portal.Model.View
             get
             {
                 if (string.IsNullOrEmpty(ResponsibilityEn)) return "";
-                return ResponsibilityEn.Replace("\n", "<br/>");
+                return WebUtility.HtmlEncode(ResponsibilityEn).Replace("\n", "<br/>");
             }
         }
         /// <summary>
-        /// Turns each "\n" in Achievement into "&lt;br/&gt;" with no other encoding. For example
+        /// HTML-encodes Achievement, then turns each "\n" into "&lt;br/&gt;". For example
         /// "a\nb" becomes "a&lt;br/&gt;b". Null or empty gives "".
         /// </summary>
         public string AchievementHtml
@@ -134,7 +135,7 @@ namespace Garlavik.Portal.Model.View
             get
             {
                 if (string.IsNullOrEmpty(Achievement)) return "";
-                return Achievement.Replace("\n", "<br/>");
+                return WebUtility.HtmlEncode(Achievement).Replace("\n", "<br/>");
             }
         }
         /// <summary>
@@ -146,7 +147,7 @@ namespace Garlavik.Portal.Model.View
             get
             {
                 if (string.IsNullOrEmpty(AchievementEn)) return "";
-                return AchievementEn.Replace("\n", "<br/>");
+                return WebUtility.HtmlEncode(AchievementEn).Replace("\n", "<br/>");
             }
         }
     }
@@ -344,7 +345,7 @@ namespace Garlavik.Portal.Model.View
         public string ExperienceDetail { get; set; }
         public string ExperienceDetailEn { get; set; }
         /// <summary>
-        /// Only "\n" becomes "&lt;br/&gt;", and the rest of the text is inserted without encoding.
+        /// The text is HTML-encoded, then each "\n" becomes "&lt;br/&gt;".
         /// Null or empty gives "".
         /// </summary>
         public string ExperienceDetailHtml
@@ -352,7 +353,7 @@ namespace Garlavik.Portal.Model.View
             get 
             { 
                 if (string.IsNullOrEmpty(ExperienceDetail)) return "";
-                return ExperienceDetail.Replace("\n", "<br/>"); 
+                return WebUtility.HtmlEncode(ExperienceDetail).Replace("\n", "<br/>"); 
             }
         }
 
@@ -364,11 +365,11 @@ namespace Garlavik.Portal.Model.View
             get
             {
                 if (string.IsNullOrEmpty(ExperienceDetailEn)) return "";
-                return ExperienceDetailEn.Replace("\n", "<br/>");
+                return WebUtility.HtmlEncode(ExperienceDetailEn).Replace("\n", "<br/>");
             }
         }
         /// <summary>
-        /// Converts SelfEvaluation line breaks to "&lt;br/&gt;" without HTML encoding. Null or
+        /// Converts SelfEvaluation line breaks to "&lt;br/&gt;" after HTML encoding. Null or
         /// empty gives "".
         /// </summary>
         public string SelfEvaluationHtml
@@ -376,7 +377,7 @@ namespace Garlavik.Portal.Model.View
             get
             {
                 if (string.IsNullOrEmpty(SelfEvaluation)) return "";
-                return SelfEvaluation.Replace("\n", "<br/>");
+                return WebUtility.HtmlEncode(SelfEvaluation).Replace("\n", "<br/>");
             }
         }
 
@@ -388,7 +389,7 @@ namespace Garlavik.Portal.Model.View
             get 
             {
                 if (string.IsNullOrEmpty(SelfEvaluationEn)) return "";
-                return SelfEvaluationEn.Replace("\n", "<br/>"); 
+                return WebUtility.HtmlEncode(SelfEvaluationEn).Replace("\n", "<br/>"); 
             }
         }
         
