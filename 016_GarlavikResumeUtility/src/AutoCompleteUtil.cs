@@ -14,11 +14,16 @@ namespace Garlavik.Resume.Utility
     {
         private static readonly Dictionary<string, SortedDictionary<string, int>> keywordsDict;
         /// <summary>
-        /// Runs once on first use; if keywords.bin is absent or malformed the type initializer
-        /// throws and every later call to this class fails.
+        /// Runs once on first use; if keywords.bin is absent the table starts empty, and if it is
+        /// malformed the type initializer throws and every later call to this class fails.
         /// </summary>
         static AutoCompleteUtil()
         {
+            if (!File.Exists("keywords.bin"))
+            {
+                keywordsDict = new Dictionary<string, SortedDictionary<string, int>>();
+                return;
+            }
             Stream stream = new FileStream("keywords.bin",
                                       FileMode.Open,
                                       FileAccess.Read,
