@@ -980,10 +980,9 @@ namespace Garlavik.Resume.Utility
         public static double GetCompletionBoostWithLog(
             string logName, Portal::Resume portalResume, bool hasName)
         {
-            // This call always scores with hasName = true, so the hasName argument does not change
-            // the result.
+            // The hasName argument selects the rank table and rules used for the score.
             var completionBoost =
-                GetCompletionBoost(portalResume);
+                GetCompletionBoost(portalResume, hasName);
 
             var color = string.Format("{0}:完整度", logName);
             Timing.SetValue(Timing.Start(color), (int)(completionBoost * 1000));
