@@ -35,11 +35,11 @@ namespace Garlavik.Resume.Utility
                 return string.Empty;
             }
             companyName = companyName.Trim();
-            companyName = enclosedPattern.Replace(companyName, "");
+            companyName = enclosedPattern.Replace(companyName, "").Trim();
             // Endings are matched only at the very end, after brackets are removed, so "Acme Ltd
             // (Beijing)" loses "(Beijing)" first and then "Ltd". The configured value is inserted
             // as raw regex alternatives such as "Ltd|Inc".
-            companyName = companyEndingsPattern.Replace(companyName, "");
+            companyName = companyEndingsPattern.Replace(companyName, "").Trim();
             // Names left with fewer than two characters are treated as no name.
             if (companyName.Length < 2)
             {
