@@ -13,7 +13,7 @@ namespace Resume.Tests
     public class CategoryTests
     {
         // Ids of the shipped category rows (003 sql/GarlavikCategory.sql, sql/GarlavikAtsCommon.sql).
-        private const int Beijing = 1, Shanghai = 2, Chaoyang = 101, Shenzhen = 601;
+        private const int Beijing = 1, Shanghai = 2, Chaoyang = 101, Shenzhen = 601, China = 41;
 
         private static RawResume FullRawResume()
         {
@@ -57,6 +57,7 @@ namespace Resume.Tests
             Assert.Equal(Shanghai, portal.UserInfo.City);
             Assert.Equal(Beijing, portal.UserInfo.HuKouId);
             Assert.Equal(1, portal.UserInfo.DocumentType);
+            Assert.Equal(China, portal.UserInfo.NationalityId);
             var work = portal.WorkExperiences.Single();
             Assert.Equal(101, work.IndustryId);
             Assert.Equal(5, work.CompanyTypeId);

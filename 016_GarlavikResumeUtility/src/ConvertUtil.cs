@@ -243,7 +243,7 @@ namespace Garlavik.Resume.Utility
                     HuKouId = resume.PersonalInfomation.HuKou,
                     IsShowPhoto = 0,
                     Marriage = (int)resume.PersonalInfomation.MaritalStatus,
-                    NationalityId = 0,
+                    NationalityId = resume.PersonalInfomation.Nationality,
                     Phone = resume.PersonalInfomation.Phone,
                     PhotoUrl = null,
                     Postcode = resume.PersonalInfomation.Postcode,
