@@ -190,9 +190,8 @@ namespace Garlavik.Resume.Utility
         }
 
         /// <summary>
-        /// Returns false on any failure, including timeouts after 60 s. The response is read only
-        /// when get_response_after_webpost is true; otherwise success means only that the body was
-        /// written.
+        /// Returns false on any failure, including timeouts after 60 s. The response body is read
+        /// only when get_response_after_webpost is true; otherwise the response is just closed.
         /// </summary>
         public static bool WebPost(string url, string stringToPost)
         {
@@ -219,6 +218,12 @@ namespace Garlavik.Resume.Utility
                             Trace.TraceInformation(string.Format(@"Res From:[{0}]:
 {1}", url, strSolrLog));
                         }
+                    }
+                }
+                else
+                {
+                    using (WebResponse webResponse = webRequest.GetResponse())
+                    {
                     }
                 }
                 return true;
@@ -253,6 +258,9 @@ namespace Garlavik.Resume.Utility
                 reqStream = webRequest.GetRequestStream();
                 reqStream.Write(bytesToPost, 0, bytesToPost.Length);
                 reqStream.Close();
+                using (WebResponse webResponse = webRequest.GetResponse())
+                {
+                }
             }
             catch (Exception e)
             {
