@@ -146,7 +146,15 @@ namespace Garlavik.Collections
         {
             K key = m_GetKey(item);
             m_Dictionary.Add(key, item);
-            m_SortedDictionary.Add(item, item);
+            try
+            {
+                m_SortedDictionary.Add(item, item);
+            }
+            catch
+            {
+                m_Dictionary.Remove(key);
+                throw;
+            }
         }
 
         /// <summary>
@@ -208,10 +216,12 @@ namespace Garlavik.Collections
         /// </returns>
         public bool Remove(T item)
         {
-            bool result = m_Dictionary.Remove(m_GetKey(item));
+            K key = m_GetKey(item);
+            T stored;
+            bool result = m_Dictionary.TryGetValue(key, out stored) && m_Dictionary.Remove(key);
             if (result)
             {
-                m_SortedDictionary.Remove(item);
+                m_SortedDictionary.Remove(stored);
             }
 
             return result;
