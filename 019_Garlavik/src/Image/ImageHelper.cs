@@ -29,12 +29,13 @@ namespace Garlavik.Image
             System.Drawing.Image img = System.Drawing.Image.FromStream(orgImageStream);
             // Stretches the image to exactly width by height and does not keep the aspect ratio.
             Bitmap imgNew = new Bitmap(width, height);
+            Graphics gNew = null;
             try
             {
                 var iSource = img.Width;
                 var jSource = img.Height;
 
-                Graphics gNew = Graphics.FromImage(imgNew);
+                gNew = Graphics.FromImage(imgNew);
 
                 Rectangle rnew = new Rectangle(0, 0, width, height);
                 //重绘图像，清除原来的图像，避免出现生成图片底色为透明或黑色清空
@@ -63,8 +64,9 @@ namespace Garlavik.Image
             }
             finally
             {
-                imgNew = null;
-                img = null;
+                if (gNew != null) gNew.Dispose();
+                imgNew.Dispose();
+                img.Dispose();
             }
         }
         
@@ -128,9 +130,10 @@ namespace Garlavik.Image
             
             System.Drawing.Image img = System.Drawing.Image.FromStream(orgImageStream);
             Bitmap imgNew = new Bitmap(cropParameter.W, cropParameter.H);
+            Graphics gNew = null;
             try
             {
-                Graphics gNew = Graphics.FromImage(imgNew);
+                gNew = Graphics.FromImage(imgNew);
 
                 Rectangle rnew = new Rectangle(0, 0, cropParameter.W, cropParameter.H);
                 // The crop region is taken from X1/Y1 with size W by H and copied one-to-one
@@ -160,8 +163,9 @@ namespace Garlavik.Image
             }
             finally
             {
-                imgNew = null;
-                img = null;
+                if (gNew != null) gNew.Dispose();
+                imgNew.Dispose();
+                img.Dispose();
             }
         }
 
