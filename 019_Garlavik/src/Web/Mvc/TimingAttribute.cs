@@ -17,6 +17,8 @@ namespace Garlavik.Web.Mvc
         /// </summary>
         public static string Name { get; private set; }
 
+        private readonly string timingName;
+
         public TimingAttribute()
         {
         }
@@ -24,6 +26,7 @@ namespace Garlavik.Web.Mvc
         public TimingAttribute(string name)
         {
             Name = name;
+            timingName = name;
         }
 
         public void OnActionExecuted(ActionExecutedContext filterContext)
@@ -59,7 +62,7 @@ namespace Garlavik.Web.Mvc
         }
 
         /// <summary>
-        /// The same naming as GetRequestRouteUrl, with the static Name appended when it is set.
+        /// The same naming as GetRequestRouteUrl, with this attribute's name appended when it is set.
         /// </summary>
         private string GetTimingName(RouteData routeData)
         {
@@ -71,9 +74,9 @@ namespace Garlavik.Web.Mvc
             {
                 routeValueName = string.Format("{0}_{1}", routeData.DataTokens["area"].ToString(), routeValueName);
             }
-            if (!string.IsNullOrEmpty(Name))
+            if (!string.IsNullOrEmpty(timingName))
             {
-                result = string.Format("{0}_{1}", routeValueName, Name);
+                result = string.Format("{0}_{1}", routeValueName, timingName);
             }
             else
             {
