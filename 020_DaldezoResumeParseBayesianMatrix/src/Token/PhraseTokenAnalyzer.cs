@@ -22,7 +22,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.PhraseAnalysis.Token
         public static ComplexDouble GetPhraseTokenFieldProbability(string phraseContext, string field)
         {
             // Only a null token array returns the default value here; an empty array goes on and
-            // makes the combination throw.
+            // the combination returns the default value.
             string[] tokens = TextTokenizer.GetTokens(phraseContext);
             if (tokens == null)
                 return ComplexDouble.Default;
@@ -60,10 +60,10 @@ namespace Daldezo.ResumeParse.BayesianMatrix.PhraseAnalysis.Token
         /// <returns></returns>
         private static ComplexDouble CaculateCombinationProbability(IEnumerable<ComplexDouble> probabilityList)
         {
-            // An empty list throws, and a list of only empty strings reaches this point empty as
-            // well; callers must pass at least one non-empty word.
+            // An empty list returns the default value, and a list of only empty strings reaches this
+            // point empty as well.
             if (probabilityList == null || probabilityList.Count() == 0)
-                throw new ArgumentException();
+                return ComplexDouble.Default;
 
             Timing timer = Timing.Start("CaculateCombinationProbability");
             ComplexDouble molecule = new ComplexDouble(1.0);
