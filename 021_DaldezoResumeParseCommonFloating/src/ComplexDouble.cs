@@ -89,7 +89,7 @@ namespace Daldezo.ResumeParse.Common.FloatingArithmetic
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Normalize()
         {
-            while (Math.Abs(this.basevalue)>=10)
+            while (!double.IsInfinity(this.basevalue)&&Math.Abs(this.basevalue)>=10)
             {
                 basevalue/=10;
                 this.power++;
@@ -224,6 +224,10 @@ namespace Daldezo.ResumeParse.Common.FloatingArithmetic
         {
             // Compares the stored fields, not the numeric value. Values are equal only when they
             // have the same normalized mantissa and exponent.
+            if (ReferenceEquals(c1, null)||ReferenceEquals(c2, null))
+            {
+                return ReferenceEquals(c1, c2);
+            }
             return c1.power==c2.power&&c1.basevalue==c2.basevalue;
         }
 
@@ -239,11 +243,11 @@ namespace Daldezo.ResumeParse.Common.FloatingArithmetic
             bool result=false;
             // If either side is zero, its exponent carries no magnitude, so only the mantissas are
             // compared.
-            if (c1.basevalue!=0&&c2.basevalue!=0)
+            if (c1.basevalue!=0&&c2.basevalue!=0&&(c1.basevalue>0)==(c2.basevalue>0))
             {
-                // With both mantissas nonzero, the exponent decides first and the mantissa breaks
-                // ties.
-                if (c1.power<c2.power)
+                // With both mantissas nonzero and of the same sign, the exponent decides first
+                // (reversed for negatives) and the mantissa breaks ties.
+                if (c1.basevalue>0?c1.power<c2.power:c1.power>c2.power)
                 {
                     result=true;
                 }
@@ -269,9 +273,9 @@ namespace Daldezo.ResumeParse.Common.FloatingArithmetic
             bool result=false;
             // Same ordering as operator <, with equal mantissas at equal exponents counting as
             // true.
-            if (c1.basevalue!=0&&c2.basevalue!=0)
+            if (c1.basevalue!=0&&c2.basevalue!=0&&(c1.basevalue>0)==(c2.basevalue>0))
             {
-                if (c1.power<c2.power)
+                if (c1.basevalue>0?c1.power<c2.power:c1.power>c2.power)
                 {
                     result=true;
                 }
@@ -296,9 +300,9 @@ namespace Daldezo.ResumeParse.Common.FloatingArithmetic
         {
             bool result=true;
             // Same ordering rules as operator <, mirrored.
-            if (c1.basevalue!=0&&c2.basevalue!=0)
+            if (c1.basevalue!=0&&c2.basevalue!=0&&(c1.basevalue>0)==(c2.basevalue>0))
             {
-                if (c1.power>c2.power)
+                if (c1.basevalue>0?c1.power>c2.power:c1.power<c2.power)
                 {
                     result=true;
                 }
@@ -324,9 +328,9 @@ namespace Daldezo.ResumeParse.Common.FloatingArithmetic
             bool result=true;
             // Same ordering as operator >, with equal mantissas at equal exponents counting as
             // true.
-            if (c1.basevalue!=0&&c2.basevalue!=0)
+            if (c1.basevalue!=0&&c2.basevalue!=0&&(c1.basevalue>0)==(c2.basevalue>0))
             {
-                if (c1.power>c2.power)
+                if (c1.basevalue>0?c1.power>c2.power:c1.power<c2.power)
                 {
                     result=true;
                 }
