@@ -74,14 +74,14 @@ namespace Garlavik.Daldezo.Services.DataContracts.Recruiting
         #region ICloneable 成员
 
         /// <summary>
-        /// Shallow copy: Age, MonthlySalary, YearsOfExperience, Position and ExtensionData are
-        /// shared with the source, so changing them changes both. CustomDatas is not copied and is
-        /// null in the clone.
+        /// Shallow copy: Age, MonthlySalary, YearsOfExperience, Position, CustomDatas and
+        /// ExtensionData are shared with the source, so changing them changes both.
         /// </summary>
         public object Clone()
         {
             return new JobDetail {
                 Age = this.Age,
+                CustomDatas = this.CustomDatas,
                 Degree = this.Degree,
                 Description = this.Description,
                 EnglishLevel = this.EnglishLevel,
