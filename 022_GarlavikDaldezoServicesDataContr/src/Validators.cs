@@ -41,9 +41,9 @@ namespace Garlavik.Daldezo.Services.DataContracts {
 			object currentTarget,
 			string key,
 			ValidationResults validationResults) {
-			// A null collection is not reported here; Validator<T> handles null or wrongly typed
-			// values before calling DoValidate, so only an empty collection produces a result.
-			if (objectToValidate.Count == 0) {
+			// Validator<T> passes a null value through to DoValidate, so a null collection is
+			// reported here the same way as an empty collection.
+			if (objectToValidate == null || objectToValidate.Count == 0) {
 				// Placeholders: {0} is the target object, {1} the member key, {2} the Tag; the
 				// default template uses only {1}, the member name.
 				string message =
