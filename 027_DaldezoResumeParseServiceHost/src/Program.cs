@@ -34,7 +34,10 @@ namespace Daldezo.ResumeParse.Service.Host
                         // If opening or warm-up fails, the host is closed, and the error is
                         // printed. The process still waits for "exit" so the operator can read the
                         // error.
-                        host.Close();
+                        if (host.State == CommunicationState.Faulted)
+                            host.Abort();
+                        else
+                            host.Close();
                         Console.WriteLine(ex.ToString());
                     }
                     Console.WriteLine();
