@@ -41,9 +41,10 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.FieldProbability
 				{
 					if (_instance == null)
 					{
-						_instance = new FieldProbabilityCache();
-						_instance.InitializePhraseCountDic();
-						_instance.InitializeFieldProbabilityDic();
+						FieldProbabilityCache instance = new FieldProbabilityCache();
+						instance.InitializePhraseCountDic();
+						instance.InitializeFieldProbabilityDic();
+						_instance = instance;
 					}
 				}
 				return _instance;
@@ -55,8 +56,8 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.FieldProbability
 			foreach (var field in StatisticsFields.Fields)
 			{
 				int phraseSum = FieldLengthStatisticsDal.GetFieldPhraseSum(field);
-				// A negative count from the database aborts creation, and _instance is already
-				// set, so later calls return the half-filled instance.
+				// A negative count from the database aborts creation, and _instance stays
+				// unset, so the next call tries again.
 				if (phraseSum < 0)
 				{
 					throw new ArgumentOutOfRangeException();
