@@ -180,8 +180,11 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.PosteriorProbability
 		public void Flush()
 		{
 			// Writes only buffered values; the read table still holds the older loaded values.
-			TokenFieldPosteriorProbabilityDal.SetTokenFieldPosteriorProbability2(probabilityCache);
-			probabilityCache = new Dictionary<string, Dictionary<string, ComplexDouble>>();
+			lock (lock_obj)
+			{
+				TokenFieldPosteriorProbabilityDal.SetTokenFieldPosteriorProbability2(probabilityCache);
+				probabilityCache = new Dictionary<string, Dictionary<string, ComplexDouble>>();
+			}
 		}
 	}
 }
