@@ -18,6 +18,11 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Statistics
 		private Dictionary<string, Dictionary<int, int>> statisticsDic;
 
 		/// <summary>
+		/// Field => (Length, Count) 待写入数据库的增量
+		/// </summary>
+		private Dictionary<string, Dictionary<int, int>> pendingDic;
+
+		/// <summary>
 		/// Field => Field平均长度
 		/// </summary>
 		private Dictionary<string, ComplexDouble> fieldAverageLengthDic;
@@ -30,6 +35,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Statistics
 		private FieldLengthStatisticsCache()
 		{
 			this.statisticsDic = new Dictionary<string, Dictionary<int, int>>();
+			this.pendingDic = new Dictionary<string, Dictionary<int, int>>();
 			this.fieldAverageLengthDic = new Dictionary<string, ComplexDouble>();
 		}
 
@@ -77,8 +83,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Statistics
 		/// </summary>
 		private void CaculateAverageLength()
 		{
-			// Shares statisticsDic with AddFieldLengthCount, so averages computed with unflushed
-			// counts in it cover only those counts.
+			// Unflushed additions are kept in pendingDic, so averages cover only stored counts.
 			if (this.statisticsDic.Keys.Count == 0)
 			{
 				LoadStatisticsDic();
@@ -117,7 +122,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Statistics
 		/// <returns></returns>
 		public int GetFieldLengthCount(string field, int length)
 		{
-			// Loads only when nothing is cached, so pending additions hide the database values.
+			// Loads only when nothing is cached; pending additions are kept apart until flushed.
 			if (this.statisticsDic.Keys.Count == 0)
 			{
 				LoadStatisticsDic();
@@ -143,7 +148,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Statistics
 		/// </summary>
 		public ComplexDouble GetFieldAverageLength(string field)
 		{
-			// Averages are computed once and kept; later flushes or additions do not refresh them.
+			// Averages are computed once and kept until the next flush.
 			if (this.fieldAverageLengthDic.Keys.Count == 0)
 			{
 				CaculateAverageLength();
@@ -168,13 +173,13 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Statistics
 			lock (obj)
 			{
 				Dictionary<int, int> dic = null;
-				if (!this.statisticsDic.ContainsKey(field))
+				if (!this.pendingDic.ContainsKey(field))
 				{
 					dic = new Dictionary<int, int>();
-					this.statisticsDic.Add(field, dic);
+					this.pendingDic.Add(field, dic);
 				}
 
-				if (this.statisticsDic.TryGetValue(field, out dic))
+				if (this.pendingDic.TryGetValue(field, out dic))
 				{									
 					if (dic.ContainsKey(length))
 					{
@@ -205,11 +210,11 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Statistics
 		public void Flush()
 		{
 			Dictionary<int, int> item = null;
-			foreach (var field in this.statisticsDic.Keys)
+			foreach (var field in this.pendingDic.Keys)
 			{
-				if (this.statisticsDic.ContainsKey(field))
+				if (this.pendingDic.ContainsKey(field))
 				{
-					item = this.statisticsDic[field];
+					item = this.pendingDic[field];
 					foreach (var length in item.Keys)
 					{
 						Dal.FieldLengthStatisticsDal.AddFieldLengthCount(length, field, item[length]);
@@ -219,7 +224,9 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Statistics
 
 			// Cleared after writing so increments are not sent twice; the next read reloads from
 			// the database.
+			this.pendingDic = new Dictionary<string, Dictionary<int, int>>();
 			this.statisticsDic = new Dictionary<string, Dictionary<int, int>>();
+			this.fieldAverageLengthDic = new Dictionary<string, ComplexDouble>();
 		}
 
 		/// <summary>
@@ -227,6 +234,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Statistics
 		/// </summary>
 		public void Clear()
 		{
+			this.pendingDic = new Dictionary<string, Dictionary<int, int>>();
 			this.statisticsDic = new Dictionary<string, Dictionary<int, int>>();
 		}
 	}
