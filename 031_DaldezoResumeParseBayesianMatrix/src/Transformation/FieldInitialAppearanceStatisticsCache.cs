@@ -13,6 +13,9 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Transformation
 		
 		private Dictionary<string, int> statisticsDic;
 
+		// Database totals as they were when last loaded; pending increments stay in statisticsDic.
+		private Dictionary<string, int> loadedDic;
+
 		private FieldInitialAppearanceStatisticsCache()
 		{
 			this.statisticsDic = new Dictionary<string, int>();
@@ -69,24 +72,23 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Transformation
 			}
 
 			this.statisticsDic = new Dictionary<string, int>();
+			this.loadedDic = null;
 		}
 
 		public void LoadStatistics()
 		{			
-			this.statisticsDic = TransformationStatisticsDal.GetFieldInitialAppearanceStatistics();
+			this.loadedDic = TransformationStatisticsDal.GetFieldInitialAppearanceStatistics();
 		}
 
 		public int GetFieldInitialAppearanceCount(string field)
 		{
-			// Lazy load also runs when the pending-count dictionary is empty, so reads after a
-			// flush see database totals.
-			if (this.statisticsDic == null || this.statisticsDic.Keys.Count == 0)
+			// Reads come from the loaded totals, which are reloaded after each flush, so pending
+			// increments appear once flushed.
+			if (this.loadedDic == null || this.loadedDic.Keys.Count == 0)
 			{
 				LoadStatistics();
 			}
-			// If counts were added since the last flush, this returns the pending increment, not
-			// the stored total.
-			return this.statisticsDic[field];
+			return this.loadedDic[field];
 		}
 	}
 }
