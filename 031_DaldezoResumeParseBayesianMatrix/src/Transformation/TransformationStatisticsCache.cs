@@ -21,6 +21,11 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Transformation
 		/// </summary>
 		private Dictionary<string, Dictionary<string, int>> statisticsDic;
 
+		/// <summary>
+		/// toField => Dictionary(fromField, count)，从数据库加载的统计
+		/// </summary>
+		private Dictionary<string, Dictionary<string, int>> loadedDic;
+
 		private TransformationStatisticsCache()
 		{
 			this.statisticsDic = new Dictionary<string, Dictionary<string, int>>();
@@ -108,6 +113,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Transformation
 
 			// Cleared after writing so increments already sent are not sent again.
 			this.statisticsDic = new Dictionary<string, Dictionary<string, int>>();
+			this.loadedDic = null;
 		}
 
 		/// <summary>
@@ -115,7 +121,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Transformation
 		/// </summary>
 		public void LoadStatistics()
 		{			
-			this.statisticsDic = TransformationStatisticsDal.GetTransformationStatistics();
+			this.loadedDic = TransformationStatisticsDal.GetTransformationStatistics();
 		}
 
 		/// <summary>
@@ -126,23 +132,23 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.Transformation
 		/// <returns></returns>
 		public int GetFieldTransferCount(string fromField, string toField)
 		{
-			// Loaded statistics and pending increments share one dictionary, so reads right after
-			// additions return the unflushed counts.
-			if (this.statisticsDic == null || this.statisticsDic.Keys.Count == 0)
+			// Reads come from the loaded statistics, which are reloaded after each flush, so
+			// pending increments appear once flushed.
+			if (this.loadedDic == null || this.loadedDic.Keys.Count == 0)
 			{
 				LoadStatistics();
 			}
-			return this.statisticsDic[toField][fromField];
+			return this.loadedDic[toField][fromField];
 		}
 
 		public IEnumerable<string> GetAllFields()
 		{
-			if (this.statisticsDic == null || this.statisticsDic.Keys.Count == 0)
+			if (this.loadedDic == null || this.loadedDic.Keys.Count == 0)
 			{
 				LoadStatistics();
 			}
 			// Returns the live key collection, which a later load or flush replaces.
-			return this.statisticsDic.Keys;
+			return this.loadedDic.Keys;
 		}
 	}
 }
