@@ -60,12 +60,12 @@ namespace Daldezo.ResumeParse.RawResumeData.Dal {
 
         public static bool AddWeight(string fieldname, string doublenew, string doubleold) {
             Database db = DatabaseFactory.CreateDatabase(connectionStringName);
-            DbCommand dbCommand = db.GetStoredProcCommand("up_t_field_WeightInsert");
-            db.AddInParameter(dbCommand, "filename", DbType.String, fieldname);
-            db.AddInParameter(dbCommand, "weight_new", DbType.String, doublenew);
-            db.AddInParameter(dbCommand, "weight_old", DbType.String, doubleold);
-            // Returns true only when the procedure reports at least one affected row, so a
-            // procedure that reports no row count gives false.
+            DbCommand dbCommand = db.GetSqlStringCommand("insert into t_field_weight (FileName, weight_new, weight_old) values (@filename, @weight_new, @weight_old)");
+            db.AddInParameter(dbCommand, "@filename", DbType.String, fieldname);
+            db.AddInParameter(dbCommand, "@weight_new", DbType.String, doublenew);
+            db.AddInParameter(dbCommand, "@weight_old", DbType.String, doubleold);
+            // Returns true only when the insert reports at least one affected row, so a
+            // command that reports no row count gives false.
             if (db.ExecuteNonQuery(dbCommand) > 0) {
                 return true;
             } else
