@@ -586,10 +586,9 @@ namespace Daldezo.ResumeParse.RawResumeData.Dal
                     {
                         projectExp.Info_Id = info_id;
                         projectExp.Resume_Id = resume_id;
-                        // Convert.ToInt32 throws on a DBNull value. That exception lands in the
-                        // general catch below, which leaves this object holding only the two ids
-                        // and no texts.
-                        projectExp.work_experience_id = Convert.ToInt32(reader["work_experience_id"]);
+                        // A DBNull value leaves work_experience_id at its default.
+                        if (!(reader["work_experience_id"] is DBNull))
+                            projectExp.work_experience_id = Convert.ToInt32(reader["work_experience_id"]);
                         projectExp.KeyDescription = ReaderHelper.GetString(reader, "description");
                         projectExp.KeyJobDuty = ReaderHelper.GetString(reader, "job_duty");
                         projectExp.KeyProjectName = ReaderHelper.GetString(reader, "project_name");
