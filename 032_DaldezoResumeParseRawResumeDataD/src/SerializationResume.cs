@@ -49,10 +49,15 @@ namespace Daldezo.ResumeParse.RawResumeData.Dal
         /// </summary>
         public static int Save(Database db, AnalyseRawResume resume, string mysqlID, int resumeID)
         {
-            // The delete and the insert run as two separate commands, so afterwards only the new
+            // The delete and the insert run in one transaction, so afterwards only the new
             // row remains for this resume id.
-            DeleteByResumeID(db,resumeID);
-            return DoSave(db,resume, mysqlID, resumeID);
+            using (TransactionScope scope = new TransactionScope())
+            {
+                DeleteByResumeID(db,resumeID);
+                int id = DoSave(db,resume, mysqlID, resumeID);
+                scope.Complete();
+                return id;
+            }
         }
         /// <summary>
         /// Inserts without removing earlier rows for the same resume id, so several rows for one
