@@ -28,6 +28,7 @@ namespace Resume.Tests
         public void DateTimeConverterReadsChineseAndEnglishDates()
         {
             Assert.Equal(new DateTime(2012, 3, 1), DateTimeConverter.ParseDate("2012年3月"));
+            Assert.Equal(new DateTime(2006, 9, 1), DateTimeConverter.ParseDate("2006.09"));
             Assert.Equal(new DateTime(2009, 9, 1), DateTimeConverter.ParseDate("Sep 2009"));
             Assert.Equal(new DateTime(2049, 12, 31), DateTimeConverter.ParseDate("至今"));
         }

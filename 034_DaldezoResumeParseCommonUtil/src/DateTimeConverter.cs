@@ -37,16 +37,16 @@ namespace Daldezo.ResumeParse.Common.Util
         /// <summary>
         /// 整数月份匹配
         /// </summary>
-        static readonly Regex intMonthRegex = new Regex(@"(?<=^|[^0-9])([1-9]|10|11|12)(?=月|$|[^0-9])", RegexOptions.Compiled);
+        static readonly Regex intMonthRegex = new Regex(@"(?<=^|[^0-9])(0?[1-9]|10|11|12)(?=月|$|[^0-9])", RegexOptions.Compiled);
         /// <summary>
         /// 字符月份匹配
         /// </summary>
-        static readonly Regex strMonthRegex = new Regex(@"(january|jan|feburary|feb|march|mar|april|apr|may|june|june|july|jul|august|aug|september|sep|october|oct|november|nov|december|dec)\s*.", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        static readonly Regex strMonthRegex = new Regex(@"(january|jan|feburary|feb|march|mar|april|apr|may|june|june|july|jul|august|aug|september|sep|october|oct|november|nov|december|dec)\s*.?", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         /// <summary>
         /// 日期匹配
         /// </summary>
-        static readonly Regex dayRegex = new Regex(@"(?<=^|[^0-9])(3[0-1]|2[0-9]|[1-9])(?=日|号|$|[^0-9])", RegexOptions.Compiled);
+        static readonly Regex dayRegex = new Regex(@"(?<=^|[^0-9])(3[0-1]|2[0-9]|0?[1-9])(?=日|号|$|[^0-9])", RegexOptions.Compiled);
 
         /// <summary>
         /// 年份匹配
