@@ -12,9 +12,9 @@ namespace Daldezo.ResumeParse.NewParser.Util
         //汉字
         private static readonly Regex cjkCharRegex = new Regex(@"\p{IsCJKUnifiedIdeographs}|\p{IsCJKUnifiedIdeographsExtensionA}");
         //去掉前后的空格、标点
-        private static readonly Regex removeRegex = new Regex(@"\p{P}\p{S}");
+        private static readonly Regex removeRegex = new Regex(@"[\p{P}\p{S}]");
         //去掉首尾的空格、标点
-        private static readonly Regex trimRegex = new Regex(@"^\s*|\s*$|^\p{P}+|\p{P}+$|^\p{S}+|\p{S}+$", RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
+        private static readonly Regex trimRegex = new Regex(@"^[\s\p{P}\p{S}]+|[\s\p{P}\p{S}]+$", RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
         //去掉所有空格和标点
         private static readonly Regex trimAllRegex = new Regex(@"
                             \s
