@@ -465,7 +465,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
                 keyList[i - this.minIndex] = key;
                 // Keys mapped to these two generic names are recorded but never mark an alien
                 // pair.
-                if (key.Equals(ResourceStrings.StringLookup.Lookup(634), StringComparison.Ordinal) || key.Equals(ResourceStrings.StringLookup.Lookup(5284), StringComparison.Ordinal))
+                if (string.Equals(key, ResourceStrings.StringLookup.Lookup(634), StringComparison.Ordinal) || string.Equals(key, ResourceStrings.StringLookup.Lookup(5284), StringComparison.Ordinal))
                     continue;
                 if (!string.IsNullOrEmpty(key) && !key.Equals(this.paragraphName, StringComparison.Ordinal) && KeyValuePairHelper.IsKeyValuePair(phraseList[i].FieldName, phraseList[i + 1].FieldName))
                 {
