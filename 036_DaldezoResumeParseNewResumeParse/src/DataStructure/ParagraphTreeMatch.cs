@@ -171,7 +171,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
                     {
                         // A field already assigned to any phrase in this paragraph is excluded, so
                         // it cannot be assigned a second time.
-                        uselessFieldSet.Add(phraseList[phraseIndex].AssignedField);
+                        uselessFieldSet.Add(phraseList[phraseIndex].AssignedField.Split(SpecialChar.AssignSeperator.ToCharArray()).ToList().Last());
                     }
                 }
             }
@@ -378,7 +378,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
                     case ResumeFieldNames.AddressPostalcode:
                         foreach (var item in matchedPhraseList)
                         {
-                            if (RegexHelper.ISIDCardNumber(phraseList[item.Key].TrimContent))
+                            if (RegexHelper.ISPostalcode(phraseList[item.Key].TrimContent))
                             {
                                 resultDic.Add(fieldName, item.Key);
                                 break;
