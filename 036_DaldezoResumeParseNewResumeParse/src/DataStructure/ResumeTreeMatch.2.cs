@@ -47,6 +47,13 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
                     int paragraphStart = GetMinIndex(ptr.Value);
                     int paragraphEnd = GetMaxIndex(ptr.Value);
 
+                    if (paragraphStart < 0)
+                    {
+                        previousptr = ptr;
+                        ptr = ptr.Next;
+                        continue;
+                    }
+
                     // The opening date may sit on the paragraph's first or second word; the first
                     // word is checked last so it wins. It counts only when its range starts before
                     // the paragraph, meaning the date was cut off into the previous paragraph.
@@ -236,11 +243,14 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
                 KeyValuePair<int, int> timeRange = continuousTimeRanges[i];
 
                 // Skip paragraphs that end before this time range starts. If the list runs out,
-                // ptr becomes null and the checks below would dereference it.
+                // the pass stops.
                 while (ptr != null && timeRange.Key > GetMaxIndex(ptr.Value))
                 {
                     ptr = ptr.Next;
                 }
+
+                if (ptr == null)
+                    return;
 
                 // The whole range lies inside this paragraph. A work experience paragraph is left
                 // as it is, a paragraph already tied to its own key stops the pass, and any other
