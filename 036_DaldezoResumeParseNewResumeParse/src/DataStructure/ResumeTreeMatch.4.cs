@@ -193,26 +193,25 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
                 return false;
             }
             DateTime date1;
-            // This method uses DateTime.TryParse directly, so a span ending in an "until now" word
-            // fails here and the pair is reported as not not-included. TryParseTime, used by
-            // IsTimeRangeTotallyIncluded, does accept those words.
-            if (!DateTime.TryParse(range1.Key, out date1))
+            // This method uses TryParseTime, like IsTimeRangeTotallyIncluded, so a span ending in
+            // an "until now" word is accepted here as well.
+            if (!TryParseTime(range1.Key, out date1))
             {
                 return false;
             }
             DateTime date2;
-            if (!DateTime.TryParse(range1.Value, out date2))
+            if (!TryParseTime(range1.Value, out date2))
             {
                 return false;
             }
 
             DateTime date3;
-            if (!DateTime.TryParse(range2.Key, out date3))
+            if (!TryParseTime(range2.Key, out date3))
             {
                 return false;
             }
             DateTime date4;
-            if (!DateTime.TryParse(range2.Value, out date4))
+            if (!TryParseTime(range2.Value, out date4))
             {
                 return false;
             }
