@@ -814,9 +814,9 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
 
                 //6.计算模式——异常模式
 
-                if (filter.mode < 0)
+                if (filter.mode <= 1)
                 {
-                    // When mode is not 1, the whole range is one entry.
+                    // When mode is at most 1, the whole range is one entry.
                     divideResult.Add(mainRange.MinIndex);
                     divideResult.Add(mainRange.MaxIndex + 1);
                 }
