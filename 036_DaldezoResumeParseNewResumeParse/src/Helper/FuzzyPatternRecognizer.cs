@@ -20,13 +20,13 @@ namespace Daldezo.ResumeParse.NewResumeParser.Helper
 
             int blockTagCount = adjacentTags.Count + ignoreTags.Count;
             var phraseCount = phrases.Count();
-            // A window can extend up to blockTagCount + fuzzyCount - 1 phrases past i, e.g. 2
-            // adjacent + 1 ignore tag with fuzzyCount 1 tries lengths 2 and 3.
-            for (int i = 0; i < phraseCount - blockTagCount + 1; i++)
+            // A window can extend up to blockTagCount + fuzzyCount phrases from i, e.g. 2
+            // adjacent + 1 ignore tag with fuzzyCount 1 tries lengths 2, 3 and 4.
+            for (int i = 0; i < phraseCount - adjacentTags.Count + 1; i++)
             {
                 if (MatchFirst(phrases[i], adjacentTags))
                 {
-                    for (int j = i + adjacentTags.Count; j < i + blockTagCount + fuzzyCount; j++)
+                    for (int j = i + adjacentTags.Count; j <= i + blockTagCount + fuzzyCount; j++)
                     {
                         // j is an exclusive end here, so j equal to phraseCount is still a valid
                         // window.
