@@ -783,9 +783,9 @@ namespace Daldezo.ResumeParse.NewResumeParser.Helper
             int count = 0;
             patternRangeList = new List<KeyValuePair<int, int>>();
             // After a hit, i jumps to the hit's end and the loop then increments it, so the next
-            // search starts just past the match. Start positions in the last pattern.Count indices
-            // are not tried.
-            for (int i = 0; i < featureList.Count - pattern.Count; i++)
+            // search starts just past the match. Start positions in the last pattern.Count - 1
+            // indices are not tried.
+            for (int i = 0; i <= featureList.Count - pattern.Count; i++)
             {
                 int intervalTmp = 0;
                 int patternIndex=0;
