@@ -93,10 +93,10 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder {
                         }
                     }
                 } else {
-                    // Recursion into a non-field property always passes overWrite as false, so
-                    // nested fields are filled only while still null, whatever the caller asked; a
-                    // null nested object returns false at the guard above.
-                    if (SetFieldContent(propInfo.GetValue(obj, null), targetField, content, false)) {
+                    // Recursion into a non-field property passes overWrite on, so nested fields
+                    // follow the caller's choice; a null nested object returns false at the guard
+                    // above.
+                    if (SetFieldContent(propInfo.GetValue(obj, null), targetField, content, overWrite)) {
                         result = true;
                     }
                 }
