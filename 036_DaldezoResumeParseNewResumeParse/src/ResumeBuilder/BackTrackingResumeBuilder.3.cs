@@ -90,14 +90,13 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
       }
       catch (Exception e)
       {
-        // The failed call is repeated once before logging; if it throws again, that exception
-        // propagates and the first one is never logged.
-        resolution = nativePlaceTree.GetUnAssignedGlobalBestMatchResolution(text.ToPhraseList(), threshold);
+        // The failure is logged once; the call is not repeated since it would fail the same way.
         LogException(e);
         // Rethrows the original exception only when the setting equals the resource value;
-        // otherwise the retried result is kept.
+        // otherwise nothing is assigned.
         if (StringEquals(GetSettingValue(GetAppSettings(), GetResourceString(478)), GetResourceString(510)))
           throw;
+        return;
       }
 
       BackTrackingResumeBuildHelper.SetValueByMatchResolution(resume.PersonalInfomation, text, resolution);
