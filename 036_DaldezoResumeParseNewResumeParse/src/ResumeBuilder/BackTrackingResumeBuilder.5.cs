@@ -96,11 +96,11 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                     if (OrganizationName != null)
                                     {
                                         var index = phraseList[i].Content.IndexOf(OrganizationName);
-                                        // A match at index 0 is skipped. Otherwise the company is
+                                        // When found, the company is
                                         // the phrase text up to the end of the organisation name,
                                         // e.g. "Beijing ABC Ltd branch" with "ABC Ltd" gives
                                         // "Beijing ABC Ltd".
-                                        if (index > 0)
+                                        if (index >= 0)
                                         {
                                             workExperience.workExpInfo.Company =
                                                 phraseList[i].Content.Substring(0,
@@ -110,7 +110,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                     }
                                 }
                                 // The loop ran past MaxIndex only when no break happened, meaning
-                                // no phrase gave an organisation name at an index above zero.
+                                // no phrase contained its organisation name.
                                 if (i > range.MaxIndex)
                                 {
                                     // No break here, so the last unassigned, non-date phrase under
