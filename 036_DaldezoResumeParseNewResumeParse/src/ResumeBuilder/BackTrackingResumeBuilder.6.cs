@@ -34,7 +34,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                 }
             }
 
-            List<string> subFields = ParagraphFieldHelper.SubParagraphFieldListDic[(string)GetParagraphName2(range)];
+            List<string> subFields = new List<string>(ParagraphFieldHelper.SubParagraphFieldListDic[(string)GetParagraphName2(range)]);
             subFields.Remove((string)GetResourceString(634));
 
             HashSet<string> fieldSet = new HashSet<string>();
