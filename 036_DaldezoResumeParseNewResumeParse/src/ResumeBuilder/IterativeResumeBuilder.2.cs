@@ -282,11 +282,12 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder {
             List<Phrase> phonePhrases = ParagraphHelper.GetTargetPhrases(context.paragraph, LookupByIndex(1518), (IEnumerable<string>)SplitText(LookupByIndex(3452), new char[] { ',' }), 1, 0.3, true);
             if (phonePhrases != null && CountPhrases(phonePhrases) > 0)
             {
-                // With exactly one phone candidate, the phrase is stored on the context but never
-                // written to the phone field, so the key lookup below has to supply it.
+                // With exactly one phone candidate, the phrase is stored on the context and
+                // written to the phone field.
                 if (CountPhrases(phonePhrases) == 1)
                 {
                     context.phonePhrase = phonePhrases[0];
+                    SetPhone(baseInfo, GetPhraseContent(context.phonePhrase));
                 }
                 else
                 {
