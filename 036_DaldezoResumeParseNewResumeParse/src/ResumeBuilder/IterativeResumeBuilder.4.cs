@@ -145,9 +145,9 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                                 adjacencyFilter.newEducationDateList = adjacencyFilter.newEducationDateList.OrderBy(item => item.DateTime).ToList();
                                                 educationContext.beginDatePhrase = adjacencyFilter.newEducationDateList[0].Phrase;
                                                 // Only the first two adjacency-filtered dates are
-                                                // used as begin and end. This line assumes at least
-                                                // two of them passed HasEducationDate.
-                                                endDatePhrase = adjacencyFilter.newEducationDateList[1].Phrase;
+                                                // used as begin and end. The end date is set only
+                                                // when at least two of them passed HasEducationDate.
+                                                endDatePhrase = adjacencyFilter.newEducationDateList.Count >= 2 ? adjacencyFilter.newEducationDateList[1].Phrase : null;
                                             }
                                         }
                                         // Fallback: if no rule picked a begin date, the earliest
