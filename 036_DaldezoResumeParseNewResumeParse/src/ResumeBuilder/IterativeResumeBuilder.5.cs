@@ -37,9 +37,9 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 
                 var fieldNameList = ParagraphHelper.GetParagraphFieldNameList(typeof(RawWorkExperience), "RawWorkExperienceDetails");
                 fieldNameList.AddRange(ParagraphHelper.GetParagraphFieldNameList(typeof(KeyWorkExperience), "KeyWorkExperienceDetails"));
-                // The list now holds at most the birth-date field name, so the description scan
-                // below only leaves out birth-date phrases.
-                fieldNameList = fieldNameList.Where(item => item.Equals("BaseInfo.DateOfBirth", StringComparison.OrdinalIgnoreCase)).ToList();
+                // The birth-date field name is taken out of the list, so the description scan
+                // below leaves out work-field phrases but not birth-date phrases.
+                fieldNameList = fieldNameList.Where(item => !item.Equals("BaseInfo.DateOfBirth", StringComparison.OrdinalIgnoreCase)).ToList();
 
                 int i = 0;
                 foreach (var paragraph in workExperienceParagraphs)
