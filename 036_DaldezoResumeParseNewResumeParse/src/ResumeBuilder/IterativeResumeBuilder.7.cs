@@ -203,9 +203,9 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                 }
 
                 List<Phrase> careerObjectiveIndustries = new List<Phrase>();
-                // The run stops before the last phrase in the list, so an industry phrase in the
-                // final position is not collected. The location loop below has the same bound.
-                for (int realIndustry = industry + 1; realIndustry < phreses.Count - 1; realIndustry++)
+                // The run may reach the last phrase in the list, so an industry phrase in the
+                // final position is collected. The location loop below has the same bound.
+                for (int realIndustry = industry + 1; realIndustry < phreses.Count; realIndustry++)
                 {
                     if (!IsSameText(GetFieldName(phreses[realIndustry]), LookupByIndex(2436)))
                     {
@@ -230,7 +230,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
 
                 // 意向地点。
                 List<Phrase> careerObjectiveLocations = new List<Phrase>();
-                for (int realLocation = location + 1; realLocation < phreses.Count - 1; realLocation++)
+                for (int realLocation = location + 1; realLocation < phreses.Count; realLocation++)
                 {
                     if (IsSameText(GetFieldName(phreses[realLocation]), LookupByIndex(1240))
                         || IsSameText(GetFieldName(phreses[realLocation]), LookupByIndex(1998))
