@@ -14,10 +14,10 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
     {
         private static List<string> descriptionFieldKeyList = new List<string>();// 自我描述
         /// <summary>
-        /// This is static, so it is shared by every call and every thread. When no name phrase is
-        /// found, GetResume leaves it untouched, and it keeps the value from an earlier resume (or
-        /// 1).
+        /// This is kept per thread and reset to 1 at the start of each GetResume call. When no
+        /// name phrase is found, it stays 1.
         /// </summary>
+        [ThreadStatic]
         private static int nameBoundary = 1;
 
         /// <summary>
@@ -49,6 +49,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                 return null;
             }
 
+            IterativeResumeBuilder.nameBoundary = 1;
             AnalyseRawResume resume = new AnalyseRawResume();
             ParagraphResumeMatcher matcher = new ParagraphResumeMatcher();
             matcher.paragraphList = paragraphList;
