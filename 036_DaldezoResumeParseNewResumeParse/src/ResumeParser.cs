@@ -18,8 +18,8 @@ namespace Daldezo.ResumeParse.NewResumeParser
 
         /// <summary>
         /// Built once on first use: for each known field it records whether that field can be a
-        /// key, so the loop in DK_TagKeyValuePair needs no repeated lookups. This lazy start is not
-        /// guarded against concurrent first use.
+        /// key, so the loop in DK_TagKeyValuePair needs no repeated lookups. The table is filled
+        /// locally and published only when complete, so concurrent first use never sees it partly built.
         /// </summary>
         private static Dictionary<string, bool> MatchedKeyDIC
         {
@@ -27,18 +27,19 @@ namespace Daldezo.ResumeParse.NewResumeParser
             {
                 if (matchedKeyDIC == null)
                 {
-                    matchedKeyDIC = new Dictionary<string, bool>();
+                    Dictionary<string, bool> dic = new Dictionary<string, bool>();
                     foreach (string field in PhraseLabel.GetAllFields())
                     {
                         if (KeyValuePairHelper.KeyMatchedFieldDic.ContainsKey(field))
                         {
-                            matchedKeyDIC.Add(field, true);
+                            dic.Add(field, true);
                         }
                         else
                         {
-                            matchedKeyDIC.Add(field, false);
+                            dic.Add(field, false);
                         }
                     }
+                    matchedKeyDIC = dic;
                 }
 
                 return matchedKeyDIC;
