@@ -48,13 +48,13 @@ namespace Resume.Tests
         [Fact]
         public void PhraseMarkerMarksChineseAndPinyinNames()
         {
-            var chinese = new List<ParsePhrase> { new ParsePhrase { Content = "王小明" } };
+            var chinese = new List<ParsePhrase> { new ParsePhrase { Content = "王小明" }, new ParsePhrase { Content = "李雷" } };
             var pinyin = new List<ParsePhrase> { new ParsePhrase { Content = "Java Developer" }, new ParsePhrase { Content = "Xiaoming Wang" } };
 
             TextPhraseMarker.MarkChineseFamilyNamePhrase(chinese);
             TextPhraseMarker.MarkChineseFamilyNamePhrase(pinyin);
 
-            Assert.Contains(Tag.ChineseName, chinese[0].Tags);
+            Assert.All(chinese, p => Assert.Contains(Tag.ChineseName, p.Tags));
             Assert.DoesNotContain(Tag.ChineseName, pinyin[0].Tags);
             Assert.Contains(Tag.ChineseName, pinyin[1].Tags);
         }

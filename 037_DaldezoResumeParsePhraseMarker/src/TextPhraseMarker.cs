@@ -13,7 +13,7 @@ namespace Daldezo.ResumeParse.PhraseMarker
     /// </summary>
     public class TextPhraseMarker
     {
-        private static Regex CompanyRegex = new Regex(@"[\(（\<\[【\{\|（<\-—＿-]+|公司|有限|所思|店|集团|call\s*center|项目|科技|股份|通信|电子|\W+\d{4}[年\.]|银行|储蓄|证券|$|import|about|and|bicycle$|\W{3}",
+        private static Regex CompanyRegex = new Regex(@"[\(（\<\[【\{\|（<\-—＿-]+|公司|有限|所思|店|集团|call\s*center|项目|科技|股份|通信|电子|\W+\d{4}[年\.]|银行|储蓄|证券|import|about|and|bicycle$|\W{3}",
             RegexOptions.IgnoreCase);
 
         private static Regex JobTitleRegex = new Regex(@"工程师|职员|员$|销售$|客服|经理$|技术|人事|好手|设计师|总监|文员|文秘|采购|统计|Engineer|PR|HR|商家|助理|秘书|师$|策划|专员|理赔|律师|研究|\W{3}",
@@ -26,7 +26,7 @@ namespace Daldezo.ResumeParse.PhraseMarker
 
         private static Regex Job51WorkExpDuration = new Regex(@"(从事相关工作(共)?|工作)\d+年", RegexOptions.IgnoreCase);
 
-        private static Regex CjolWorkExperienceDetail = new Regex(@"负责.*|.*", RegexOptions.IgnoreCase);
+        private static Regex CjolWorkExperienceDetail = new Regex(@"负责.*", RegexOptions.IgnoreCase);
 
         private static Regex Regex_KeyWorkExperience = new Regex(@"绩效考核|最满意的银行|导购|销售|管理|客户经理洽谈|岗位操作技能|收银机|繁忙工作|办理意外伤残索赔|礼品店|培训|零售|抵押|柜台|工作职责|负责|赔款|资料|收款", RegexOptions.IgnoreCase);
 
@@ -207,7 +207,7 @@ namespace Daldezo.ResumeParse.PhraseMarker
                     if (FieldUtils.ChineseFamilyNameHashTable.Contains(headChar))
                     {
                         pharse.Tags.Add(Tag.ChineseName);
-                        return;
+                        continue;
                     }
 
                     // 复姓
@@ -215,7 +215,7 @@ namespace Daldezo.ResumeParse.PhraseMarker
                     if (headChar.Length > 1 && FieldUtils.ChineseComplexFamilyNameHashTable.Contains(headChar.Substring(0, 2)))
                     {
                         pharse.Tags.Add(Tag.ChineseName);
-                        return;
+                        continue;
                     }
                 }
                 else
@@ -232,7 +232,7 @@ namespace Daldezo.ResumeParse.PhraseMarker
                             if (FieldUtils.ChineseFamilyNamePinyinHashTable.Contains(content))
                             {
                                 pharse.Tags.Add(Tag.ChineseName);
-                                return;
+                                break;
                             }
                         }
                     }
