@@ -98,7 +98,7 @@ namespace Daldezo.ResumeParse.ResumeParser.DataStructure
         {
             if (paragraphName == "PersonalInfomation" && parent != null)
             {
-                List<int> indexList = parent.GetParentPhraseIndexList();
+                List<int> indexList = parent.GetParentPhraseIndexList().Distinct().ToList();
                 Dictionary<Phrase, int> index_Phrase_Dict = new Dictionary<Phrase, int>();
                 foreach (int i in indexList)
                 {
@@ -155,8 +155,8 @@ namespace Daldezo.ResumeParse.ResumeParser.DataStructure
                 }
             }
             transformMeasure = 0;
-            // With MinIndex 3 and MaxIndex 6, the pairs scored are (3,4) and (4,5).
-            for (int i = minIndex; i < maxIndex - 1; i++)
+            // With MinIndex 3 and MaxIndex 6, the pairs scored are (3,4), (4,5) and (5,6).
+            for (int i = minIndex; i < maxIndex; i++)
             {
                 if (currentPhraseField.ContainsKey(i) && currentPhraseField.ContainsKey(i + 1))
                 {
