@@ -98,9 +98,8 @@ namespace Daldezo.ResumeParse.ResumeParser.DataStructure
 
         #region 現在・職位状態
         /// <summary>
-        /// Confirms one current-job group, then marks every other unconfirmed current-job...
-        /// correction: every other unconfirmed career-objective range as ReTarget, since that is
-        /// the name this method tests for.
+        /// Confirms one current-job group, then marks every other unconfirmed current-job range
+        /// as ReTarget.
         /// </summary>
         private void CurrentJobParagraphConfirm()
         {
@@ -126,7 +125,7 @@ namespace Daldezo.ResumeParse.ResumeParser.DataStructure
             {
                 // After one group is confirmed, other unconfirmed ranges with this name are marked
                 // ReTarget so a later step can assign them again.
-                if (string.Equals(range.ParagraphName, ParagraphCommon.ResumeParagraph.CareerObjective_Paragraph, StringComparison.OrdinalIgnoreCase) && range.State != RangeState.Confirmed)
+                if (string.Equals(range.ParagraphName, ParagraphCommon.ResumeParagraph.CurrentJob_Paragraph, StringComparison.OrdinalIgnoreCase) && range.State != RangeState.Confirmed)
                 {
                     range.State = RangeState.ReTarget;
                 }
@@ -386,13 +385,14 @@ namespace Daldezo.ResumeParse.ResumeParser.DataStructure
                         }
                         else
                         {
-                            if (p.Value.ParagraphName == ParagraphCommon.ResumeParagraph.CareerObjective_Paragraph
+                            if ((p.Value.ParagraphName == ParagraphCommon.ResumeParagraph.CareerObjective_Paragraph
                                 || p.Value.ParagraphName == ParagraphCommon.ResumeParagraph.CurrentJob_Paragraph
                                 || p.Value.ParagraphName == ParagraphCommon.ResumeParagraph.WorkExperience_Paragraph
                                 || p.Value.ParagraphName == ParagraphCommon.ResumeParagraph.AppliedPosition_Paragraph)
+                                && p.Value.State != RangeState.Confirmed)
                             {
-                                // Here the neighbour is renamed to project without checking its
-                                // state, unlike the work-experience search.
+                                // Here the neighbour is renamed to project only when it is not yet
+                                // confirmed, as in the work-experience search.
                                 PeakMatchRange range1 = p.Value;
                                 RemoveRange(range1);
                                 range1.ParagraphName = ParagraphCommon.ResumeParagraph.ProjectExperience_Paragraph;
