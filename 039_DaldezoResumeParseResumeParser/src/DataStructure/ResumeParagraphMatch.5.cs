@@ -367,7 +367,7 @@ namespace Daldezo.ResumeParse.ResumeParser.DataStructure
             // With no personal-information range at all, a leading applied-position range is
             // relabelled as personal information, on the assumption that the top of the résumé
             // holds contact details.
-            if (linkedRangeList.Where(R => R.ParagraphName.Equals(ResumeParagraph.PersonalInfomation_Paragraph)).Count() == 0 && linkedRangeList.First.Value.ParagraphName.Equals(ResumeParagraph.AppliedPosition_Paragraph))
+            if (linkedRangeList.Where(R => R.ParagraphName.Equals(ResumeParagraph.PersonalInfomation_Paragraph)).Count() == 0 && linkedRangeList.First != null && linkedRangeList.First.Value.ParagraphName.Equals(ResumeParagraph.AppliedPosition_Paragraph))
             {
                 linkedRangeList.First.Value.ParagraphName = ResumeParagraph.PersonalInfomation_Paragraph;
             }
