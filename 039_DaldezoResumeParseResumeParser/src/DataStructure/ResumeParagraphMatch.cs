@@ -101,9 +101,9 @@ namespace Daldezo.ResumeParse.ResumeParser.DataStructure
             // MinIndex); a gap is not corrected, the self-assignment below only gives a place for
             // a breakpoint.
             LinkedList<PeakMatchRange> linkedRangeList = new LinkedList<PeakMatchRange>(list.OrderBy(t => t.MinIndex));
-            // The loop reads node.Next on the first node, so an empty leaf list throws here; at
-            // least one range must exist.
-            for (LinkedListNode<PeakMatchRange> node = linkedRangeList.First; node.Next != null; node = node.Next)
+            // The loop checks the first node before reading node.Next, so an empty leaf list
+            // yields an empty linked list.
+            for (LinkedListNode<PeakMatchRange> node = linkedRangeList.First; node != null && node.Next != null; node = node.Next)
             {
                 if (node.Value.MaxIndex + 1 != node.Next.Value.MinIndex)
                 {
@@ -200,10 +200,10 @@ namespace Daldezo.ResumeParse.ResumeParser.DataStructure
                 }
                 else
                 {
-                    // When DivideRange refuses (a single-line range), the node is not advanced, so
-                    // the loop visits it again and computes the same result; only a split ends the
-                    // pass.
+                    // When DivideRange refuses (a single-line range), the loop moves on to the next
+                    // node; a split ends the pass.
                     if (this.DivideRange(node.Value)) return true;
+                    node = node.Next;
                 }
             }
             return false;
