@@ -18,14 +18,14 @@ namespace Daldezo.ResumeParse.ResumeParser.Helper
         {
             var rangeList = new List<KeyValuePair<int, int>>();
             var allTagCount = adjacentTags.Count + ignoreTags.Count;
-            // The last start considered leaves room for at least allTagCount phrases.
-            for (var i = 0; i < phrases.Count()- allTagCount + 1; i++)
+            // The last start considered leaves room for at least adjacentTags.Count phrases.
+            for (var i = 0; i < phrases.Count()- adjacentTags.Count + 1; i++)
             { 
                 if (MatchFirst(phrases[i], adjacentTags))
                 {
                     // Window lengths grow from adjacentTags.Count, so the shortest matching window
                     // is taken.
-                    for (var j = i + adjacentTags.Count; j < i + allTagCount + fuzzyCount; j++)
+                    for (var j = i + adjacentTags.Count; j <= i + allTagCount + fuzzyCount; j++)
                     {
                         if (j > phrases.Count())
                         {
