@@ -255,10 +255,10 @@ namespace Daldezo.ResumeParse.ResumeParser.Helper
                 }
             }
 
-            if (pList != null && pList.Count > 0)
+            if (pList != null && pList.Any(t => !t.Key.Contains("Description")))
             {
-                // Filtering happens after scoring, so if every scored paragraph is a description
-                // section this sequence is empty and First below throws.
+                // Filtering happens after scoring; the check above ensures at least one scored
+                // paragraph is not a description section, so this sequence is not empty.
                 var descOnly = from t in pList
                                where !t.Key.Contains("Description")
                                select t;
