@@ -611,9 +611,9 @@ namespace Daldezo.ResumeParse.ResumeParser.Helper
 
             int matchCount = 0;
             patternRangeList = new List<KeyValuePair<int, int>>();
-            // The loop bound excludes the last pattern.Count start positions, since no full match
-            // could begin there.
-            for (int i = 0; i < featureList.Count - pattern.Count; i++)
+            // The loop bound stops at the last start position where a full match could still
+            // fit.
+            for (int i = 0; i <= featureList.Count - pattern.Count; i++)
             {
                 int currentInterval = 0;
                 int currentMatchedCount = 0;
