@@ -58,7 +58,7 @@ namespace Daldezo.ResumeParse.ResumeParser.Helper
                 // halves together detect fewer jobs than the previous cut, a job header was just
                 // broken, so the split moves back one line. Example: 10 lines, 3 jobs; a cut that
                 // yields 2+0 after 3 means the line at Count-i+1 starts a job.
-                if (firstCount > lastCount + firstCountItem)
+                if (i > 1 && firstCount > lastCount + firstCountItem)
                 {
                     firstParagraph.Lines = paragraph.Lines.Skip(paragraph.Lines.Count - i + 1).ToList();
                     lastParagraph.Lines = paragraph.Lines.Take(paragraph.Lines.Count - i + 1).ToList();
