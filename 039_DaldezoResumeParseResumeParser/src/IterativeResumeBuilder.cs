@@ -605,7 +605,11 @@ namespace Daldezo.ResumeParse.ResumeParser
                     }
                     else if (emailPhraseList.Count > 1)
                     {
-                        resume.PersonalInfomation.BaseInfo.Email = ParagraphHelper.GetFieldValueByCloserField(paragraph, "Email", "Phone").Content;
+                        Phrase closerEmailPhrase = ParagraphHelper.GetFieldValueByCloserField(paragraph, "Email", "Phone");
+                        if (closerEmailPhrase != null)
+                        {
+                            resume.PersonalInfomation.BaseInfo.Email = closerEmailPhrase.Content;
+                        }
                     }
                 }
             }
@@ -1007,9 +1011,9 @@ namespace Daldezo.ResumeParse.ResumeParser
                             // Dates strictly above the threshold are sorted by phrase position.
                             // The earliest becomes the start date. From the rest, the
                             // highest-scoring date becomes the end date. If no date passes,
-                            // First() throws.
+                            // neither date is set.
                             var dateList = range.FieldPhraseMap[field].Where(p => p.Value > threshHold).OrderBy(p => p.Key);
-                            if (dateList.First().Value >= threshHold)
+                            if (dateList.Any() && dateList.First().Value >= threshHold)
                             {
                                 edu.EduInfo.StartingDate = phraseList[dateList.First().Key].Content;
                             }
@@ -1573,7 +1577,7 @@ namespace Daldezo.ResumeParse.ResumeParser
                             // Start and end are the first two dates above the threshold, taken in
                             // phrase order.
                             var dateList = range.FieldPhraseMap[field].Where(p => p.Value > threshHold).OrderBy(p => p.Key);
-                            if (dateList.First().Value >= threshHold)
+                            if (dateList.Any() && dateList.First().Value >= threshHold)
                             {
                                 workExperience.workExpInfo.StartingDate = phraseList[dateList.First().Key].Content;
                                 mainDescriptionLineList.Add(dateList.First().Key);
