@@ -797,7 +797,7 @@ namespace Daldezo.ResumeParse.ResumeParser
             }
             else
             {
-                Database db = DatabaseFactory.CreateDatabase("resumeFeatureMySql");
+                Database db = DatabaseFactory.CreateDatabase(ConnectionStringName);
                 DbCommand dbCommand = db.GetStoredProcCommand("sp_AdjustProbabilityMatrix");
                 // The adjustment can take a long time, so the command timeout is raised to one
                 // hour.
