@@ -971,8 +971,7 @@ namespace Daldezo.ResumeParse.ResumeParser
             paragraphMatchDic.Add(ResumeParagraph.ProjectExperience_Paragraph, ProcessSingleParagraph(text, collection, paragraphTypeFieldList, ResumeParagraph.ProjectExperience_Paragraph));
             paragraphMatchDic.Add(ResumeParagraph.WorkExperience_Paragraph, ProcessSingleParagraph(text, collection, paragraphTypeFieldList, ResumeParagraph.WorkExperience_Paragraph));
             double matchThreshHold = .7;
-            paragraphMatchDic.OrderByDescending((t) => { return t.Value.GetMatchMeasure(matchThreshHold); }).First<KeyValuePair<string, PeakMatchRange>>();
-            return paragraphMatchDic[ResumeParagraph.WorkExperience_Paragraph];
+            return paragraphMatchDic.OrderByDescending((t) => { return t.Value.GetMatchMeasure(matchThreshHold); }).First<KeyValuePair<string, PeakMatchRange>>().Value;
         }
 
         private static PeakMatchRange ProcessSingleWorkRelatedParagraph(int peak, Text text, Dictionary<int, KeyValuePair<string, List<int>>> peakParagraphDic, IDictionary<string, List<string>> paragraphTypeFieldList)
@@ -1798,6 +1797,7 @@ namespace Daldezo.ResumeParse.ResumeParser
                 }
             }
 
+            newPhraseIndexList.Sort();
             var fieldList1 = new List<string>(from t in fieldList where !fieldPraseProbabilityDic.ContainsKey(t) select t);
             var resultDic = GetMaxMatchGroupBaseZero(new List<Phrase>(phraseList.Where((t, i) => { return newPhraseIndexList.Contains(i); })), fieldList1);
 
