@@ -29,6 +29,7 @@ namespace Daldezo.ResumeParse.ResumeParser
                 return null;
             }
             AnalyseRawResume resume = new AnalyseRawResume();
+            nameBoundary = 0;
 
             // Section names are matched case-insensitively. A name with no paragraphs yields an
             // empty list, never null.
@@ -196,9 +197,10 @@ namespace Daldezo.ResumeParse.ResumeParser
         private static List<string> descriptionFieldKeyList = "Achievement,JobDescription,ProjectName,JobDuty,Description,SelfAssessment".Split(',').ToList();
         /// <summary>
         /// Line index where the personal block is judged to end. 0 means unknown and turns off the
-        /// paragraph skipping in the education and work setters. This value is static, so it lives
-        /// on across calls and is only changed when a name is found.
+        /// paragraph skipping in the education and work setters. This value is kept per thread,
+        /// is reset at the start of each GetResume call and is only set when a name is found.
         /// </summary>
+        [ThreadStatic]
         private static int nameBoundary = 0;
 
         public static void SetParagraphKey(AnalyseRawResume resume, Text text)
@@ -405,7 +407,11 @@ namespace Daldezo.ResumeParse.ResumeParser
                     else if (emailList.Count > 1)
                     {
                         //邮箱和电话相邻得更加准确
-                        resume.PersonalInfomation.BaseInfo.Email = ParagraphHelper.GetFieldValueByCloserField(paragraph, "Email", "Phone").Content;
+                        var closerEmailPhrase = ParagraphHelper.GetFieldValueByCloserField(paragraph, "Email", "Phone");
+                        if (closerEmailPhrase != null)
+                        {
+                            resume.PersonalInfomation.BaseInfo.Email = closerEmailPhrase.Content;
+                        }
                     }
                 }
             }
