@@ -12,8 +12,6 @@ namespace Daldezo.ResumeParse.ResumeParser
     /// </summary>
     public class TextHelper
     {
-        private static IDictionary<string, string> _textFieldValue;
-       
         /// <summary>
         /// 设置对象的属性值
         /// </summary>
@@ -74,37 +72,33 @@ namespace Daldezo.ResumeParse.ResumeParser
         /// <returns></returns>
         public static string GetTextFieldValue(Text text, string fieldName)
         {
-            // The dictionary is built from the first text passed and kept for later calls. Text
-            // given on later calls is not read.
-            if (_textFieldValue == null)
+            // The dictionary is built from the text passed on each call.
+            var textFieldValue = new Dictionary<string, string>();
+            if ((text != null) && (text.Lines != null) && (text.Lines.Count > 0))
             {
-                _textFieldValue = new Dictionary<string, string>();
-                if ((text != null) && (text.Lines != null) && (text.Lines.Count > 0))
+                foreach (var line in text.Lines)
                 {
-                    foreach (var line in text.Lines)
+                    if ((line != null) && (line.Phreses != null) && (line.Phreses.Count > 0))
                     {
-                        if ((line != null) && (line.Phreses != null) && (line.Phreses.Count > 0))
+                        foreach (var phrase in line.Phreses)
                         {
-                            foreach (var phrase in line.Phreses)
+                            if (!textFieldValue.ContainsKey(phrase.FieldName))
                             {
-                                if (!_textFieldValue.ContainsKey(phrase.FieldName))
-                                {
-                                    _textFieldValue.Add(phrase.FieldName, phrase.Content);
-                                }
-                                else
-                                {
-                                    //字段名称一样的情况下，加上一个出现的次数
-                                    var count = _textFieldValue.Keys.Count(item => item.Contains(phrase.FieldName));
-                                    // A repeat gets a suffix from the number of keys containing
-                                    // the name, so a second "Phone" becomes "Phone_1".
-                                    _textFieldValue.Add(string.Format("{0}_{1}", phrase.FieldName, count.ToString()), phrase.Content);
-                                }
+                                textFieldValue.Add(phrase.FieldName, phrase.Content);
+                            }
+                            else
+                            {
+                                //字段名称一样的情况下，加上一个出现的次数
+                                var count = textFieldValue.Keys.Count(item => item.Contains(phrase.FieldName));
+                                // A repeat gets a suffix from the number of keys containing
+                                // the name, so a second "Phone" becomes "Phone_1".
+                                textFieldValue.Add(string.Format("{0}_{1}", phrase.FieldName, count.ToString()), phrase.Content);
                             }
                         }
                     }
                 }
             }
-            return _textFieldValue.ContainsKey(fieldName) ? _textFieldValue[fieldName] : "";
+            return textFieldValue.ContainsKey(fieldName) ? textFieldValue[fieldName] : "";
         }
 
         /// <summary>
