@@ -122,9 +122,13 @@ namespace Daldezo.ResumeParse.ResumeScore.ResumeHelper
         [MethodImpl(MethodImplOptions.NoInlining)]
         static RawCareerIntension TransferRawCareerIntension(object theCareerObjective)
         {
+            // Like the other helpers, a missing career objective maps to null.
+            if (theCareerObjective == null)
+            {
+                return null;
+            }
             RawCareerIntension info = new RawCareerIntension();
 
-            // Unlike the other helpers, this one has no null check on its argument.
             info.Availability = ((Seeking.RawCareerObjective)theCareerObjective).Availability == null ? "" : string.Join("\n", ((Seeking.RawCareerObjective)theCareerObjective).Availability);
             info.Industry = ((Seeking.RawCareerObjective)theCareerObjective).DesiredIndustry == null ? "" : string.Join("\n", ((Seeking.RawCareerObjective)theCareerObjective).DesiredIndustry);
             info.Location = ((Seeking.RawCareerObjective)theCareerObjective).DesiredLocation == null ? "" : string.Join("\n", ((Seeking.RawCareerObjective)theCareerObjective).DesiredLocation);
