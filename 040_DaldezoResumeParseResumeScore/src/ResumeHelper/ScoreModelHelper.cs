@@ -79,7 +79,10 @@ namespace Daldezo.ResumeParse.ResumeScore.ResumeHelper
             //合并简历
             MergeResumeModel(this._oldResume, this._newResume);
             //将老简历的语言赋值到合并简历
-            this._resume.ResumeLanguage = this._oldResume.ResumeLanguage;
+            if (this._oldResume != null)
+            {
+                this._resume.ResumeLanguage = this._oldResume.ResumeLanguage;
+            }
         }
 
         #endregion
