@@ -82,7 +82,7 @@ namespace Daldezo.ResumeParse.Service.Common
             try
             {
                 // 先去掉某些中文的噪音
-                chineseStr = Regex.Replace(chineseStr, @"[零|两|个]+", "");
+                chineseStr = Regex.Replace(chineseStr.Replace('两', '二'), @"[零|个]+", "");
 
                 long total = 0L;
                 long sectionUnit = 1L;
