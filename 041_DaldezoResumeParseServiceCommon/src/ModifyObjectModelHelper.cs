@@ -61,7 +61,7 @@ namespace Daldezo.ResumeParse.Service.Common
                     var match = regex.Match(str);
                     if (match.Success)
                     {
-                        str = str.Replace(match.Groups["1"].Value, "");
+                        str = str.Remove(match.Index, match.Length);
                     }
                 }
             }
