@@ -20,8 +20,8 @@ namespace Daldezo.ResumeParse.Service.Common {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static IDictionary<string, List<string>> GetAllField(Type type, string parent) {
             IDictionary<string, List<string>> fields = new Dictionary<string, List<string>>();
-            // Recursion has no depth guard. A type that reaches itself through unmarked properties
-            // recurses until the stack overflows.
+            // Recursion has no depth guard. A property of the walked type itself is skipped, but a
+            // type that reaches itself through other unmarked types recurses until the stack overflows.
             foreach (PropertyInfo property in type.GetProperties()) {
                 if (IsField(property)) {
                     // The parent bucket is made only when a marked field is found, so a type with
@@ -31,7 +31,7 @@ namespace Daldezo.ResumeParse.Service.Common {
                     }
                     fields[parent].Add(GetPropertyFieldName(property));
                 }
-                else {
+                else if (property.PropertyType != type) {
                     IDictionary<string, List<string>> childFields = GetAllField(property.PropertyType, property.ToString());
                     if ((childFields != null) 
                                 && (childFields.Count > 0)) {
@@ -108,6 +108,9 @@ namespace Daldezo.ResumeParse.Service.Common {
         public static Dictionary<string, KeyValuePair<string, string>> GetAllPropertys(Type type, object obj, bool containSign = false) {
             Dictionary<string, KeyValuePair<string, string>> allProperty = new Dictionary<string, KeyValuePair<string, string>>();
             foreach (PropertyInfo property in type.GetProperties()) {
+                if (property.GetIndexParameters().Length > 0) {
+                    continue;
+                }
                 // Getter exceptions are not caught. obj must be an instance of type, except for
                 // static properties.
                 object value = property.GetValue(obj, null);
@@ -155,7 +158,7 @@ namespace Daldezo.ResumeParse.Service.Common {
                                 }
                             }
                         }
-                        else {
+                        else if (property.PropertyType != type) {
                             // Scanned by the declared property type. Properties that exist only on
                             // a derived runtime type are not read.
                             Dictionary<string, KeyValuePair<string, string>> subProperty = GetAllPropertys(property.PropertyType, value, containSign);
