@@ -19,19 +19,16 @@ namespace Garlavik.Category.Caching
             {
                 throw new ArgumentOutOfRangeException("rankId");
             }
-            if (!_UniversityRankDictionary.ContainsKey(rankId))
+            // Checked and read under the lock so two threads missing the same id load it once,
+            // Add never throws on a duplicate key and no read meets a write.
+            lock (_LockMe)
             {
-                lock (_LockMe)
+                if (!_UniversityRankDictionary.ContainsKey(rankId))
                 {
-                    // Checked again under the lock so two threads missing the same id load it once
-                    // and Add never throws on a duplicate key.
-                    if (!_UniversityRankDictionary.ContainsKey(rankId))
-                    {
-                        _UniversityRankDictionary.Add(rankId, Dal.UniversityRank.GetUniversityRanks(rankId));
-                    }
+                    _UniversityRankDictionary.Add(rankId, Dal.UniversityRank.GetUniversityRanks(rankId));
                 }
+                return _UniversityRankDictionary[rankId];
             }
-            return _UniversityRankDictionary[rankId];
         }
     }
 }
