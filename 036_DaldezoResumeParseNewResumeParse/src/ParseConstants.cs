@@ -114,7 +114,7 @@ namespace Daldezo.ResumeParse.NewResumeParser
     }
 
     /// <summary>
-    /// Labels that steer the education split (ResumeTreeMatch.5).
+    /// Labels that steer the education split (ResumeTreeMatch.DivideEducation).
     /// </summary>
     internal static class ParagraphPhraseFieldKey
     {
@@ -134,7 +134,7 @@ namespace Daldezo.ResumeParse.NewResumeParser
     }
 
     /// <summary>
-    /// Labels that steer the work split (ResumeTreeMatch.7); the date label is counted through
+    /// Labels that steer the work split (ResumeTreeMatch.DivideWorkExperience); the date label is counted through
     /// time ranges, two indexes per entry.
     /// </summary>
     internal static class GlobalConst
@@ -144,7 +144,7 @@ namespace Daldezo.ResumeParse.NewResumeParser
     }
 
     /// <summary>
-    /// Labels that steer the generic split (ResumeTreeMatch.6).
+    /// Labels that steer the generic split (ResumeTreeMatch.DivideParagraphMainRange).
     /// </summary>
     internal static class SRKeys
     {
