@@ -312,9 +312,9 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
                 }
                 {
                     // With more than 4 labels per entry, the first entry holding a gap of more
-                    // than 4 lines between consecutive labels is checked. The fields on the larger
-                    // side of the gap are collected. If the smaller side also uses only those
-                    // fields, nothing is removed. If not, every field on the larger side is
+                    // than 4 lines between consecutive labels is checked. The fields on the smaller
+                    // side of the gap are collected. If the larger side also uses only those
+                    // fields, nothing is removed. If not, every field on the smaller side is
                     // removed from all entries, and only that first large gap is acted on.
                     int num5 = 4;
                     if (list3[0].Count > num5)
