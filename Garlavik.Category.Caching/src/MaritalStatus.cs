@@ -11,7 +11,7 @@ namespace Garlavik.Category.Caching
         private static readonly object _LockMe = new object();
         #region 婚恋状况缓存，双键映射表：Id,Name
 
-        private static Collections.DoubleKeyDictionary<int, string, Category.Model.MaritalStatus> _MaritalStatusDictionary;
+        private static volatile Collections.DoubleKeyDictionary<int, string, Category.Model.MaritalStatus> _MaritalStatusDictionary;
 
         /// <summary>
         /// 婚恋状况缓存，双键映射表：Id,Name
@@ -37,7 +37,7 @@ namespace Garlavik.Category.Caching
                             dictionary.Add(new Category.Model.MaritalStatus { Id = 1, Name = "未婚", NameEn = "Unmarried" });
                             dictionary.Add(new Category.Model.MaritalStatus { Id = 2, Name = "已婚", NameEn = "Married" });
                             dictionary.Add(new Category.Model.MaritalStatus { Id = 3, Name = "保密", NameEn = "Private" });
-                            System.Threading.Volatile.Write(ref _MaritalStatusDictionary, dictionary);
+                            _MaritalStatusDictionary = dictionary;
                         }
                     }
                 }
