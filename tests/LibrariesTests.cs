@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Xml.Linq;
 using Garlavik.Ats.Model;
 using Garlavik.Ats.Model.iPost;
+using Garlavik.Messaging.Models;
 using Garlavik.Portal.Caching;
 using Garlavik.Resume.Utility;
 using Xunit;
 using Seeking = Garlavik.Daldezo.Services.DataContracts.Seeking;
 using TextDivideUtil = Daldezo.ResumeParse.TextDivide.Util;
+using NewParserUtil = Garlavik.Resume.NewParser.Util;
 
 namespace Resume.Tests
 {
@@ -129,6 +132,37 @@ namespace Resume.Tests
             Assert.Equal(2, TextDivideUtil.NewNormalizer.ParseCurrency("usd"));
             Assert.Equal(4, TextDivideUtil.NewNormalizer.ParseQualification("本科"));
             Assert.Equal(6, TextDivideUtil.NewNormalizer.ParseQualification("博士研究生"));
+        }
+
+        [Fact]
+        public void NewNormalizersReadSalaryUnitsCompanyNamesMonthWordsAndGenderWords()
+        {
+            Assert.Equal(8000, TextDivideUtil.NewNormalizer.ParseSalary("8000元"));
+            Assert.Equal(3000, TextDivideUtil.NewNormalizer.ParseSalary("三千"));
+            Assert.Equal("北京某某科技有限公司", TextDivideUtil.NewNormalizer.ParseCompanyName("北京某某科技有限公司(中关村)"));
+            Assert.Equal(8000, NewParserUtil.NewNormalizer.ParseSalary("8000/月"));
+            Assert.Equal(new DateTime(2015, 11, 1), NewParserUtil.NewNormalizer.ParseDate("2015年十一月"));
+            Assert.Equal(new DateTime(2015, 3, 1), NewParserUtil.NewNormalizer.ParseDate("March 2015"));
+            Assert.Equal(2, NewParserUtil.NewNormalizer.ParseGender("Female"));
+            Assert.Equal(1, NewParserUtil.NewNormalizer.ParseGender("Male"));
+        }
+
+        [Fact]
+        public void MessagesSortHighThenNormalThenLowAndALinkedResourceHasTheDefaultContentType()
+        {
+            var priorities = new List<MessagePriority> { MessagePriority.Low, MessagePriority.Normal, MessagePriority.High };
+            priorities.Sort(MessagePriorityComparer.Default);
+            Assert.Equal(new[] { MessagePriority.High, MessagePriority.Normal, MessagePriority.Low }, priorities.ToArray());
+            Assert.Equal(new MessageContentType().ToString(), new MessageLinkedResource(new byte[] { 1 }).ContentType?.ToString());
+        }
+
+        [Fact]
+        public void ARecruitingJobOfTodayPassesItsDateRanges()
+        {
+            var job = new Garlavik.Daldezo.Services.DataContracts.Recruiting.Job { StartingDate = DateTime.Today, EndingDate = DateTime.Today.AddMonths(1) };
+            var results = new List<ValidationResult>();
+            Assert.True(Validator.TryValidateProperty(job.StartingDate, new ValidationContext(job) { MemberName = "StartingDate" }, results));
+            Assert.True(Validator.TryValidateProperty(job.EndingDate, new ValidationContext(job) { MemberName = "EndingDate" }, results));
         }
     }
 }

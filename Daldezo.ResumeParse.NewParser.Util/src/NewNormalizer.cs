@@ -27,7 +27,7 @@ namespace Garlavik.Resume.NewParser.Util
         {
             {new Regex(@"[KkＫｋ]$",RegexOptions.IgnoreCase|RegexOptions.Compiled),1000},
             {new Regex(@"万$",RegexOptions.Compiled),10000},
-            {new Regex(@"月$",RegexOptions.Compiled),0},
+            {new Regex(@"月$",RegexOptions.Compiled),1},
         };
         private static readonly Regex intRegex = new Regex(@"\d+", RegexOptions.Compiled);
         private static readonly Dictionary<char, char> chineseNumbers = new Dictionary<char, char>
@@ -73,6 +73,18 @@ namespace Garlavik.Resume.NewParser.Util
             {"十月", 10},
             {"十一月", 11},
             {"十二月", 12},
+            {"jan", 1},
+            {"feb", 2},
+            {"mar", 3},
+            {"apr", 4},
+            {"may", 5},
+            {"jun", 6},
+            {"jul", 7},
+            {"aug", 8},
+            {"sep", 9},
+            {"oct", 10},
+            {"nov", 11},
+            {"dec", 12},
         };
         private static readonly Dictionary<int, int> monthDaysDict = new Dictionary<int, int>
         {
@@ -92,7 +104,7 @@ namespace Garlavik.Resume.NewParser.Util
         private static readonly Regex longYearRegex = new Regex(@"\d{2,4}", RegexOptions.Compiled);
         private static readonly Regex shortYearRegex = new Regex(@"\d{2}", RegexOptions.Compiled);
         private static readonly Regex intMonthRegex = new Regex(@"\d{1,2}", RegexOptions.Compiled);
-        private static readonly Regex strMonthRegex = new Regex(@"([一二三四五六七八九十]月|[A-Z]+[a-z]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex strMonthRegex = new Regex(@"((十[一二]|[一二三四五六七八九十])月|[A-Z]+[a-z]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex dayRegex = new Regex(@"[1|2][0-9]|3[0-1]|[1-9]|0[1-9]", RegexOptions.Compiled);
         private static readonly Dictionary<string, int> qualificationDict = new Dictionary<string, int>
         {
@@ -320,8 +332,8 @@ namespace Garlavik.Resume.NewParser.Util
                 return 0;
             }
             // The match works in either direction, so an input that is only part of a key can
-            // still match.
-            return genderDict
+            // still match. A key equal to the input is tried first, as "Female" contains "Male".
+            return genderDict.OrderByDescending(g => g.Key.Equals(gender, StringComparison.OrdinalIgnoreCase))
                 .Where(g => g.Key.MutualContains(gender, StringComparison.OrdinalIgnoreCase)).Select(g => g.Value).FirstOrDefault();
         }
 
@@ -371,7 +383,9 @@ namespace Garlavik.Resume.NewParser.Util
                 var monthMatch = strMonthRegex.Match(otherDate);
                 if (monthMatch.Success)
                 {
-                    month = monthDict[monthMatch.Value.Substring(0, 3).ToLower()];
+                    // A Chinese month word is looked up whole, an English name by its first three
+                    // letters, so "十一月" gives 11 and "March" gives 3.
+                    month = monthDict[monthMatch.Value.EndsWith("月") ? monthMatch.Value : monthMatch.Value.Substring(0, 3).ToLower()];
                     restDate = strMonthRegex.Replace(restDate, "", 1);
                 }
                 else

@@ -53,9 +53,9 @@ namespace Daldezo.ResumeParse.TextDivide.Util
         {
             if (name.HasChinese())
             {
-                // Group 0 is the whole match, parentheses included; when no parenthesised part
-                // exists an empty string is returned.
-                return chineseCompanyRegex.Match(name).Groups[0].Value;
+                // The parenthesised part, parentheses included, is removed; a name without one is
+                // returned unchanged.
+                return chineseCompanyRegex.Replace(name, "");
             }
             return name;
         }
@@ -140,10 +140,10 @@ namespace Daldezo.ResumeParse.TextDivide.Util
         {
             if (String.IsNullOrWhiteSpace(s)) return 0;
 
-            int result = ParseInt(s);
+            int result = ParseInt(s.Replace("千", "k"));
             // Every unit pattern that matches is applied, so multipliers stack: "3万k" becomes 3 ×
-            // 10000 × 1000. The 元/人民币/rmb entry multiplies by 0, so any text containing it yields
-            // 0.
+            // 10000 × 1000. The 元/人民币/rmb entry multiplies by 1. A 千 reaches ParseInt as k, so
+            // "三千" is not expanded to 3000 there and then multiplied again here.
             foreach (var moneyEndRegex in moneyEndRegexes.Keys)
             {
                 if (moneyEndRegex.IsMatch(s))
@@ -540,7 +540,7 @@ namespace Daldezo.ResumeParse.TextDivide.Util
             {
                 {new Regex(@"(k|千)", RegexOptions.IgnoreCase | RegexOptions.Compiled), 1000},
                 {new Regex(@"(w|万)", RegexOptions.Compiled), 10000},
-                {new Regex(@"(元|人民币|rmb)", RegexOptions.Compiled), 0}
+                {new Regex(@"(元|人民币|rmb)", RegexOptions.Compiled), 1}
             };
             intRegex = new Regex(@"[0-9]+", RegexOptions.Compiled);
             chineseNumbers = new Dictionary<char, char>

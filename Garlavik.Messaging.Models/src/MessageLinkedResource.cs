@@ -3,12 +3,11 @@ using System.Runtime.Serialization;
 
 namespace Garlavik.Messaging.Models {
     /// <summary>
-    /// Resource that an HTML alternate view refers to. Its content type stays at the default unless
-    /// a derived setter changes it.
+    /// Resource that an HTML alternate view refers to. Its content type is the default.
     /// </summary>
     [DataContract(Namespace=StringHelper.DataContractNamespace)]
     public sealed class MessageLinkedResource : MessageAttachmentBase {
-        public MessageLinkedResource(byte[] data) : base(data) { }
+        public MessageLinkedResource(byte[] data) : base(data) { ContentType = new MessageContentType(); }
 
         /// <summary>
         /// Optional link to the resource, serialized with the data.

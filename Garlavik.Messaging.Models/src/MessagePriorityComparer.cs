@@ -15,11 +15,11 @@ namespace Garlavik.Messaging.Models {
         private MessagePriorityComparer(){}
         public static MessagePriorityComparer Default { get { return _DefaultCompare; } }
         /// <summary>
-        /// The difference is taken in reverse, so higher byte values sort first. The order is
-        /// High(2), Low(1), Normal(0), which puts Low ahead of Normal.
+        /// The difference is taken in reverse, so the more urgent priority sorts first. Low(1) counts
+        /// below Normal(0), so the order is High, Normal, Low.
         /// </summary>
         public int Compare(MessagePriority x, MessagePriority y) {
-            return (byte)y - (byte)x ;
+            return (y == MessagePriority.Low ? -1 : (byte)y) - (x == MessagePriority.Low ? -1 : (byte)x);
         }
     }
 }

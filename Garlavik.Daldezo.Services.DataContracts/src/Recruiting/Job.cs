@@ -146,10 +146,10 @@ namespace Garlavik.Daldezo.Services.DataContracts.Recruiting
         /// Range is inclusive on both ends; dates outside fail validation.
         /// </summary>
         [DataMember(IsRequired=true)]
-        [Range(typeof(DateTime),"2010-01-01T00:00:00","2020-01-01T00:00:00")]
+        [Range(typeof(DateTime),"2010-01-01T00:00:00","9999-12-31T23:59:59")]
         public DateTime StartingDate { get; set; }
         [DataMember(IsRequired=true)]
-        [Range(typeof(DateTime),"2010-01-01T00:00:00","2020-01-01T00:00:00")]
+        [Range(typeof(DateTime),"2010-01-01T00:00:00","9999-12-31T23:59:59")]
         public DateTime EndingDate { get; set; }
         [DataMember]
         public string PublishUrl { get; set; }
