@@ -39,5 +39,11 @@ namespace Resume.Tests
             Assert.True(IdCard.Validate("11010519491231002X"));
             Assert.False(IdCard.Validate("110105194912310021"));
         }
+
+        [Fact]
+        public void SerializationHelperEscapesLowCharactersAsFourHexDigits()
+        {
+            Assert.Equal("a\\u001fb\\u0020c\td", SerializationHelper.ReplaceLowOrderASCIICharacters("a\u001fb c\td"));
+        }
     }
 }

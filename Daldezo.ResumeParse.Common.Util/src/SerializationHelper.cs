@@ -24,12 +24,13 @@ namespace Daldezo.ResumeParse.Common.Util
                 char f = tmp[i];
                 int tmpAscII = (int)f;
                 // Tab (9), line feed (10) and carriage return (13) fall outside these ranges and
-                // pass through unchanged; space (32) is escaped.
+                // pass through unchanged; space (32) is escaped. Each escape is four hex digits,
+                // e.g. \u001f.
                 if (((tmpAscII >= 0) && (tmpAscII <= 8)) ||
                     ((tmpAscII >= 11) && (tmpAscII <= 12)) ||
                     ((tmpAscII >= 14) && (tmpAscII <= 32)))
                 {
-                    stringBuilder.AppendFormat("\\u{0}", tmpAscII);
+                    stringBuilder.AppendFormat("\\u{0:x4}", tmpAscII);
                 }
                 else
                 {
