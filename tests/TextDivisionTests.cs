@@ -39,6 +39,13 @@ namespace Resume.Tests
         }
 
         [Fact]
+        public void TitleAndMajorCorporaMatchTheirNamesInText()
+        {
+            Assert.Contains(Daldezo.ResumeParse.TextDivide.MetaData.corpusDict["Title"], c => c.Regex.IsMatch("高级软件工程师"));
+            Assert.Contains(Daldezo.ResumeParse.TextDivide.MetaData.corpusDict["Major"], c => c.Regex.IsMatch("计算机科学与技术"));
+        }
+
+        [Fact]
         public void PhraseAnalyzerGivesPhoneAndSchoolTheirFieldsFromShippedData()
         {
             Assert.Equal("Phone", PhraseAnalyzer.GetOrderedPhraseFieldProbabilityDic("13698765432").First().Key);

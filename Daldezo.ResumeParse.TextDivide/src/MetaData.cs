@@ -61,8 +61,8 @@ namespace Daldezo.ResumeParse.TextDivide
             // list instead of adding to it.
             corpusDict.Clear();
             LoadSolrCorpus("CompanyName.xml", "COMPANY_NAME_S", companyCorpusLimit, "Company", @"(有限公司|(股份)?有限公司|公司|集团公司|银行|大学|学院|研究所|工作室|集团|研究院|集团公司)$");
-            LoadSolrCorpus("Title.xml", "WORK_TITLE_S", titleCorpusLimit, "Title", @"(有限公司|(股份)?有限公司|公司|集团公司|银行|大学|学院|研究所|工作室|集团|研究院|集团公司)$");
-            LoadSolrCorpus("Major.xml", "MAJOR_S", majorCorpusLimit, "Major", @"(有限公司|(股份)?有限公司|公司|集团公司|银行|大学|学院|研究所|工作室|集团|研究院|集团公司)$");
+            LoadSolrCorpus("Title.xml", "WORK_TITLE_S", titleCorpusLimit, "Title", "$");
+            LoadSolrCorpus("Major.xml", "MAJOR_S", majorCorpusLimit, "Major", "$");
             // Familiname is the only category that uses the six-argument overload: a surname
             // matches only at the start, as "^(王)".
             LoadSolrCorpus("Familiname.xml", "FIRST_NAME_S", familinameCorpusLimit, "Familiname", "^(", ")");
