@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
+using Daldezo.ResumeParse.Common.ParseModel;
 using Daldezo.ResumeParse.ResumeParser;
+using Daldezo.ResumeParse.Service.Common;
 using Xunit;
 
 namespace Resume.Tests
@@ -39,6 +42,26 @@ namespace Resume.Tests
             var education = Assert.Single(resume.Educations).Value.EduInfo;
             Assert.Equal(new[] { "北京大学", "计算机科学与技术", "本科", "2008.09", "2012.07" },
                 new[] { education.School, education.Major, education.Degree, education.StartingDate, education.EndingDate });
+
+            // The service's converter drops a 若邻 suffix from the name.
+            baseInfo.Name = "张伟 若邻";
+            Assert.Equal("张伟", Converter.AnalyseRawResume2OldRawResume(resume).PersonalInfomation.Name);
+        }
+
+        [Fact]
+        public void RemoveOtherParagraphProbabilityLeavesEveryPhraseOnlyTheParagraphsFields()
+        {
+            var phrases = Enumerable.Range(0, 2).Select(i => new Phrase
+            {
+                Content = "北京大学", FieldName = "Name", FieldProbability = 0.6,
+                FieldProbabilityDic = new Dictionary<string, double> { { "Name", 0.6 }, { "School", 0.4 } },
+            }).ToList();
+            var paragraph = new Paragraph("EduInfo") { FieldList = new List<string> { "School" }, Lines = new List<Line> { new Line { Phreses = phrases } } };
+
+            ParagraphHelper.RemoveOtherParagraphProbability(paragraph);
+
+            Assert.All(phrases, p => Assert.Equal(new[] { "School" }, p.FieldProbabilityDic.Keys));
+            Assert.All(phrases, p => Assert.Equal("School", p.FieldName));
         }
     }
 }

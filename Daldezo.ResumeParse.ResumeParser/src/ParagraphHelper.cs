@@ -821,23 +821,20 @@ namespace Daldezo.ResumeParse.ResumeParser
                     foreach (var phrase in line.Phreses)
                     {
                         // The removal list is built once, from the first phrase seen, and then
-                        // applied to every later phrase. After the removal, the phrase's field
-                        // becomes the first remaining dictionary entry. This relies on the
-                        // dictionary keeping descending probability order.
+                        // applied to that phrase and every later one. After the removal, the
+                        // phrase's field becomes the first remaining dictionary entry. This relies
+                        // on the dictionary keeping descending probability order.
                         if (removeFieldNameList.Count <= 0)
                         {
                             removeFieldNameList = phrase.FieldProbabilityDic.Keys.Where(item => !paragraphFieldList.Contains(item)).ToList();
                         }
-                        else
+                        foreach (var item in removeFieldNameList)
                         {
-                            foreach (var item in removeFieldNameList)
-                            {
-                                phrase.FieldProbabilityDic.Remove(item);
-                            }
-                            var first = phrase.FieldProbabilityDic.First();
-                            phrase.FieldName = first.Key;
-                            phrase.FieldProbability = first.Value;
+                            phrase.FieldProbabilityDic.Remove(item);
                         }
+                        var first = phrase.FieldProbabilityDic.First();
+                        phrase.FieldName = first.Key;
+                        phrase.FieldProbability = first.Value;
                     }
                 }
             }
