@@ -14,6 +14,7 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.TokenRecorder
 	{
 		private static UnknownTokenRecorder instance = null;
 		private Dictionary<string, long> unknownTokenDic = null;
+		private readonly object unknownTokenLock = new object();
 
 		/// <summary>
 		/// Creating the recorder also starts the background thread that logs unknown tokens; it
@@ -57,15 +58,18 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.TokenRecorder
 				return;
 			}
 
-			// Reached from callers' threads while the background thread swaps the dictionary
-			// without any lock.
-			if (this.unknownTokenDic.ContainsKey(token))
+			// Reached from callers' threads while the background thread copies and swaps the
+			// dictionary, so both take the same lock.
+			lock (this.unknownTokenLock)
 			{
-				this.unknownTokenDic[token] += 1;
-			}
-			else
-			{
-				this.unknownTokenDic[token] = 1;
+				if (this.unknownTokenDic.ContainsKey(token))
+				{
+					this.unknownTokenDic[token] += 1;
+				}
+				else
+				{
+					this.unknownTokenDic[token] = 1;
+				}
 			}
 		}
 
@@ -79,16 +83,19 @@ namespace Daldezo.ResumeParse.BayesianMatrix.Util.TokenRecorder
 				try
 				{
 					Dictionary<string, long> processUnknownTokenDic = new Dictionary<string, long>();
-					foreach (var item in this.unknownTokenDic)
+					// The copy and the swap run under the lock, so no token added meanwhile is lost.
+					lock (this.unknownTokenLock)
 					{
-						if (!string.IsNullOrEmpty(item.Key))
+						foreach (var item in this.unknownTokenDic)
 						{
-							processUnknownTokenDic.Add(item.Key, item.Value);
+							if (!string.IsNullOrEmpty(item.Key))
+							{
+								processUnknownTokenDic.Add(item.Key, item.Value);
+							}
 						}
-					}
 
-					// Tokens added between the copy above and this swap are lost.
-					this.unknownTokenDic = new Dictionary<string, long>();
+						this.unknownTokenDic = new Dictionary<string, long>();
+					}
 
 					var sb = new System.Text.StringBuilder();
 					foreach (var item in processUnknownTokenDic)

@@ -129,24 +129,21 @@ namespace Garlavik.Diagnostics
         }
 
         /// <summary>
-        /// Double-checked: the outer check skips the lock once a name exists, and the inner check
-        /// stops two threads both adding the same name.
+        /// Checked under the lock, so no read meets another thread's add and two threads never
+        /// both add the same name.
         /// </summary>
         public static void Registe(string name) { 
-            if(!_TimingStatisticsDictionary.ContainsKey(name)) {
-                
-                lock (_TimingStatisticsDictionary)
-                {
-                    if (!_TimingStatisticsDictionary.ContainsKey(name)) { 
-                        var ts = new TimingStatistics(name) { Source = timingSource };
-                        var process = Process.GetCurrentProcess();
-                        if (process != null)
-                        {
-                            ts.ProcessID = process.Id;
-                        }
-
-                        _TimingStatisticsDictionary.Add(name, ts);
+            lock (_TimingStatisticsDictionary)
+            {
+                if (!_TimingStatisticsDictionary.ContainsKey(name)) { 
+                    var ts = new TimingStatistics(name) { Source = timingSource };
+                    var process = Process.GetCurrentProcess();
+                    if (process != null)
+                    {
+                        ts.ProcessID = process.Id;
                     }
+
+                    _TimingStatisticsDictionary.Add(name, ts);
                 }
             }
         }
@@ -238,11 +235,14 @@ namespace Garlavik.Diagnostics
 
             try
             {
-                // A Clear on another thread between Registe and the indexer makes the lookup miss.
-                // That measurement is then dropped, not thrown.
-                Registe(timing.Name);              
+                // Registered and read under the same lock, so no other thread adds or clears
+                // between the two.
+                lock (_TimingStatisticsDictionary)
+                {
+                    Registe(timing.Name);
 
-                _TimingStatisticsDictionary[timing.Name].Append(timing);
+                    _TimingStatisticsDictionary[timing.Name].Append(timing);
+                }
             }
             catch (KeyNotFoundException) //防止当被设置为空时，出现异常
             {
@@ -292,8 +292,13 @@ namespace Garlavik.Diagnostics
         /// </summary>
         public static void PrintProfiling()
         {
-            // Takes a snapshot list so that the loggers do not enumerate the live dictionary.
-            var timingStatistics = _TimingStatisticsDictionary.Select(x => x.Value).ToList();
+            // Takes a snapshot list, under the lock, so that the loggers do not enumerate the live
+            // dictionary.
+            List<TimingStatistics> timingStatistics;
+            lock (_TimingStatisticsDictionary)
+            {
+                timingStatistics = _TimingStatisticsDictionary.Select(x => x.Value).ToList();
+            }
             foreach (var logger in loggerList) {
                 logger.Log(timingStatistics);
             }
