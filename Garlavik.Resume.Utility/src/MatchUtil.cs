@@ -252,7 +252,8 @@ namespace Garlavik.Resume.Utility
                     {
                         int max=job.AgeFilter.MaxValue??0;
                         int min=job.AgeFilter.MinValue??0;
-                        if (age > max || age < min)
+                        // An unset maximum is no upper bound, so only the minimum can be missed.
+                        if ((job.AgeFilter.MaxValue.HasValue && age > max) || age < min)
                         {
                             // The penalty grows with distance from the middle of the range. For
                             // min 20 and max 30 at age 35, the midpoint is 25 and 10/25 = 0.4, so
@@ -328,7 +329,7 @@ namespace Garlavik.Resume.Utility
                 {
                     int max = job.WorkYearFilter.MaxValue ?? 0;
                     int min = job.WorkYearFilter.MinValue ?? 0;
-                    if (resume.UserInfo.WorkYears < min || resume.UserInfo.WorkYears > max)
+                    if (resume.UserInfo.WorkYears < min || (job.WorkYearFilter.MaxValue.HasValue && resume.UserInfo.WorkYears > max))
                     {
                         int workYear = resume.UserInfo.WorkYears.Value;
                         // Uses the same midpoint-distance penalty as the age filter. For min 2 and

@@ -24,9 +24,8 @@ namespace Daldezo.ResumeParse.NewResumeParser.DataStructure
             {
                 return;
             }
-            // Spans shorter than the threshold are left whole. An odd number of support fields
-            // also stops the split.
-            if (mainRange.MaxIndex - mainRange.MinIndex < divideThershold || surportFieldList.Count % 2 != 0)
+            // Spans shorter than the threshold are left whole.
+            if (mainRange.MaxIndex - mainRange.MinIndex < divideThershold)
             {
                 return;
             }

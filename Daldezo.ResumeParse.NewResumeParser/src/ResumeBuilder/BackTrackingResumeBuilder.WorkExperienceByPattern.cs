@@ -164,10 +164,10 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                             if (pList[i].Assigned && pList[i].AssignedField == "StaticCustomField")
                             {
                                 string prelabel = null, aftLabel = null;
-                                // Look for pattern-mapped phrases before the custom field line, so
-                                // the field's position can be measured from a label.
+                                // Look for pattern-mapped phrases after the custom field line; the
+                                // nearest one anchors the offset counted back from a label.
                                 var tmpIndexWrapper = pMappedData.Value.PatternMappedPhrases
-                                                                    .Where(pp => pp.Key < i);
+                                                                    .Where(pp => pp.Key > i);
                                 
                                 if (tmpIndexWrapper.Count() > 0)
                                 {
@@ -178,10 +178,10 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                     CustomFieldReverseOffset = seperatorAftLabel - i;
                                 }
 
-                                // Look for pattern-mapped phrases after the custom field line, to
-                                // get a second anchor counted from the other side.
+                                // Look for pattern-mapped phrases before the custom field line; the
+                                // nearest one anchors the offset counted forward from a label.
                                 tmpIndexWrapper = pMappedData.Value.PatternMappedPhrases
-                                                                    .Where(pp => pp.Key > i);
+                                                                    .Where(pp => pp.Key < i);
                                 
                                 if (tmpIndexWrapper.Count() > 0)
                                 {
@@ -312,7 +312,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                             {
                                 string prelabel = null, aftLabel = null;
                                 var tmpIndexWrapper = pMappedData.Value.PatternMappedPhrases
-                                                                    .Where(pp => pp.Key < i);
+                                                                    .Where(pp => pp.Key > i);
 
                                 if (tmpIndexWrapper.Count() > 0)
                                 {
@@ -324,7 +324,7 @@ namespace Daldezo.ResumeParse.NewResumeParser.ResumeBuilder
                                 }
 
                                 tmpIndexWrapper = pMappedData.Value.PatternMappedPhrases
-                                                                    .Where(pp => pp.Key > i);
+                                                                    .Where(pp => pp.Key < i);
 
                                 if (tmpIndexWrapper.Count() > 0)
                                 {
