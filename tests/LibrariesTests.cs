@@ -141,8 +141,10 @@ namespace Resume.Tests
             Assert.Equal(3000, TextDivideUtil.NewNormalizer.ParseSalary("三千"));
             Assert.Equal("北京某某科技有限公司", TextDivideUtil.NewNormalizer.ParseCompanyName("北京某某科技有限公司(中关村)"));
             Assert.Equal(8000, NewParserUtil.NewNormalizer.ParseSalary("8000/月"));
+            Assert.Equal(8000, NewParserUtil.NewNormalizer.ParseSalary("8k/月"));
             Assert.Equal(new DateTime(2015, 11, 1), NewParserUtil.NewNormalizer.ParseDate("2015年十一月"));
             Assert.Equal(new DateTime(2015, 3, 1), NewParserUtil.NewNormalizer.ParseDate("March 2015"));
+            Assert.Equal(new DateTime(1998, 9, 1), NewParserUtil.NewNormalizer.ParseDate("98.09"));
             Assert.Equal(2, NewParserUtil.NewNormalizer.ParseGender("Female"));
             Assert.Equal(1, NewParserUtil.NewNormalizer.ParseGender("Male"));
         }

@@ -25,8 +25,8 @@ namespace Garlavik.Resume.NewParser.Util
         private static readonly Regex postalcodeRegex = new Regex(@"\d{6}");
         private static readonly Dictionary<Regex, int> moneyEndRegexes = new Dictionary<Regex, int>()
         {
-            {new Regex(@"[KkＫｋ]$",RegexOptions.IgnoreCase|RegexOptions.Compiled),1000},
-            {new Regex(@"万$",RegexOptions.Compiled),10000},
+            {new Regex(@"[KkＫｋ](/?月)?$",RegexOptions.IgnoreCase|RegexOptions.Compiled),1000},
+            {new Regex(@"万(/?月)?$",RegexOptions.Compiled),10000},
             {new Regex(@"月$",RegexOptions.Compiled),1},
         };
         private static readonly Regex intRegex = new Regex(@"\d+", RegexOptions.Compiled);
@@ -101,7 +101,7 @@ namespace Garlavik.Resume.NewParser.Util
             {11, 30},
             {12, 31},
         };
-        private static readonly Regex longYearRegex = new Regex(@"\d{2,4}", RegexOptions.Compiled);
+        private static readonly Regex longYearRegex = new Regex(@"\d{4}", RegexOptions.Compiled);
         private static readonly Regex shortYearRegex = new Regex(@"\d{2}", RegexOptions.Compiled);
         private static readonly Regex intMonthRegex = new Regex(@"\d{1,2}", RegexOptions.Compiled);
         private static readonly Regex strMonthRegex = new Regex(@"((十[一二]|[一二三四五六七八九十])月|[A-Z]+[a-z]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
@@ -248,7 +248,8 @@ namespace Garlavik.Resume.NewParser.Util
             if (String.IsNullOrWhiteSpace(s))
                 return 0;
             var val = ParseInt(s);
-            // Each unit suffix that matches multiplies the value by its factor.
+            // Each unit suffix that matches multiplies the value by its factor. A per-month 月 may
+            // end the text, after a unit too, so "8k/月" also gives 8000.
             foreach (var regex in moneyEndRegexes.Keys)
             {
                 if (!regex.IsMatch(s))
@@ -351,8 +352,8 @@ namespace Garlavik.Resume.NewParser.Util
                     return date;
                 if (currentTimeStrs.Any(s => time.Contains(s, StringComparison.OrdinalIgnoreCase)))
                     return new DateTime(2049, 12, 31);
-                // The first run of 2 to 4 digits is taken as the year. For "2015.03.08" the year
-                // is 2015 and the rest is ".03.08".
+                // The first run of 4 digits is taken as the year. For "2015.03.08" the year is 2015
+                // and the rest is ".03.08".
                 var match = longYearRegex.Match(time);
                 if (match.Success)
                 {
