@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Garlavik.Category.Model;
@@ -73,18 +74,6 @@ namespace Garlavik.Resume.NewParser.Util
             {"十月", 10},
             {"十一月", 11},
             {"十二月", 12},
-            {"jan", 1},
-            {"feb", 2},
-            {"mar", 3},
-            {"apr", 4},
-            {"may", 5},
-            {"jun", 6},
-            {"jul", 7},
-            {"aug", 8},
-            {"sep", 9},
-            {"oct", 10},
-            {"nov", 11},
-            {"dec", 12},
         };
         private static readonly Dictionary<int, int> monthDaysDict = new Dictionary<int, int>
         {
@@ -384,9 +373,9 @@ namespace Garlavik.Resume.NewParser.Util
                 var monthMatch = strMonthRegex.Match(otherDate);
                 if (monthMatch.Success)
                 {
-                    // A Chinese month word is looked up whole, an English name by its first three
-                    // letters, so "十一月" gives 11 and "March" gives 3.
-                    month = monthDict[monthMatch.Value.EndsWith("月") ? monthMatch.Value : monthMatch.Value.Substring(0, 3).ToLower()];
+                    // A Chinese month word is looked up in the table, an English name read by its
+                    // first three letters, so "十一月" gives 11 and "March" gives 3.
+                    month = monthMatch.Value.EndsWith("月") ? monthDict[monthMatch.Value] : DateTime.ParseExact(monthMatch.Value.Substring(0, 3), "MMM", CultureInfo.InvariantCulture).Month;
                     restDate = strMonthRegex.Replace(restDate, "", 1);
                 }
                 else
