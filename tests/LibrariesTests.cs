@@ -132,10 +132,12 @@ namespace Resume.Tests
             Assert.Equal(2, TextDivideUtil.NewNormalizer.ParseCurrency("usd"));
             Assert.Equal(4, TextDivideUtil.NewNormalizer.ParseQualification("本科"));
             Assert.Equal(6, TextDivideUtil.NewNormalizer.ParseQualification("博士研究生"));
+            Assert.Equal(4, TextDivideUtil.NewNormalizer.ParseQualification("学士"));
+            Assert.Equal(4, NewParserUtil.NewNormalizer.ParseQualification("中高级"));
         }
 
         [Fact]
-        public void NewNormalizersReadSalaryUnitsCompanyNamesMonthWordsAndGenderWords()
+        public void NewNormalizersReadSalaryUnitsCompanyNamesMonthWordsGenderWordsAndEnglishNames()
         {
             Assert.Equal(8000, TextDivideUtil.NewNormalizer.ParseSalary("8000元"));
             Assert.Equal(3000, TextDivideUtil.NewNormalizer.ParseSalary("三千"));
@@ -147,6 +149,7 @@ namespace Resume.Tests
             Assert.Equal(new DateTime(1998, 9, 1), NewParserUtil.NewNormalizer.ParseDate("98.09"));
             Assert.Equal(2, NewParserUtil.NewNormalizer.ParseGender("Female"));
             Assert.Equal(1, NewParserUtil.NewNormalizer.ParseGender("Male"));
+            Assert.Equal("John Smith", NewParserUtil.NewNormalizer.ParseNameEN("张三 John Smith"));
         }
 
         [Fact]

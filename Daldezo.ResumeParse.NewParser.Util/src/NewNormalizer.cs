@@ -22,7 +22,7 @@ namespace Garlavik.Resume.NewParser.Util
         private static readonly HashSet<string> invalidNames = new HashSet<string> { "手机" };
         private static readonly Regex nameENRegex = new Regex(@"(^[a-zA-Z\s]{1,50}$)", RegexOptions.Compiled);
         private static readonly Regex whiteSpaceRegex = new Regex("[ ]+", RegexOptions.Compiled);
-        private static readonly Regex nameCNRegex = new Regex(@"^([\u4e00-\u9fa5]{2,8}?)([\((][\u4e00-\u9fa5a-zA-Z]{1,6}[\))])?$");
+        private static readonly Regex nameCNRegex = new Regex(@"^([\u4e00-\u9fa5]{2,8})([\((][\u4e00-\u9fa5a-zA-Z]{1,6}[\))])?");
         private static readonly Regex postalcodeRegex = new Regex(@"\d{6}");
         private static readonly Dictionary<Regex, int> moneyEndRegexes = new Dictionary<Regex, int>()
         {
@@ -205,12 +205,12 @@ namespace Garlavik.Resume.NewParser.Util
                 if (count >= 1 && count <= 3)
                     return s.TrimPunctuation();
             }
-            // For mixed input such as "张三 John Smith", the Chinese name (with an optional
-            // bracketed note) is removed and the rest is parsed again. Each round removes at least
-            // two characters, so the recursion ends.
+            // For mixed input such as "张三 John Smith", the leading Chinese name (with an optional
+            // bracketed note) is removed, the ends trimmed, and the rest is parsed again. Each round
+            // removes at least two characters, so the recursion ends.
             var match = nameCNRegex.Match(s);
             if (match.Success)
-                return ParseNameEN(s.Replace(match.Value, "").TrimAllPunctuation());
+                return ParseNameEN(s.Replace(match.Value, "").TrimPunctuation());
             return null;
         }
 
@@ -528,7 +528,9 @@ namespace Garlavik.Resume.NewParser.Util
                 return 0;
             }
             // 优先从字典直接匹配
-            var result = qualificationDict.Where(q => q.Key.MutualContains(qualification, StringComparison.OrdinalIgnoreCase)).Select(q => q.Value).FirstOrDefault();
+            // The longest key found in the text is tried first, as "中高级" also contains "高级".
+            var result = qualificationDict.OrderByDescending(q => qualification.IndexOf(q.Key, StringComparison.OrdinalIgnoreCase) >= 0 ? q.Key.Length : 0)
+                .Where(q => q.Key.MutualContains(qualification, StringComparison.OrdinalIgnoreCase)).Select(q => q.Value).FirstOrDefault();
             if (result != 0)
                 return result;
             // 如果没能直接匹配,则使用相似度匹配

@@ -536,11 +536,11 @@ namespace Daldezo.ResumeParse.ResumeParser
             List<Phrase> phonePhraseList = ParagraphHelper.GetTargetPhrases(paragraph, "Phone", ("mobile_phone,phone".Split(',')), 1, 0.3, true);//有些局部性别key较模糊，但是其电话距离内容距离符合规则
             if (phonePhraseList != null && phonePhraseList.Count > 0)
             {
-                // With a single candidate only the local variable is set. The Phone field itself
-                // comes from the key-based fallback below, and is then checked by ISPhone.
+                // A single candidate is the phone; it is checked by ISPhone later.
                 if (phonePhraseList.Count == 1)
                 {
                     phonePhrase = phonePhraseList[0];
+                    resume.PersonalInfomation.BaseInfo.Phone = phonePhrase.Content;
                 }
                 else
                 {

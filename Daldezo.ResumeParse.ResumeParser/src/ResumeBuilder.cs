@@ -315,11 +315,11 @@ namespace Daldezo.ResumeParse.ResumeParser
 
             if (phones != null && phones.Count > 0)
             {
-                // A single candidate is only held in phonePhrase. Phone itself is then filled by
-                // the key lookup at line 276 and checked by regex at the end.
+                // A single candidate is the phone; it is checked by regex at the end.
                 if (phones.Count == 1)
                 {
                     phonePhrase = phones[0];
+                    resume.PersonalInfomation.BaseInfo.Phone = phonePhrase.Content;
                 }
                 else
                 {

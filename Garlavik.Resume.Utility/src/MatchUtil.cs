@@ -242,7 +242,7 @@ namespace Garlavik.Resume.Utility
             #region age filter
             if (job.AgeFilter.Schema > default(Ats.Model.iPost.FilterSchema))
             {
-                if (resume.UserInfo.Birthday != null)
+                if (resume.UserInfo != null && resume.UserInfo.Birthday != null)
                 {
                     // Age is a plain difference of years, ignoring month and day, so it can be one
                     // year high.
@@ -325,7 +325,7 @@ namespace Garlavik.Resume.Utility
             #region work year filter
             if (job.WorkYearFilter.Schema > default(Ats.Model.iPost.FilterSchema))
             {
-                if (resume.UserInfo.WorkYears != null)
+                if (resume.UserInfo != null && resume.UserInfo.WorkYears != null)
                 {
                     int max = job.WorkYearFilter.MaxValue ?? 0;
                     int min = job.WorkYearFilter.MinValue ?? 0;

@@ -92,10 +92,10 @@ namespace Garlavik.Diagnostics
 
             if (!string.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["TimingLoggerType"])) {
 
-                // Type.GetType returns null for a name it cannot resolve, and CreateInstance then
-                // throws inside the static constructor, which makes the Timing type unusable. A
-                // type that does not implement ITimingLogger is ignored.
-                var timingLogger = Activator.CreateInstance(Type.GetType(ConfigurationManager.AppSettings["TimingLoggerType"])) as ITimingLogger;
+                // A name that Type.GetType cannot resolve, like a type that does not implement
+                // ITimingLogger, is ignored.
+                var timingLoggerType = Type.GetType(ConfigurationManager.AppSettings["TimingLoggerType"]);
+                var timingLogger = timingLoggerType == null ? null : Activator.CreateInstance(timingLoggerType) as ITimingLogger;
                 if (timingLogger != null) {
                     AddTimingLogger(timingLogger);
                 }
